@@ -44,7 +44,7 @@ public class IntroScreen : UIScreen
 			if(hasConflict) {
 				// During a conflict, a new-user flow at or before MissingWeaponEntry jumps to name
 				// entry. Otherwise the conflict popup opens.
-				if(Singleton<NUFManager>.Instance.State <= NUFManager.States.MissingWeaponEntry) {
+				if(Singleton<NUFManager>.Instance.State <= NUFManager.NUFState.MissingWeaponEntry) {
 					Singleton<NUFManager>.Instance.JumpToNameEntry();
 				} else {
 					Singleton<CloudSaveManager>.Instance.ShowConflictPopup();

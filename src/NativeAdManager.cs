@@ -301,7 +301,7 @@ public class NativeAdManager : Singleton<NativeAdManager>
 	/// </summary>
 	public List<NativeAd> GetAds(NativeAdLocation location)
 	{
-		if (location == NativeAdLocation.none || m_campaignBundles.Count == 0)
+		if (location == NativeAdLocation.None || m_campaignBundles.Count == 0)
 		{
 			return null;
 		}

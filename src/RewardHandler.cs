@@ -47,7 +47,7 @@ public class RewardHandler : Singleton<RewardHandler>
 			
 			m_currentRewardMessage = gameMessage;
 		
-			pcubedOperation = PCubed.CoreObjectManager.ServiceManager.GetService<RewardService>().ClaimReward( rewardsGUID, OnLTERewardClaimed );
+			pcubedOperation = CoreObjectManager.ServiceManager.GetService<RewardService>().ClaimReward( rewardsGUID, OnLTERewardClaimed );
 		}
 		else
 		{

@@ -44,9 +44,9 @@ public class UIRewardTier : MonoBehaviour
         foreach (GameReward reward in tier.GameRewards)
         {
             string text = Utilities.FormatCurrency(reward.DataInt);
-            // A RewardType.None reward with a positive amount is shown as soft currency. Currency
+            // A soft currency reward with a positive amount is shown. Currency
             // and token rewards of zero stay hidden.
-            if(reward.DataInt > 0 && reward.Type == RewardType.None)
+            if(reward.DataInt > 0 && reward.Type == RewardType.SoftCurrency)
             {
                 SetText(SoftCurrency, text);
                 SetActive(SoftCurrency.gameObject, true);

@@ -1,0 +1,18 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace MelriLor.PCubed
+{
+    public enum CloudSaveDataSource
+    {
+        Client,
+        PCubed,
+        Cloud,
+    }
+}

@@ -1,0 +1,16 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace MelriLor.Store
+{
+    public class StoreCatalogue
+    {
+        public List<StoreProduct> Products { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+public class SceneMetaData : ScriptableObject
+{
+    public string ScenePath { get; set; }
+    public int Length { get; set; }
+}

@@ -1,0 +1,14 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+public class SetMetaData : ScriptableObject
+{
+    public List<DoodadData> Doodads { get; set; }
+    public void UnloadGroundResources() { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,13 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+public class ShipEffects
+{
+    public void PlayCoinEffect() { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,13 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+public static class UILocalise
+{
+    public static string GetLocalizedString(string key, params object[] args) { throw new System.NotImplementedException(); }
+}

@@ -1,0 +1,14 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+namespace Chromatica.Operators
+{
+    public class Operator : ScriptableObject
+    {
+    }
+}

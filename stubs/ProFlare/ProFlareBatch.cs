@@ -1,0 +1,13 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+public class ProFlareBatch : MonoBehaviour
+{
+    public Camera GameCamera;
+    public Transform GameCameraTrans;
+}

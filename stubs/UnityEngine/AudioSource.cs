@@ -1,0 +1,24 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public sealed class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; }
+        public float pitch { get; set; }
+        public float panStereo { get; set; }
+        public bool loop { get; set; }
+        public AudioMixerGroup outputAudioMixerGroup { get; set; }
+        public void PlayDelayed(float delay) { throw new System.NotImplementedException(); }
+        public void PlayScheduled(double time) { throw new System.NotImplementedException(); }
+    }
+}

@@ -1,0 +1,16 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+namespace UnityEngine.EventSystems
+{
+    public class BaseEventData
+    {
+    }
+}

@@ -1,0 +1,18 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        public bool isSupported { get; set; }
+        public static Shader Find(string name) { throw new System.NotImplementedException(); }
+    }
+}

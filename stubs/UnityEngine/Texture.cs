@@ -1,0 +1,19 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public TextureWrapMode wrapMode { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+namespace UnityEngine.UI
+{
+    public class Button : Selectable
+    {
+        public Button.ButtonClickedEvent onClick { get; set; }
+
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+    }
+}

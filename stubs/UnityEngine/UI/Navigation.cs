@@ -1,0 +1,24 @@
+// GENERATED SKELETON
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.Rendering;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+
+namespace UnityEngine.UI
+{
+    public struct Navigation
+    {
+
+        public enum Mode
+        {
+            None,
+            Horizontal,
+            Vertical,
+            Explicit,
+        }
+    }
+}
