@@ -1,14 +1,27 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
+/// <summary>
+/// The platform's achievements. No achievements service is reachable here, so it reports that and shows nothing.
+/// </summary>
 public class AchievementsManager : MelriLor.Core.Singleton<AchievementsManager>
 {
-    public void Initialise() { throw new System.NotImplementedException(); }
-    public void ShowAchievementsUI() { throw new System.NotImplementedException(); }
+    private bool m_initialised;
+
+    public void Initialise()
+    {
+        if (!m_initialised)
+        {
+            m_initialised = true;
+            Log.Debug("AchievementsManager | no achievements service on this platform");
+        }
+    }
+
+    public void ShowAchievementsUI()
+    {
+        if (!m_initialised)
+        {
+            Initialise();
+        }
+        Log.Warning("AchievementsManager | achievements UI unavailable");
+    }
 }

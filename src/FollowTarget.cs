@@ -1,13 +1,17 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// Keeps this object at its target's position.
+/// </summary>
 public class FollowTarget : MonoBehaviour
 {
     public Transform Target { get; set; }
+
+    void LateUpdate()
+    {
+        if (Target != null)
+        {
+            transform.position = Target.position;
+        }
+    }
 }

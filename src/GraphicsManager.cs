@@ -1,12 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The scene's graphics settings object, referenced by Game.
+/// </summary>
 public class GraphicsManager : MonoBehaviour
 {
 }

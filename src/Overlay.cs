@@ -1,16 +1,55 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The in-run overlay: its child elements, the between-zone display and the run's coin counter.
+/// </summary>
 public class Overlay : MonoBehaviour
 {
-    public UIBetweenZoneDisplay BetweenZoneDisplay { get; set; }
-    public void ShowAllOverlay() { throw new System.NotImplementedException(); }
-    public void HideAllOverlay() { throw new System.NotImplementedException(); }
-    public void ResetCoinCounter() { throw new System.NotImplementedException(); }
+    [SerializeField] private UIBetweenZoneDisplay m_betweenZoneDisplay = null;
+    [SerializeField] private Text m_coinCounter = null;
+
+    private int m_coins;
+
+    public UIBetweenZoneDisplay BetweenZoneDisplay { get { return m_betweenZoneDisplay; } }
+
+    void OnEnable()
+    {
+        GameEventManager.Instance.CoinPickedUp += OnCoinPickedUp;
+    }
+
+    void OnDisable()
+    {
+        GameEventManager.Instance.CoinPickedUp -= OnCoinPickedUp;
+    }
+
+    public void ShowAllOverlay()
+    {
+        SetElementsActive(true);
+    }
+
+    public void HideAllOverlay()
+    {
+        SetElementsActive(false);
+    }
+
+    public void ResetCoinCounter()
+    {
+        m_coins = 0;
+        m_coinCounter.text = m_coins.ToString();
+    }
+
+    private void OnCoinPickedUp(int amount)
+    {
+        m_coins += amount;
+        m_coinCounter.text = m_coins.ToString();
+    }
+
+    private void SetElementsActive(bool active)
+    {
+        for (int i = 0; i < transform.childCount; i++)
+        {
+            transform.GetChild(i).gameObject.SetActive(active);
+        }
+    }
 }

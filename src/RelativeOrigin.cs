@@ -1,14 +1,20 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The point the level is placed relative to; it follows the ship and returns to zero for each run.
+/// </summary>
 public class RelativeOrigin : MonoBehaviour
 {
-    public FollowTarget FollowTarget { get; set; }
-    public void Reset() { throw new System.NotImplementedException(); }
+    [SerializeField] private FollowTarget m_followTarget = null;
+
+    public FollowTarget FollowTarget { get { return m_followTarget; } }
+
+    public void Reset()
+    {
+        transform.position = Vector3.zero;
+        if (GameEventManager.Instance.LevelOriginMoved != null)
+        {
+            GameEventManager.Instance.LevelOriginMoved(transform.position);
+        }
+    }
 }

@@ -1,14 +1,33 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The run's camera: follows the ship, and plays the death camera on a crash.
+/// </summary>
 public class RunCamera : MonoBehaviour
 {
-    public void Reset() { throw new System.NotImplementedException(); }
-    public void PlayDeathCamera() { throw new System.NotImplementedException(); }
+    [SerializeField] private Animator m_animator = null;
+    [SerializeField] private Vector3 m_offset = new Vector3(0f, 40f, -120f);
+
+    private bool m_followShip;
+
+    public void Reset()
+    {
+        m_followShip = true;
+        m_animator.Play("RunCamera");
+        LateUpdate();
+    }
+
+    public void PlayDeathCamera()
+    {
+        m_followShip = false;
+        m_animator.Play("DeathCamera");
+    }
+
+    void LateUpdate()
+    {
+        if (m_followShip)
+        {
+            transform.position = Game.Instance.Ship.transform.position + m_offset;
+        }
+    }
 }

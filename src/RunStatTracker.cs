@@ -1,22 +1,98 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using Profile;
 
+/// <summary>
+/// Tracks a playthrough (a fresh run and its retries): distance, zone, retries, and the bests.
+/// </summary>
 public class RunStatTracker : MonoBehaviour
 {
-    public bool IsRetry { get; set; }
-    public int DistanceTravelled { get; set; }
-    public int GreatestDistance { get; set; }
-    public int BestDistanceThisPlayThrough { get; set; }
-    public int ZoneReached { get; set; }
-    public void ResetForFreshRun() { throw new System.NotImplementedException(); }
-    public void ResetForRetry() { throw new System.NotImplementedException(); }
-    public void OnShipCrashed() { throw new System.NotImplementedException(); }
-    public void AccumulateDistance() { throw new System.NotImplementedException(); }
-    public void IncrementRetryCounter(bool wasVideo) { throw new System.NotImplementedException(); }
+    private const string GreatestDistanceKey = "GreatestDistance";
+
+    [SerializeField] private Ship m_ship = null;
+
+    private int m_accumulatedDistance;
+    private int m_attemptDistance;
+    private int m_retryCount;
+    private int m_videoRetryCount;
+
+    public bool IsRetry { get; private set; }
+
+    public int DistanceTravelled { get { return m_accumulatedDistance + m_attemptDistance; } }
+
+    /// <summary>
+    /// The greatest distance stored when this playthrough began.
+    /// </summary>
+    public int GreatestDistance { get; private set; }
+
+    public int BestDistanceThisPlayThrough { get; private set; }
+
+    public int ZoneReached { get; private set; }
+
+    void Awake()
+    {
+        GreatestDistance = PlayerPrefs.GetInt(GreatestDistanceKey, 0);
+    }
+
+    void Update()
+    {
+        if (Game.Instance.State == Game.GameState.Run)
+        {
+            m_attemptDistance = (int)m_ship.Distance;
+            ZoneReached = Mathf.Max(ZoneReached, Game.Instance.LevelGenerator.CurrentSection);
+        }
+    }
+
+    public void ResetForFreshRun()
+    {
+        IsRetry = false;
+        m_retryCount = 0;
+        m_videoRetryCount = 0;
+        m_accumulatedDistance = 0;
+        m_attemptDistance = 0;
+        ZoneReached = 0;
+        BestDistanceThisPlayThrough = 0;
+        GreatestDistance = PlayerPrefs.GetInt(GreatestDistanceKey, 0);
+    }
+
+    /// <summary>
+    /// A retry carries on the playthrough: the distance so far is kept.
+    /// </summary>
+    public void ResetForRetry()
+    {
+        m_attemptDistance = 0;
+    }
+
+    /// <summary>
+    /// Counts the game and records the playthrough's best, storing it when it beats the stored greatest.
+    /// </summary>
+    public void OnShipCrashed()
+    {
+        m_attemptDistance = (int)m_ship.Distance;
+        PlayerProfile.GameStatistics.GameCount++;
+        BestDistanceThisPlayThrough = Mathf.Max(BestDistanceThisPlayThrough, DistanceTravelled);
+        if (BestDistanceThisPlayThrough > PlayerPrefs.GetInt(GreatestDistanceKey, 0))
+        {
+            PlayerPrefs.SetInt(GreatestDistanceKey, BestDistanceThisPlayThrough);
+        }
+        PlayerProfile.Save();
+    }
+
+    /// <summary>
+    /// Folds the crashed attempt's distance into the playthrough's, so a retry counts on from it.
+    /// </summary>
+    public void AccumulateDistance()
+    {
+        m_accumulatedDistance += m_attemptDistance;
+        m_attemptDistance = 0;
+    }
+
+    public void IncrementRetryCounter(bool wasVideo)
+    {
+        IsRetry = true;
+        m_retryCount++;
+        if (wasVideo)
+        {
+            m_videoRetryCount++;
+        }
+    }
 }

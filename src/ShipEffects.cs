@@ -1,13 +1,24 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The ship's particle effects.
+/// </summary>
 public class ShipEffects
 {
-    public void PlayCoinEffect() { throw new System.NotImplementedException(); }
+    private const int CoinParticles = 10;
+
+    private readonly ParticleSystem m_coinEffect;
+
+    public ShipEffects(ParticleSystem coinEffect)
+    {
+        m_coinEffect = coinEffect;
+    }
+
+    public void PlayCoinEffect()
+    {
+        if (m_coinEffect != null)
+        {
+            m_coinEffect.Emit(CoinParticles);
+        }
+    }
 }

@@ -1,12 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// What the player holds down, as the run screen's touch areas and controllers report it.
+/// </summary>
 public class ShipInput
 {
     public bool IsScreenDown { get; set; }

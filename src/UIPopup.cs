@@ -1,12 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// A screen that PopupManager opens over the current screen.
+/// </summary>
 public class UIPopup : UIScreen
 {
 }

@@ -1,12 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// Holds the world's lights; Game moves it under the level, and LightingSelector sets the lighting it shows.
+/// </summary>
 public class WorldLighting : MonoBehaviour
 {
 }

@@ -1,10 +1,5 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the ProFlare asset's flare batch: keeps the camera it draws flares for.
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 public class ProFlareBatch : MonoBehaviour
 {
