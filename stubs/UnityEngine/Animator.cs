@@ -17,6 +17,7 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { throw new System.NotImplementedException(); }
         public bool GetBool(string name) { throw new System.NotImplementedException(); }
         public void SetInteger(string name, int value) { throw new System.NotImplementedException(); }
+        public int GetInteger(string name) { throw new System.NotImplementedException(); }
         public void SetFloat(string name, float value) { throw new System.NotImplementedException(); }
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { throw new System.NotImplementedException(); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { throw new System.NotImplementedException(); }

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MelriLor.Analytics;
+using Profile;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A run, from the garage to the crash and back, on the scene as the start builds it.
+    /// </summary>
+    public class RunTests : TestScene
+    {
+        private readonly Game m_game;
+
+        public RunTests()
+        {
+            Analytics.SentEvents.Clear();
+            m_game = GameScene.Build();
+            Frames(5);
+        }
+
+        private static UIScreen Current { get { return UIController.Instance.Transitioner.CurrentScreen; } }
+
+        private static void FramesUntil(Func<bool> done, int max = 600)
+        {
+            for (int i = 0; i < max && !done(); i++)
+            {
+                Frames(1);
+            }
+            Assert.True(done());
+        }
+
+        private void StartRun()
+        {
+            HangarController.Instance.StartRun();
+            FramesUntil(() => m_game.State == Game.GameState.Run);
+            Frames(30);
+        }
+
+        private void Crash(int gameCount)
+        {
+            PlayerProfile.GameStatistics.GameCount = gameCount;
+            m_game.SetState(Game.GameState.Crash);
+            Frames(120);
+        }
+
+        private void BackToGarage()
+        {
+            if (PopupManager.Instance.TopPopUp is RetryScreen)
+            {
+                ((RetryScreen)PopupManager.Instance.TopPopUp)._OnButtonClick_TransitionToResults();
+                Frames(15);
+            }
+            Assert.IsType<ResultsScreen>(Current);
+            UIController.Instance.ResultsScreen._OnButtonClick_Continue();
+        }
+
+        [Fact]
+        public void AGarageRunCrashesToTheResultsAndFromTheThirdGameToTheRetryPopup()
+        {
+            Assert.Equal(Game.GameState.Hangar, m_game.State);
+            Assert.IsType<GarageScreen>(Current);
+            Assert.False(m_game.RunCamera.gameObject.activeSelf || m_game.LevelGenerator.gameObject.activeSelf || m_game.MarkerManager.gameObject.activeSelf);
+            Assert.Contains(Analytics.SentEvents, e => e.Name == "GameStart");
+
+            HangarController.Instance.StartRun();
+            Assert.Equal(Game.GameState.InitialisingRun, m_game.State);
+            Assert.IsType<RunScreen>(Current);
+            Assert.True(m_game.RunCamera.gameObject.activeSelf && m_game.LevelGenerator.gameObject.activeSelf && m_game.Pursuer.gameObject.activeSelf);
+            AnalyticEvent start = Analytics.SentEvents.Last(e => e.Name == "Game Start");
+            Assert.Equal(1, start.Values["RunNumber"]);
+            Assert.Equal("standard", start.Values["GameMode"]);
+
+            FramesUntil(() => m_game.State == Game.GameState.Run);
+            int distance = m_game.RunStatTracker.DistanceTravelled;
+            Frames(10);
+            Assert.True(m_game.RunStatTracker.DistanceTravelled > distance);
+            Assert.True(Get<GameObject>(UIController.Instance.RunScreen, "m_pauseButton").activeSelf);
+
+            m_game.SetState(Game.GameState.Crash);
+            Assert.Equal(1, PlayerProfile.GameStatistics.GameCount);
+            Assert.False(Get<bool>(m_game.Pursuer, "m_isFiring"));
+            Assert.False(UIController.Instance.Overlay.transform.GetChild(0).gameObject.activeSelf);
+            Assert.True(Get<Animator>(m_game.RunCamera, "m_animator").GetCurrentAnimatorStateInfo(0).IsName("DeathCamera"));
+            Frames(110);
+            Assert.IsType<ResultsScreen>(Current);
+
+            BackToGarage();
+            Assert.Equal(Game.GameState.Hangar, m_game.State);
+            Assert.IsType<GarageScreen>(Current);
+            Assert.False(m_game.RunCamera.gameObject.activeSelf);
+
+            StartRun();
+            Crash(2);
+            Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
+        }
+
+        [Fact]
+        public void TheCrashMovesOnAfterItsDelayOrAtOnceOnAPress()
+        {
+            StartRun();
+            m_game.SetState(Game.GameState.Crash);
+            Frames(100);
+            Assert.IsType<RunScreen>(Current);
+            Frames(6);
+            Assert.IsType<ResultsScreen>(Current);
+
+            BackToGarage();
+            StartRun();
+            PlayerProfile.GameStatistics.GameCount = 0;
+            m_game.SetState(Game.GameState.Crash);
+            Frames(2);
+            m_game.Ship.Input.IsModuleDown = true;
+            Frames(1);
+            Assert.IsType<ResultsScreen>(Current);
+        }
+
+        [Fact]
+        public void APaidRetryCarriesOnTheLoadedLevelAndItsCrashGoesToTheResults()
+        {
+            bool retryRaised = false;
+            GameEventManager.Instance.RunRetry += () => retryRaised = true;
+            StartRun();
+            Crash(2);
+            RetryScreen retry = Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
+            int section = m_game.LevelGenerator.CurrentSection;
+            int distance = m_game.RunStatTracker.DistanceTravelled;
+            PlayerProfile.HardCurrency.Increase(7, ProfileCurrency.ChangeType.Awarded, true);
+
+            retry._OnButtonClick_RestartRun();
+            FramesUntil(() => m_game.State != Game.GameState.Crash, 30);
+            Assert.Equal(2, PlayerProfile.HardCurrency.Current);
+            Assert.True(m_game.RunStatTracker.IsRetry);
+            Assert.True(retryRaised);
+            Assert.Equal(section - 1, m_game.LevelGenerator.SectionsToSkip);
+            Assert.False(Get<bool>(LevelLoadController.Instance, "m_isLoading"));
+            FramesUntil(() => m_game.State == Game.GameState.Run);
+            Frames(10);
+            Assert.True(m_game.RunStatTracker.DistanceTravelled > distance);
+
+            Crash(5);
+            Assert.Null(PopupManager.Instance.TopPopUp);
+            Assert.IsType<ResultsScreen>(Current);
+        }
+
+        [Fact]
+        public void ARetryThatCannotBeAffordedOpensTheStoreAndItsBackButtonCancels()
+        {
+            StartRun();
+            Crash(3);
+            RetryScreen retry = Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
+
+            retry._OnButtonClick_RestartRun();
+            Frames(15);
+            StorePopup store = Assert.IsType<StorePopup>(PopupManager.Instance.TopPopUp);
+            store._OnButtonClick_Back();
+            Frames(15);
+
+            Assert.False(PurchaseManager.Instance.IsInPurchaseFlow);
+            Assert.False(m_game.RunStatTracker.IsRetry);
+            Assert.Equal(Game.GameState.Crash, m_game.State);
+            Assert.Equal(0, PlayerProfile.HardCurrency.Current);
+        }
+
+        [Fact]
+        public void TheRetryScreenTabFollowsTheRunAgainstTheBest()
+        {
+            int Tab(int best)
+            {
+                PlayerPrefs.SetInt("GreatestDistance", best);
+                StartRun();
+                Crash(4);
+                RetryScreen retry = Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
+                int tab = Get<Animator>(retry, "m_animator").GetInteger("ResultType");
+                Frames(90);
+                Assert.Equal(m_game.RunStatTracker.DistanceTravelled.FormatDistanceWithMeasurement(), Get<UnityEngine.UI.Text>(retry, "m_distanceTravelledText").text);
+                BackToGarage();
+                return tab;
+            }
+
+            Assert.Equal(0, Tab(0));
+            Assert.Equal(3, Tab(1));
+            Assert.Equal(2, Tab(5000));
+            Assert.Equal(1, Tab(100000));
+        }
+
+        [Fact]
+        public void AReplayIsUploadedOnlyWhenThePlaythroughBeatsTheGreatestDistance()
+        {
+            GhostManager ghosts = Make<GhostManager>("GhostManager");
+            Set(m_game, "m_ghostManager", ghosts);
+            List<List<Vector3>> uploaded = Get<List<List<Vector3>>>(ghosts, "m_uploadedReplays");
+
+            PlayerPrefs.SetInt("GreatestDistance", 100000);
+            StartRun();
+            Assert.False(m_game.Pursuer.gameObject.activeSelf);
+            Crash(0);
+            Assert.Single(Get<List<List<Vector3>>>(ghosts, "m_savedReplays"));
+            Assert.Empty(uploaded);
+
+            BackToGarage();
+            PlayerPrefs.SetInt("GreatestDistance", 0);
+            StartRun();
+            Crash(0);
+            Assert.Single(uploaded);
+            Assert.NotEmpty(uploaded[0]);
+        }
+    }
+}
