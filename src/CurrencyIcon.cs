@@ -1,13 +1,26 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// A price: the currency's icon and the amount.
+/// </summary>
 public class CurrencyIcon : MonoBehaviour
 {
-    public void SetState(CostType type, int amount) { throw new System.NotImplementedException(); }
+    [SerializeField]
+    private Image m_icon;
+
+    [SerializeField]
+    private Text m_amountLabel;
+
+    [SerializeField]
+    private CurrencyIcons m_icons;
+
+    public void SetState(CostType type, int amount)
+    {
+        if (m_icon != null && m_icons != null && type == CostType.Premium)
+        {
+            m_icon.sprite = m_icons.Premium;
+        }
+        m_amountLabel.text = Utilities.FormatCurrency(amount);
+    }
 }

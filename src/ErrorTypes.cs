@@ -1,36 +1,27 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
 using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
-using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The code and the message shown to the player for each server error.
+/// </summary>
 public static class ErrorTypes
 {
-    public static Dictionary<PCubedErrorType, ErrorTypes.FRError> FRErrors;
+    public static Dictionary<PCubedErrorType, ErrorTypes.FRError> FRErrors = new Dictionary<PCubedErrorType, FRError>
+    {
+        { PCubedErrorType.InvalidRewardData, new FRError("FR-101", "Your reward could not be claimed. Please try again later.") },
+        { PCubedErrorType.StoreOffline, new FRError("FR-201", "The store is unavailable. Please try again later.") },
+        { PCubedErrorType.PurchaseFailure, new FRError("FR-202", "Your purchase could not be verified.") },
+    };
 
     public class FRError
     {
         public string ErrorCode;
         public string MessageToUser;
+
+        public FRError(string errorCode, string messageToUser)
+        {
+            ErrorCode = errorCode;
+            MessageToUser = messageToUser;
+        }
     }
 }

@@ -1,29 +1,23 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// The keys of a server message's data and of a reward item's JSON.
+/// </summary>
 public static class GameMessageConstants
 {
-    public const string AdCampaignVersion = "";
-    public const string Partition = "";
-    public const string RewardRank = "";
-    public const string RewardScore = "";
-    public const string RewardTier = "";
-    public const string RewardsSoftCurrency = "";
-    public const string RewardsHardCurrency = "";
-    public const string RewardsTokens = "";
-    public const string RewardsPerkType = "";
-    public const string RewardsPerkAmount = "";
-    public const string RewardsPerkPack = "";
-    public const string RewardsPerkSlotNumber = "";
-    public const string RewardsPowerUpType = "";
-    public const string RewardsPowerUpLevel = "";
-    public const string RewardsShips = "";
-    public const string RewardsShipSkins = "";
-    public const string RewardsShipModules = "";
+    public const string AdCampaignVersion = "adCampaignVersion";
+    public const string Partition = "partition";
+    public const string RewardRank = "rank";
+    public const string RewardScore = "score";
+    public const string RewardTier = "tier";
+    public const string RewardsSoftCurrency = "softCurrency";
+    public const string RewardsHardCurrency = "hardCurrency";
+    public const string RewardsTokens = "tokens";
+    public const string RewardsPerkType = "perkType";
+    public const string RewardsPerkAmount = "perkAmount";
+    public const string RewardsPerkPack = "perkPack";
+    public const string RewardsPerkSlotNumber = "perkSlot";
+    public const string RewardsPowerUpType = "powerUpType";
+    public const string RewardsPowerUpLevel = "powerUpLevel";
+    public const string RewardsShips = "ships";
+    public const string RewardsShipSkins = "shipSkins";
+    public const string RewardsShipModules = "shipModules";
 }

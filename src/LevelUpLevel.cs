@@ -1,16 +1,18 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// One row of the leveling table: the level, the experience needed to reach it, and its rewards.
+/// </summary>
 public class LevelUpLevel
 {
-    public LevelUpLevel(int number, int experienceRequired, List<GameReward> rewards) { }
-    public int Number { get; set; }
-    public int ExperienceRequired { get; set; }
-    public List<GameReward> Rewards { get; set; }
+    public LevelUpLevel(int number, int experienceRequired, List<GameReward> rewards)
+    {
+        Number = number;
+        ExperienceRequired = experienceRequired;
+        Rewards = rewards;
+    }
+
+    public int Number { get; private set; }
+    public int ExperienceRequired { get; private set; }
+    public List<GameReward> Rewards { get; private set; }
 }

@@ -1,12 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Shown when the player reaches a new level.
+/// </summary>
 public class LevelUpPopUp : UIPopup
 {
 }

@@ -1,12 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Shown over the screen while a server request is pending.
+/// </summary>
 public class LoadingPopup : UIPopup
 {
 }

@@ -1,12 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// The perks; older server messages send the number of the perk.
+/// </summary>
 public enum PerkType
 {
+    Invalid = -1,
+    CoinMagnet,
+    ShardFinder,
+    ExperienceBoost,
 }

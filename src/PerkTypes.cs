@@ -1,14 +1,22 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 public static class PerkTypes
 {
-    public static PerkType Convert(string name) { throw new System.NotImplementedException(); }
-    public static PerkType Convert(int value) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// A name that is no perk gives PerkType.Invalid.
+    /// </summary>
+    public static PerkType Convert(string name)
+    {
+        PerkType type;
+        if (Enum.TryParse(name, true, out type) && Enum.IsDefined(typeof(PerkType), type))
+        {
+            return type;
+        }
+        return PerkType.Invalid;
+    }
+
+    public static PerkType Convert(int value)
+    {
+        return Enum.IsDefined(typeof(PerkType), value) ? (PerkType)value : PerkType.Invalid;
+    }
 }

@@ -1,12 +1,7 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 public enum PowerUpType
 {
+    Invalid = -1,
+    Cannonball,
+    Magnet,
+    Shield,
 }

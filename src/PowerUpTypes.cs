@@ -1,13 +1,17 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 public static class PowerUpTypes
 {
-    public static PowerUpType Convert(string name) { throw new System.NotImplementedException(); }
+    /// <summary>
+    /// A name that is no power-up gives PowerUpType.Invalid.
+    /// </summary>
+    public static PowerUpType Convert(string name)
+    {
+        PowerUpType type;
+        if (Enum.TryParse(name, true, out type) && Enum.IsDefined(typeof(PowerUpType), type))
+        {
+            return type;
+        }
+        return PowerUpType.Invalid;
+    }
 }

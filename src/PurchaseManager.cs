@@ -1,38 +1,63 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
 using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
-using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
 using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
-public class PurchaseManager : MelriLor.Core.Singleton<PurchaseManager>
+/// <summary>
+/// Spends the player's currencies on in-game items. When the player cannot afford an item the store opens, and
+/// the purchase ends when the store completes the transaction.
+/// </summary>
+public class PurchaseManager : Singleton<PurchaseManager>
 {
-    public bool IsInPurchaseFlow { get; set; }
-    public static ProfileCurrency CostTypeToCurrency(CostType type) { throw new System.NotImplementedException(); }
-    public void PurchaseItem(int cost, ProfileCurrency currency, Action<PurchaseManager.Result> onComplete) { throw new System.NotImplementedException(); }
-    public void CompleteTransaction(PurchaseManager.Result result) { throw new System.NotImplementedException(); }
-    public bool CanAffordHardToSoftConversion(int hardQuantity) { throw new System.NotImplementedException(); }
-    public void ConvertHardToSoft(int hardQuantity) { throw new System.NotImplementedException(); }
-    public int GetConvertedHardToSoftValue(int hardQuantity) { throw new System.NotImplementedException(); }
+    private Action<PurchaseManager.Result> m_onComplete;
+
+    public bool IsInPurchaseFlow { get; private set; }
+
+    public static ProfileCurrency CostTypeToCurrency(CostType type)
+    {
+        return type == CostType.Premium ? PlayerProfile.HardCurrency : null;
+    }
+
+    public void PurchaseItem(int cost, ProfileCurrency currency, Action<PurchaseManager.Result> onComplete)
+    {
+        if (currency.CanAfford(cost))
+        {
+            currency.Spend(cost, ProfileCurrency.ChangeType.Spent, true);
+            onComplete(Result.Success);
+            return;
+        }
+
+        IsInPurchaseFlow = true;
+        m_onComplete = onComplete;
+        PopupManager.Instance.OpenPopup<StorePopup>(false);
+    }
+
+    public void CompleteTransaction(PurchaseManager.Result result)
+    {
+        if (!IsInPurchaseFlow)
+        {
+            return;
+        }
+        IsInPurchaseFlow = false;
+        Action<Result> onComplete = m_onComplete;
+        m_onComplete = null;
+        onComplete(result);
+    }
+
+    public bool CanAffordHardToSoftConversion(int hardQuantity)
+    {
+        return PlayerProfile.HardCurrency.CanAfford(hardQuantity);
+    }
+
+    public void ConvertHardToSoft(int hardQuantity)
+    {
+        PlayerProfile.HardCurrency.Spend(hardQuantity, ProfileCurrency.ChangeType.Spent, false);
+        PlayerProfile.SoftCurrency.Increase(GetConvertedHardToSoftValue(hardQuantity), ProfileCurrency.ChangeType.Awarded);
+    }
+
+    public int GetConvertedHardToSoftValue(int hardQuantity)
+    {
+        return hardQuantity * RemoteConfigManager.Instance.Settings.SoftValueComparedToHard;
+    }
 
     public enum Result
     {

@@ -1,30 +1,22 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
-using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
-using Profile;
 using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using UnityEngine;
 
+/// <summary>
+/// Holds the remote config settings, starting from the defaults shipped with the game.
+/// </summary>
 public class RemoteConfigManager : MelriLor.Core.Singleton<RemoteConfigManager>
 {
-    public FRRemoteConfigSettings Settings { get; set; }
+    private FRRemoteConfigSettings m_settings;
+
+    public FRRemoteConfigSettings Settings
+    {
+        get
+        {
+            if (m_settings == null)
+            {
+                m_settings = Resources.Load<FRRemoteConfigSettings>("Data/RemoteConfigSettings");
+            }
+            return m_settings;
+        }
+    }
 }

@@ -1,15 +1,32 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// A row of the skin table: the skin, its ship, its name key, its art and the gems a duplicate of it is worth.
+/// </summary>
 public class SkinData
 {
-    public SkinType Type { get; set; }
-    public ResourcesObject TopLeaderboard { get; set; }
-    public Vector2 TopLeaderboardOffsetUV { get; set; }
+    public SkinData(SkinType type, string ship, string name, string prizeIcon, string topLeaderboard, Vector2 topLeaderboardOffsetUV, int duplicateValue)
+    {
+        Type = type;
+        Ship = ship;
+        Name = name;
+        PrizeIcon = Resource(prizeIcon);
+        TopLeaderboard = Resource(topLeaderboard);
+        TopLeaderboardOffsetUV = topLeaderboardOffsetUV;
+        DuplicateValue = duplicateValue;
+    }
+
+    public SkinType Type { get; private set; }
+    public string Ship { get; private set; }
+    public string Name { get; private set; }
+    public ResourcesObject PrizeIcon { get; private set; }
+    public ResourcesObject TopLeaderboard { get; private set; }
+    public Vector2 TopLeaderboardOffsetUV { get; private set; }
+    public int DuplicateValue { get; private set; }
+
+    private static ResourcesObject Resource(string path)
+    {
+        return (ResourcesObject)Activator.CreateInstance(typeof(ResourcesObject), path);
+    }
 }

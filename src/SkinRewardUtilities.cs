@@ -1,15 +1,39 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Finds the skin that a reward names.
+/// </summary>
 public static class SkinRewardUtilities
 {
-    public static Skin GetSkinReward(string skinId) { throw new System.NotImplementedException(); }
-    public static Skin GetSkinReward(GameReward reward) { throw new System.NotImplementedException(); }
-    public static Skin GetSkinReward(RewardTier tier) { throw new System.NotImplementedException(); }
+    public static Skin GetSkinReward(string skinId)
+    {
+        foreach (ShipData ship in ShipManager.Instance.Ships)
+        {
+            Skin skin = ship.Skins.Find(s => s.Data.Type.ToString() == skinId);
+            if (skin != null)
+            {
+                return skin;
+            }
+        }
+        return null;
+    }
+
+    public static Skin GetSkinReward(GameReward reward)
+    {
+        return reward != null && reward.Type == RewardType.ShipSkins ? GetSkinReward(reward.DataString) : null;
+    }
+
+    /// <summary>
+    /// The first skin among the tier's rewards.
+    /// </summary>
+    public static Skin GetSkinReward(RewardTier tier)
+    {
+        foreach (GameReward reward in tier.GameRewards)
+        {
+            Skin skin = GetSkinReward(reward);
+            if (skin != null)
+            {
+                return skin;
+            }
+        }
+        return null;
+    }
 }

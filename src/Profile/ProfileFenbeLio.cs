@@ -1,16 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Profile
 {
     public class ProfileFenbeLio
     {
-        public string Alias { get; set; }
+        public string Alias
+        {
+            get { return PlayerPrefs.GetString("FenbeLio.Alias", string.Empty); }
+            set { PlayerPrefs.SetString("FenbeLio.Alias", value); }
+        }
     }
 }

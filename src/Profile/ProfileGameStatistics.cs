@@ -1,20 +1,34 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Profile
 {
     public class ProfileGameStatistics
     {
-        public int GameCount { get; set; }
-        public float TotalPlayTime { get; set; }
-        public void SetGreatestDistance(int distance) { throw new System.NotImplementedException(); }
-        public void HighScoreSet(bool set) { throw new System.NotImplementedException(); }
-        public void SetWeatherConditionsSeen(int count) { throw new System.NotImplementedException(); }
+        public int GameCount
+        {
+            get { return PlayerPrefs.GetInt("Statistics.GameCount", 0); }
+            set { PlayerPrefs.SetInt("Statistics.GameCount", value); }
+        }
+
+        public float TotalPlayTime
+        {
+            get { return PlayerPrefs.GetFloat("Statistics.TotalPlayTime", 0f); }
+            set { PlayerPrefs.SetFloat("Statistics.TotalPlayTime", value); }
+        }
+
+        public void SetGreatestDistance(int distance)
+        {
+            PlayerPrefs.SetInt("Statistics.GreatestDistance", distance);
+        }
+
+        public void HighScoreSet(bool set)
+        {
+            PlayerPrefs.SetInt("Statistics.HighScoreSet", set ? 1 : 0);
+        }
+
+        public void SetWeatherConditionsSeen(int count)
+        {
+            PlayerPrefs.SetInt("Statistics.WeatherConditionsSeen", count);
+        }
     }
 }

@@ -1,16 +1,16 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Profile
 {
+    /// <summary>
+    /// The new user flow: Completed once the player has finished it.
+    /// </summary>
     public class ProfileNUF
     {
-        public bool Completed { get; set; }
+        public bool Completed
+        {
+            get { return PlayerPrefs.GetInt("NUF.Completed", 0) != 0; }
+            set { PlayerPrefs.SetInt("NUF.Completed", value ? 1 : 0); }
+        }
     }
 }

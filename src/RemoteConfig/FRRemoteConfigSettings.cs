@@ -1,15 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace RemoteConfig
 {
-    public class FRRemoteConfigSettings
+    /// <summary>
+    /// The values the game takes from remote config; the defaults are the asset Resources "Data/RemoteConfigSettings".
+    /// </summary>
+    public class FRRemoteConfigSettings : ScriptableObject
     {
         public int VideoAdRewardValue;
         public int HardConversionQuantity;

@@ -1,15 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.PCubed
 {
+    /// <summary>
+    /// A server request in flight; IsDone once it has answered.
+    /// </summary>
     public class AsyncPCubedOperation<T>
     {
+        public bool IsDone { get; set; }
     }
 }

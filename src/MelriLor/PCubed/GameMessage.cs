@@ -1,20 +1,21 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace MelriLor.PCubed
 {
+    /// <summary>
+    /// A message from the server to the player: its data, and a payload to download for some.
+    /// </summary>
     public class GameMessage
     {
         public bool HasPayload { get; set; }
         public PayloadDescription PayloadDescription { get; set; }
         public string GUID { get; set; }
         public IDictionary<string, object> Data { get; set; }
-        public void FlagMessageAsRead() { throw new System.NotImplementedException(); }
+        public bool IsRead { get; private set; }
+
+        public void FlagMessageAsRead()
+        {
+            IsRead = true;
+        }
     }
 }

@@ -1,14 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.PCubed
 {
+    /// <summary>
+    /// How a server request ended: PCubedErrorType.None when it succeeded.
+    /// </summary>
     public class RequestStatus
     {
         public PCubedErrorType PCubedError { get; set; }

@@ -1,17 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace MelriLor.PCubed
 {
+    /// <summary>
+    /// A claimed reward: each item's Data is the JSON of what it grants.
+    /// </summary>
     public class Reward
     {
-        public List<Reward.Item> Items { get; set; }
+        public List<Reward.Item> Items { get; set; } = new List<Item>();
 
         public class Item
         {
