@@ -1,30 +1,16 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
 using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
 using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 public static class CloudSaveHelper
 {
-    public static ConflictedCloudSave GenerateClientConflictInfo() { throw new System.NotImplementedException(); }
+    /// <summary>A summary of this device's save, read from the profile.</summary>
+    public static ConflictedCloudSave GenerateClientConflictInfo()
+    {
+        ConflictedCloudSave save = new ConflictedCloudSave();
+        save.Level = PlayerProfile.Experience.CurrentLevel;
+        save.SoftCurrency = PlayerProfile.SoftCurrency.Current;
+        save.HardCurrency = PlayerProfile.HardCurrency.Current;
+        save.GameCount = PlayerProfile.GameStatistics.GameCount;
+        return save;
+    }
 }

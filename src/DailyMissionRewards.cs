@@ -1,13 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>Grants daily mission and loyalty rewards to the profile.</summary>
 public class DailyMissionRewards
 {
-    public void CollectRewards(object source, List<GameReward> rewards, bool showPopup) { throw new System.NotImplementedException(); }
+    public void CollectRewards(object source, List<GameReward> rewards, bool showPopup)
+    {
+        RewardHandler.Instance.ActivateRewards(rewards, false, false, false, showPopup, "dailymission");
+    }
 }

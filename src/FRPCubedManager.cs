@@ -1,14 +1,20 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
-public class FRPCubedManager : MelriLor.Core.Singleton<FRPCubedManager>
+/// <summary>The player's PCubed account: push registration and Facebook sign-in, through the game server.</summary>
+public class FRPCubedManager : Singleton<FRPCubedManager>
 {
-    public bool RegisteredForPushNotifications { get; set; }
-    public void SignInWithFacebook() { throw new System.NotImplementedException(); }
+    public bool RegisteredForPushNotifications
+    {
+        get { return GameServer.PushToken != null; }
+    }
+
+    public void SignInWithFacebook()
+    {
+        if (!GameServer.FacebookAvailable)
+        {
+            Log.Warning("FRPCubedManager | Facebook sign-in is unavailable");
+            return;
+        }
+        GameServer.SignedIn = true;
+    }
 }

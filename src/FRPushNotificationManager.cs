@@ -1,13 +1,14 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
-public class FRPushNotificationManager : MelriLor.Core.Singleton<FRPushNotificationManager>
+/// <summary>Schedules the daily missions reminder; seeing the missions moves it to the next day.</summary>
+public class FRPushNotificationManager : Singleton<FRPushNotificationManager>
 {
-    public void Reset() { throw new System.NotImplementedException(); }
+    private DateTime m_nextReminder;
+
+    public void Reset()
+    {
+        m_nextReminder = DateTime.UtcNow.Date.AddDays(1);
+        Log.Debug("FRPushNotificationManager | next missions reminder at {0}", m_nextReminder);
+    }
 }

@@ -1,15 +1,10 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>Per-direction navigation settings for FRButton and FRToggle.</summary>
 public static class FRUI
 {
-
+    [Serializable]
     public class Directions
     {
         public FRUI.NavigationDirection Up;
@@ -18,6 +13,7 @@ public static class FRUI
         public FRUI.NavigationDirection Right;
     }
 
+    [Serializable]
     public class NavigationDirection
     {
         public Navigation.Mode Mode;

@@ -1,13 +1,7 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
-public class IOSControllerManager : MelriLor.Core.Singleton<IOSControllerManager>
+/// <summary>Which game input is connected; the native controller plugin sets these as devices come and go.</summary>
+public class IOSControllerManager : Singleton<IOSControllerManager>
 {
     public bool ControllersEnabled { get; set; }
     public bool RemoteEnabled { get; set; }

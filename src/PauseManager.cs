@@ -1,14 +1,12 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
 public static class PauseManager
 {
-    public static bool IsPaused { get; set; }
-    public static void TogglePause() { throw new System.NotImplementedException(); }
+    public static bool IsPaused { get; private set; }
+
+    public static void TogglePause()
+    {
+        IsPaused = !IsPaused;
+        Log.Debug("PauseManager | paused: {0}", IsPaused);
+    }
 }

@@ -1,14 +1,42 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
-public class RewardTierManager : MelriLor.Core.Singleton<RewardTierManager>
+/// <summary>The current tournament's prize tiers, fetched from the server at start.</summary>
+public class RewardTierManager : Singleton<RewardTierManager>
 {
-    public bool RewardTiersReady { get; set; }
-    public RewardTier GetRewardTier(int tier) { throw new System.NotImplementedException(); }
+    private List<RewardTier> m_tiers;
+
+    public bool RewardTiersReady
+    {
+        get { return m_tiers != null && m_tiers.Count > 0; }
+    }
+
+    private void Start()
+    {
+        GameServer.Request(this, () => GameServer.Leaderboard, OnBoardReceived);
+    }
+
+    public RewardTier GetRewardTier(int tier)
+    {
+        return RewardTiersReady ? m_tiers.Find(t => t.Tier == tier) : null;
+    }
+
+    /// <summary>The tier whose ranks hold the rank; the lowest tier for a player off the board (rank 0).</summary>
+    public RewardTier GetTierForRank(int rank)
+    {
+        if (!RewardTiersReady)
+        {
+            return null;
+        }
+        RewardTier found = m_tiers.Find(t => rank >= t.FirstRank && rank <= t.LastRank);
+        return found ?? m_tiers[m_tiers.Count - 1];
+    }
+
+    private void OnBoardReceived(GameServer.Board board)
+    {
+        if (board != null)
+        {
+            m_tiers = board.Tiers;
+        }
+    }
 }

@@ -1,30 +1,23 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
-using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
-using Profile;
-using RemoteConfig;
 using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>Scrolls the content so the selected button's centring point sits in the middle of the view.</summary>
 public class ScrollViewContentSelector : MonoBehaviour
 {
-    public void SelectTransform(BaseEventData eventData) { throw new System.NotImplementedException(); }
+    [SerializeField]
+    private Transform m_content;
+
+    public void SelectTransform(BaseEventData eventData)
+    {
+        GameObject selected = EventSystem.current.currentSelectedGameObject;
+        FRButton button = selected != null ? selected.GetComponent<FRButton>() : null;
+        if (button == null || button.TransformToCenterOn == null)
+        {
+            return;
+        }
+
+        Vector3 position = m_content.localPosition;
+        position.y = -button.TransformToCenterOn.localPosition.y;
+        m_content.localPosition = position;
+    }
 }

@@ -1,12 +1,16 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>A garage sub-screen; back returns to the garage.</summary>
 public class SettingsScreen : UIScreen
 {
+    protected override void Awake()
+    {
+        base.Awake();
+        InitialiseButtonSFX();
+    }
+
+    public void _OnButtonClick_TransitionBack()
+    {
+        UIController.Instance.SetPreviousSelection(null);
+        HangarController.Instance.EnterHangar();
+        UIController.Transitioner.Transition(UITransitioner.TransitionType.Backward, this, UIController.GarageScreen);
+    }
 }

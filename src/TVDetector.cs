@@ -1,12 +1,4 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>Whether the game runs on a TV device; the host sets it from the platform at start.</summary>
 public static class TVDetector
 {
     public static bool IsTV { get; set; }

@@ -1,13 +1,38 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
-public class TournamentTimer : MelriLor.Core.Singleton<TournamentTimer>
+/// <summary>Counts down to the current tournament's end, which it fetches from the server at start.</summary>
+public class TournamentTimer : Singleton<TournamentTimer>
 {
-    public string GetTimeUntilTournamentEnd() { throw new System.NotImplementedException(); }
+    private DateTime? m_endTime;
+
+    private void Start()
+    {
+        GameServer.Request(this, () => GameServer.Leaderboard, OnBoardReceived);
+    }
+
+    /// <summary>"2d 05h" while more than a day is left, else "hh:mm:ss"; empty with no tournament.</summary>
+    public string GetTimeUntilTournamentEnd()
+    {
+        if (m_endTime == null)
+        {
+            return "";
+        }
+
+        TimeSpan left = m_endTime.Value - DateTime.UtcNow;
+        if (left < TimeSpan.Zero)
+        {
+            left = TimeSpan.Zero;
+        }
+        return left.Days > 0 ? string.Format("{0}d {1:00}h", left.Days, left.Hours)
+            : string.Format("{0:00}:{1:00}:{2:00}", left.Hours, left.Minutes, left.Seconds);
+    }
+
+    private void OnBoardReceived(GameServer.Board board)
+    {
+        if (board != null)
+        {
+            m_endTime = board.EndTime;
+        }
+    }
 }

@@ -1,30 +1,21 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
 using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
-using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>Shows one copy of the save: level and currencies.</summary>
 public class UIConflictedCloudSave : MonoBehaviour
 {
-    public void UpdateText(ConflictedCloudSave save) { throw new System.NotImplementedException(); }
+    [SerializeField]
+    private Text m_level;
+    [SerializeField]
+    private Text m_softCurrency;
+    [SerializeField]
+    private Text m_hardCurrency;
+
+    public void UpdateText(ConflictedCloudSave save)
+    {
+        m_level.text = UILocalise.GetLocalizedString("ID_LEVEL", save.Level);
+        m_softCurrency.text = save.SoftCurrency.FormatCurrency();
+        m_hardCurrency.text = save.HardCurrency.FormatCurrency();
+    }
 }

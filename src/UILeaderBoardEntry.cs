@@ -1,16 +1,31 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>One leaderboard row: rank, alias and score.</summary>
 public class UILeaderBoardEntry : MonoBehaviour
 {
     public Text NameLabel;
     public Text DistanceLabel;
-    public virtual void Show(bool show) { throw new System.NotImplementedException(); }
-    public void UpdateInfo(int rank, string alias, int score) { throw new System.NotImplementedException(); }
+    [SerializeField]
+    private Text m_rankLabel;
+
+    public virtual void Show(bool show)
+    {
+        NameLabel.gameObject.SetActive(show);
+        DistanceLabel.gameObject.SetActive(show);
+        if (m_rankLabel != null)
+        {
+            m_rankLabel.gameObject.SetActive(show);
+        }
+    }
+
+    public void UpdateInfo(int rank, string alias, int score)
+    {
+        if (m_rankLabel != null)
+        {
+            m_rankLabel.text = rank.ToString();
+        }
+        NameLabel.text = alias;
+        DistanceLabel.text = score.FormatDistanceWithMeasurement();
+    }
 }

@@ -1,12 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>Tells the player the tournament has ended.</summary>
 public class UILeaderboardExpiredPopup : UIPopup
 {
+    public void _OnButtonClick_Close()
+    {
+        PopupManager.Instance.ClosePopup(null);
+    }
 }

@@ -1,13 +1,25 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>A tier's badge: its number, and its sprite from the list (tier 1 first).</summary>
 public class UIRankIcon : MonoBehaviour
 {
-    public void UpdateIcon(RewardTier tier) { throw new System.NotImplementedException(); }
+    [SerializeField]
+    private Text m_tierLabel;
+    [SerializeField]
+    private Image m_icon;
+    [SerializeField]
+    private Sprite[] m_tierSprites;
+
+    public void UpdateIcon(RewardTier tier)
+    {
+        if (m_tierLabel != null)
+        {
+            m_tierLabel.text = tier.Tier.ToString();
+        }
+        if (m_icon != null && m_tierSprites != null && tier.Tier >= 1 && tier.Tier <= m_tierSprites.Length)
+        {
+            m_icon.sprite = m_tierSprites[tier.Tier - 1];
+        }
+    }
 }

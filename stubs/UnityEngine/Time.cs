@@ -14,5 +14,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; set; }
         public static float unscaledDeltaTime { get; set; }
+        public static float time { get; set; }
     }
 }

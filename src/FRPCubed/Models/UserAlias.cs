@@ -1,16 +1,20 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace FRPCubed.Models
 {
+    /// <summary>The player's leaderboard name, kept in the profile.</summary>
     public class UserAlias
     {
         public static event Action UserAliasChangedEvent;
+
+        public static void Change(string alias)
+        {
+            Profile.PlayerProfile.FenbeLio.Alias = alias;
+            Profile.PlayerProfile.Save();
+            if (UserAliasChangedEvent != null)
+            {
+                UserAliasChangedEvent();
+            }
+        }
     }
 }

@@ -1,17 +1,19 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.Core
 {
+    /// <summary>Online while the game server answers and the player is signed in.</summary>
     public static class NetworkState
     {
-        public static NetworkState.Status CurrentState { get; set; }
+        public static NetworkState.Status CurrentState
+        {
+            get
+            {
+                if (!GameServer.Online)
+                {
+                    return Status.Offline;
+                }
+                return GameServer.SignedIn ? Status.Online : Status.AuthRequired;
+            }
+        }
 
         public enum Status
         {

@@ -1,19 +1,28 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace MelriLor.Core
 {
+    /// <summary>Expires a set number of seconds after the saved time.</summary>
     public class Timeout
     {
+        private float m_savedTime;
+        private float m_seconds;
+
         public Timeout() { }
-        public bool HasExpired() { throw new System.NotImplementedException(); }
-        public void SaveTime() { throw new System.NotImplementedException(); }
-        public void SetTimeout(float seconds) { throw new System.NotImplementedException(); }
+
+        public bool HasExpired()
+        {
+            return Time.time - m_savedTime >= m_seconds;
+        }
+
+        public void SaveTime()
+        {
+            m_savedTime = Time.time;
+        }
+
+        public void SetTimeout(float seconds)
+        {
+            m_seconds = seconds;
+        }
     }
 }

@@ -1,16 +1,12 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace MelriLor.Core
 {
     public static class Utils
     {
-        public static void AddChild(GameObject parent, GameObject child) { throw new System.NotImplementedException(); }
+        public static void AddChild(GameObject parent, GameObject child)
+        {
+            child.transform.SetParent(parent.transform, false);
+        }
     }
 }

@@ -1,12 +1,3 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.FenbeLio
 {
     public enum FenbeLioErrorType

@@ -1,15 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.PCubed
 {
+    /// <summary>A summary of one copy of the player's save, shown when copies disagree.</summary>
     public class ConflictedCloudSave
     {
+        public int Level;
+        public int SoftCurrency;
+        public int HardCurrency;
+        public int GameCount;
     }
 }
