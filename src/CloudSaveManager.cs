@@ -19,7 +19,7 @@ public class CloudSaveManager : Singleton<CloudSaveManager>
 
     private CloudSaveService Service
     {
-        get { return CoreObjectManager.ServiceManager.GetService<CloudSaveService>(); }
+        get { return CoreObjectManager.ServiceManager != null ? CoreObjectManager.ServiceManager.GetService<CloudSaveService>() : null; }
     }
 
     private void Start()
