@@ -16,6 +16,7 @@ namespace Tests
         public override void Dispose()
         {
             RewardService.Rewards.Clear();
+            GameServer.Reset();
             base.Dispose();
         }
 
@@ -211,6 +212,7 @@ namespace Tests
             Claimable("prize", "{\"softCurrency\":100,\"hardCurrency\":5,\"tokens\":2,\"perkType\":\"CoinMagnet\",\"perkAmount\":3}",
                 "{\"powerUpType\":\"Shield\",\"powerUpLevel\":2,\"perkSlot\":2,\"ships\":\"Raven\",\"shipSkins\":\"RavenNeon\"}");
             GameMessage message = Message("prize");
+            GameServer.Messages.Add(message);
 
             RewardHandler.Instance.ClaimLeaderboardRewards("prize", message);
             Assert.IsType<LoadingPopup>(PopupManager.Instance.TopPopUp);
@@ -223,6 +225,7 @@ namespace Tests
             Assert.True(ShipManager.Instance.Ships[1].Unlocked);
             Assert.True(SkinRewardUtilities.GetSkinReward("RavenNeon").Unlocked);
             Assert.True(message.IsRead);
+            Assert.Empty(GameServer.Messages);
             Assert.Equal((3, 2), (PlayerPrefs.GetInt("Leaderboard.7.Rank", 0), PlayerPrefs.GetInt("Leaderboard.7.Tier", 0)));
 
             UILeaderboardRewardPopup popup = Assert.IsType<UILeaderboardRewardPopup>(PopupManager.Instance.TopPopUp);
@@ -419,14 +422,11 @@ namespace Tests
                 r.SkinIcon.Icon = Make<Image>("icon", r.SkinIcon.transform);
                 r.SkinIcon.Description = Make<Text>("name", r.SkinIcon.transform);
             });
-            RewardTier tier = new RewardTier
-            {
-                GameRewards = new List<GameReward> { new GameReward(RewardType.SoftCurrency, 500), new GameReward(RewardType.HardCurrency, 0),
-                    new GameReward(RewardType.Tokens, 3), new GameReward(RewardType.ShipSkins, "RavenNeon") }
-            };
+            RewardTier tier = new RewardTier(2, 4, 10, new List<GameReward> { new GameReward(RewardType.SoftCurrency, 500),
+                new GameReward(RewardType.HardCurrency, 0), new GameReward(RewardType.Tokens, 3), new GameReward(RewardType.ShipSkins, "RavenNeon") });
 
             row.UpdateInfo(tier, true);
-            Assert.Equal(tier.GetRanksString(), row.RankingRange.text);
+            Assert.Equal("4 - 10", row.RankingRange.text);
             Assert.Equal(500.FormatCurrency(), row.SoftCurrency.text);
             Assert.Equal((true, false, true, false), (row.SoftCurrency.gameObject.activeSelf, row.HardCurrency.gameObject.activeSelf,
                 row.Tokens.activeSelf, row.Perks.activeSelf));

@@ -1,14 +1,13 @@
 // Stands in for the PCubed reward service: claims of tournament rewards, answered from a table a test or the host fills.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using MelriLor.Core;
 
 namespace MelriLor.PCubed.Services
 {
     /// <summary>
-    /// Rewards holds the claimable rewards by guid; a claim takes its reward out and answers on the next frame, through
-    /// the claiming RewardHandler. An unknown or claimed guid answers InvalidRewardData.
+    /// Rewards holds the claimable rewards by guid. A claim takes its reward out and answers through GameServer on a later
+    /// frame; an unknown or claimed guid, or no server, answers InvalidRewardData.
     /// </summary>
     public class RewardService
     {
@@ -17,26 +16,25 @@ namespace MelriLor.PCubed.Services
         public AsyncPCubedOperation<RewardService.RewardClaimedData> ClaimReward(string rewardsGUID, Action<RequestStatus, Reward> onClaimed)
         {
             AsyncPCubedOperation<RewardClaimedData> operation = new AsyncPCubedOperation<RewardClaimedData>();
-            Singleton<RewardHandler>.Instance.StartCoroutine(Answer(rewardsGUID, operation, onClaimed));
+            GameServer.Request(Singleton<RewardHandler>.Instance, () => Take(rewardsGUID), reward =>
+            {
+                operation.IsDone = true;
+                RequestStatus status = new RequestStatus();
+                status.PCubedError = reward != null ? PCubedErrorType.None : PCubedErrorType.InvalidRewardData;
+                onClaimed(status, reward);
+            });
             return operation;
         }
 
-        private static IEnumerator Answer(string guid, AsyncPCubedOperation<RewardClaimedData> operation, Action<RequestStatus, Reward> onClaimed)
+        private static Reward Take(string guid)
         {
-            yield return null;
             Reward reward;
-            RequestStatus status = new RequestStatus();
-            if (guid != null && Rewards.TryGetValue(guid, out reward))
+            if (guid == null || !Rewards.TryGetValue(guid, out reward))
             {
-                Rewards.Remove(guid);
+                return null;
             }
-            else
-            {
-                reward = null;
-                status.PCubedError = PCubedErrorType.InvalidRewardData;
-            }
-            operation.IsDone = true;
-            onClaimed(status, reward);
+            Rewards.Remove(guid);
+            return reward;
         }
 
         public class RewardClaimedData

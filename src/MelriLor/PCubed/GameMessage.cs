@@ -13,9 +13,13 @@ namespace MelriLor.PCubed
         public IDictionary<string, object> Data { get; set; }
         public bool IsRead { get; private set; }
 
+        /// <summary>
+        /// The server drops a read message from the player's messages.
+        /// </summary>
         public void FlagMessageAsRead()
         {
             IsRead = true;
+            GameServer.Messages.Remove(this);
         }
     }
 }
