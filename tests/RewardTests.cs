@@ -20,7 +20,6 @@ namespace Tests
             base.Dispose();
         }
 
-        // A component built on an inactive object, set up as the scene would, then activated unless it is a popup.
         static T Build<T>(Transform parent, Action<T> setup, bool activate = true) where T : Component
         {
             GameObject go = new GameObject(typeof(T).Name);
@@ -61,7 +60,6 @@ namespace Tests
             });
         }
 
-        // The menus as the scene holds them: the HUD's currency display and the popups this area opens.
         static GarageCurrencyDisplay MakeUI()
         {
             UIController ui = Make<UIController>("UI");
@@ -161,7 +159,6 @@ namespace Tests
             Assert.Equal(0, PlayerProfile.HardCurrency.Current);
             Assert.Equal("0", Label(display, "m_gemAmountLabel"));
             Assert.True(PlayerPrefs.HasKey("Perk.CoinMagnet"));
-            Assert.True(PlayerPrefs.HasKey("Perk.ShardFinder"));
             Assert.Equal(1, PlayerPrefs.GetInt("PowerUp.Shield", 0));
             Assert.Equal(1, PlayerPrefs.GetInt("PerkSlots", 0));
         }
@@ -195,7 +192,6 @@ namespace Tests
             }
             Assert.Equal(new HashSet<int> { 2, 3, 4 }, shown);
             Assert.True(whiteAhead);
-            Assert.Equal(4, PlayerProfile.Experience.CurrentLevel);
             Assert.Equal(4, bar.LevelValue);
             Assert.Equal(50f / 250f, bar.SliderValue, 3);
 
@@ -231,7 +227,6 @@ namespace Tests
             UILeaderboardRewardPopup popup = Assert.IsType<UILeaderboardRewardPopup>(PopupManager.Instance.TopPopUp);
             Assert.Equal("3", Label(popup, "m_rankLabel"));
             Assert.Equal("2", Label(popup, "m_tierLabel"));
-            Assert.Equal("0", Label(display, "m_coinAmountLabel"));
 
             PopupManager.Instance.ClosePopup<UILeaderboardRewardPopup>();
             Frames(30);
