@@ -6,7 +6,10 @@ using Profile;
 /// </summary>
 public class RunStatTracker : MonoBehaviour
 {
-    private const string GreatestDistanceKey = "GreatestDistance";
+    /// <summary>
+    /// Where PlayerProfile.GameStatistics.SetGreatestDistance stores the greatest distance.
+    /// </summary>
+    private const string GreatestDistanceKey = "Statistics.GreatestDistance";
 
     [SerializeField] private Ship m_ship = null;
 
@@ -72,7 +75,7 @@ public class RunStatTracker : MonoBehaviour
         BestDistanceThisPlayThrough = Mathf.Max(BestDistanceThisPlayThrough, DistanceTravelled);
         if (BestDistanceThisPlayThrough > PlayerPrefs.GetInt(GreatestDistanceKey, 0))
         {
-            PlayerPrefs.SetInt(GreatestDistanceKey, BestDistanceThisPlayThrough);
+            PlayerProfile.GameStatistics.SetGreatestDistance(BestDistanceThisPlayThrough);
         }
         PlayerProfile.Save();
     }

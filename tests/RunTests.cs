@@ -18,6 +18,7 @@ namespace Tests
         public RunTests()
         {
             Analytics.SentEvents.Clear();
+            GameServer.Reset();
             m_game = GameScene.Build();
             Frames(5);
         }
@@ -170,7 +171,7 @@ namespace Tests
         {
             int Tab(int best)
             {
-                PlayerPrefs.SetInt("GreatestDistance", best);
+                PlayerProfile.GameStatistics.SetGreatestDistance(best);
                 StartRun();
                 Crash(4);
                 RetryScreen retry = Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
@@ -194,7 +195,7 @@ namespace Tests
             Set(m_game, "m_ghostManager", ghosts);
             List<List<Vector3>> uploaded = Get<List<List<Vector3>>>(ghosts, "m_uploadedReplays");
 
-            PlayerPrefs.SetInt("GreatestDistance", 100000);
+            PlayerProfile.GameStatistics.SetGreatestDistance(100000);
             StartRun();
             Assert.False(m_game.Pursuer.gameObject.activeSelf);
             Crash(0);
@@ -202,7 +203,15 @@ namespace Tests
             Assert.Empty(uploaded);
 
             BackToGarage();
-            PlayerPrefs.SetInt("GreatestDistance", 0);
+            PlayerProfile.GameStatistics.SetGreatestDistance(0);
+            GameServer.Online = false;
+            StartRun();
+            Crash(0);
+            Assert.Empty(uploaded);
+
+            BackToGarage();
+            GameServer.Online = true;
+            PlayerProfile.GameStatistics.SetGreatestDistance(0);
             StartRun();
             Crash(0);
             Assert.Single(uploaded);
