@@ -1,15 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace Audio
 {
+    /// <summary>
+    /// How a clip finds its channel: a free one, or else the longest-playing channel it may replace.
+    /// </summary>
     public enum AudioChannelSelection
     {
+        FreeOrOldest,
+        FreeOnly
     }
 }

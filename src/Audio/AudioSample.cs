@@ -1,16 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Audio
 {
+    /// <summary>
+    /// A set of clips played together when an event picks this sample.
+    /// </summary>
     public class AudioSample : ScriptableObject
     {
-        public List<AudioSampleClip> Clips;
+        public List<AudioSampleClip> Clips = new List<AudioSampleClip>();
     }
 }

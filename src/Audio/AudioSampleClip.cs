@@ -1,37 +1,20 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
-using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
-using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
 using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Audio
 {
+    /// <summary>
+    /// One clip of a sample with its own gains, channel choice and start delay.
+    /// </summary>
+    [Serializable]
     public class AudioSampleClip
     {
         public AudioClip Clip;
         public AudioMixerGroup Mixer;
         public AudioChannelSelection ChannelSelection;
-        public float Volume;
-        public float Pitch;
+        public float Volume = 1f;
+        public float Pitch = 1f;
         public bool Loop;
         public float Delay;
     }

@@ -1,14 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace Audio
 {
+    /// <summary>
+    /// A playing audio event as callers see it.
+    /// </summary>
     public interface IPlayingAudioEvent
     {
         void Stop(bool immediate);

@@ -18,6 +18,9 @@ namespace UnityEngine
         public float panStereo { get; set; }
         public bool loop { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
+        public bool mute { get; set; }
+        public bool isPlaying { get; set; }
+        public void Stop() { throw new System.NotImplementedException(); }
         public void PlayDelayed(float delay) { throw new System.NotImplementedException(); }
         public void PlayScheduled(double time) { throw new System.NotImplementedException(); }
     }

@@ -17,5 +17,6 @@ namespace UnityEngine
         public DepthTextureMode depthTextureMode { get; set; }
         public void RemoveAllCommandBuffers() { throw new System.NotImplementedException(); }
         public void AddCommandBuffer(CameraEvent evt, CommandBuffer buffer) { throw new System.NotImplementedException(); }
+        public CommandBuffer[] GetCommandBuffers(CameraEvent evt) { throw new System.NotImplementedException(); }
     }
 }

@@ -16,5 +16,8 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { throw new System.NotImplementedException(); }
         public void SetTexture(string name, Texture value) { throw new System.NotImplementedException(); }
         public void SetMatrix(string name, Matrix4x4 value) { throw new System.NotImplementedException(); }
+        public float GetFloat(string name) { throw new System.NotImplementedException(); }
+        public Texture GetTexture(string name) { throw new System.NotImplementedException(); }
+        public Matrix4x4 GetMatrix(string name) { throw new System.NotImplementedException(); }
     }
 }

@@ -1,0 +1,11 @@
+// GENERATED SKELETON
+namespace UnityEngine
+{
+    public sealed class RenderSettings
+    {
+        public static Color ambientLight { get; set; }
+        public static bool fog { get; set; }
+        public static Color fogColor { get; set; }
+        public static float fogDensity { get; set; }
+    }
+}
