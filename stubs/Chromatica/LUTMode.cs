@@ -1,12 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+// Stands in for Chromatica Studio's (asset store) LUT mode: one LUT, or a second one blended in by depth.
 public enum LUTMode
 {
-    Dual,
+    Standard,
+    Dual
 }

@@ -1,10 +1,5 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stands in for Chromatica Studio's (asset store) colour operator asset; ChromaticaStudio only lists them.
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Chromatica.Operators
 {

@@ -1,14 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace UnityEngine.UI
 {
+    /// <summary>
+    /// The game's UI image; effects such as UISlantScrambler drive its material.
+    /// </summary>
     public class PPUIImage : Image
     {
     }
