@@ -14,5 +14,7 @@ namespace UnityEngine
     {
         public bool Play() { throw new System.NotImplementedException(); }
         public bool Play(string animation) { throw new System.NotImplementedException(); }
+        public bool isPlaying { get { throw new System.NotImplementedException(); } }
+        public bool IsPlaying(string name) { throw new System.NotImplementedException(); }
     }
 }

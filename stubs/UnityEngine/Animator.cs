@@ -18,6 +18,7 @@ namespace UnityEngine
         public bool GetBool(string name) { throw new System.NotImplementedException(); }
         public void SetInteger(string name, int value) { throw new System.NotImplementedException(); }
         public void SetFloat(string name, float value) { throw new System.NotImplementedException(); }
+        public float GetFloat(string name) { throw new System.NotImplementedException(); }
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { throw new System.NotImplementedException(); }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { throw new System.NotImplementedException(); }
     }
