@@ -133,7 +133,7 @@ namespace Tests
         public void BeatSynchronizerSchedulesAfterTheDelayAndPlaysAgainWhenReEnabled()
         {
             BeatSynchronizer sync = Make<AudioSource>("Music").gameObject.AddComponent<BeatSynchronizer>();
-            sync.GetComponent<AudioSource>().clip = new AudioClip();
+            sync.GetComponent<AudioSource>().clip = AudioClip.Create("Music", 44100, 1, 44100, false);
             List<double> starts = new List<double>();
             BeatSynchronizer.AudioStartAction listener = (time, source) => starts.Add(time);
             BeatSynchronizer.OnAudioStart += listener;

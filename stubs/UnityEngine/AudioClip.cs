@@ -12,5 +12,6 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) { throw new System.NotImplementedException(); }
     }
 }
