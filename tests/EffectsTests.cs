@@ -126,7 +126,9 @@ namespace Tests
             Mesh volume = shadows.GetComponent<ShadowVolume>().StaticShadowMeshes.Single();
             Assert.Equal(8, volume.vertices.Length);
             Assert.Equal(2 * 24, volume.triangles.Length);
-            Assert.Single(camera.GetCommandBuffers(CameraEvent.AfterForwardOpaque));
+            CommandBuffer buffer = camera.GetCommandBuffers(CameraEvent.AfterForwardOpaque).Single();
+            Assert.Equal(new[] { "DrawMesh", "DrawMesh", "Blit" }, buffer.Commands.Select(c => c.Name));
+            Assert.Same(volume, buffer.Commands[0].Mesh);
         }
 
         [Fact]
@@ -154,6 +156,7 @@ namespace Tests
             ChromaticaStudio grading = Make<Camera>().gameObject.AddComponent<ChromaticaStudio>();
             Call(grading, "OnRenderImage", null, null);
             Assert.Null(Get<Material>(grading, "m_Material"));
+            Assert.Null(Graphics.LastBlit.Material);
 
             grading.Shader = Shader.Find("Hidden/Chromatica Studio");
             grading.Mode = LUTMode.Dual;
@@ -164,10 +167,27 @@ namespace Tests
             Assert.Equal(DepthTextureMode.Depth, grading.Camera.depthTextureMode & DepthTextureMode.Depth);
             Assert.Null(grading.Material.GetTexture("_LookupTex"));
 
+            Assert.Null(Graphics.LastBlit.Material);
+
             grading.LookupTexture = Resources.Load<Texture2D>("Lighting/LUT/Dawn");
-            Call(grading, "OnRenderImage", null, null);
+            grading.Split = LUTSplit.Horizontal;
+            grading.shaderRequiresManualsRGB = true;
+            ColorSpace colorSpace = QualitySettings.activeColorSpace;
+            QualitySettings.activeColorSpace = ColorSpace.Linear;
+            try
+            {
+                Call(grading, "OnRenderImage", null, null);
+            }
+            finally
+            {
+                QualitySettings.activeColorSpace = colorSpace;
+            }
             Assert.Same(grading.LookupTexture, grading.Material.GetTexture("_LookupTexDepth"));
             Assert.Equal(256, grading.Material.GetTexture("_DepthCurve").width);
+            Assert.Equal(1 + 3 + 6, Graphics.LastBlit.Pass);
+            grading.Mode = LUTMode.Standard;
+            Call(grading, "OnRenderImage", null, null);
+            Assert.Equal(1, Graphics.LastBlit.Pass);
         }
 
         [Fact]

@@ -12,6 +12,12 @@ namespace UnityEngine
 {
     public class Graphics
     {
+        public sealed class BlitRecord
+        {
+            public Material Material;
+            public int Pass;
+        }
+        public static BlitRecord LastBlit { get; set; }
         public static void Blit(Texture source, RenderTexture dest) { throw new System.NotImplementedException(); }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { throw new System.NotImplementedException(); }
     }

@@ -12,7 +12,13 @@ namespace UnityEngine.Rendering
 {
     public class CommandBuffer
     {
+        public sealed class Command
+        {
+            public string Name;
+            public Mesh Mesh;
+        }
         public CommandBuffer() { }
+        public List<Command> Commands { get; set; }
         public void Clear() { throw new System.NotImplementedException(); }
         public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material) { throw new System.NotImplementedException(); }
         public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest, Material mat) { throw new System.NotImplementedException(); }
