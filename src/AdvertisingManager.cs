@@ -138,6 +138,8 @@ using System.Collections;
 			// Subscribed in Start and removed in Destroy; Destroy is a plain method, not Unity's
 			// OnDestroy, so it must be called explicitly to unsubscribe.
 			Advertising.RewardedVideoRewarded += OnVideoRewardReceived;				
+			Advertising.VideoReady += OnVideoReady;
+			Advertising.InterstitialReady += OnInterstitialReady;
 		}
 
 		/// <summary>
@@ -166,6 +168,8 @@ using System.Collections;
 		public void Destroy()         
 		{             
 			Advertising.RewardedVideoRewarded -= OnVideoRewardReceived;         
+			Advertising.VideoReady -= OnVideoReady;
+			Advertising.InterstitialReady -= OnInterstitialReady;
 		}
 
         public bool ShouldShowRateGameUpsell()
@@ -704,6 +708,7 @@ using System.Collections;
             {
                 VideoAdvertReadyEvent();
             }
+            if (OnVideoAvailabilityChanged != null) OnVideoAvailabilityChanged(VideoAvailability.VideoReady);
         }
 
         private void MuteAudio(bool mute)

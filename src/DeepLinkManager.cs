@@ -1,13 +1,27 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// Follows a deep link: the game's own links (game://store) open that part of the game, any other link opens
+/// outside it.
+/// </summary>
 public class DeepLinkManager : MelriLor.Core.Singleton<DeepLinkManager>
 {
-    public void OpenDeepLink(string deepLink) { throw new System.NotImplementedException(); }
+    public const string Scheme = "game://";
+    public const string StoreLink = Scheme + "store";
+
+    public void OpenDeepLink(string deepLink)
+    {
+        if (deepLink == StoreLink)
+        {
+            PopupManager.Instance.OpenPopup<StorePopup>(false);
+        }
+        else if (!string.IsNullOrEmpty(deepLink) && !deepLink.StartsWith(Scheme))
+        {
+            Application.OpenURL(deepLink);
+        }
+        else
+        {
+            MelriLor.Core.Log.Warning("DeepLinkManager | Unknown game link: " + deepLink);
+        }
+    }
 }

@@ -1,41 +1,75 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
-using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
+using System.Globalization;
 using MelriLor.Store;
-using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The game's view of a billing product. Contents and sale terms come from the catalogue's properties: Coins,
+/// Shards, Artifacts, SaleType (PriceSlash or Bonus), DefaultPrice, BonusShards and SaleEnds (UTC).
+/// </summary>
 public class FRStoreProduct
 {
-    public FRStoreProduct(StoreProduct product) { }
-    public StoreProduct Product { get; set; }
-    public int Coins { get; set; }
-    public int Shards { get; set; }
-    public int Artifacts { get; set; }
-    public string Price { get; set; }
-    public string DefaultPrice { get; set; }
-    public bool IsOnSale { get; set; }
-    public bool IsBonusGiftSale { get; set; }
-    public bool IsPriceSlashedSale { get; set; }
-    public int BonusShards { get; set; }
-    public int CalculateDiscount() { throw new System.NotImplementedException(); }
+    public FRStoreProduct(StoreProduct product)
+    {
+        Product = product;
+    }
+
+    public StoreProduct Product { get; private set; }
+
+    public int Coins { get { return GetInt("Coins"); } }
+
+    public int Shards { get { return GetInt("Shards"); } }
+
+    public int Artifacts { get { return GetInt("Artifacts"); } }
+
+    public string Price { get { return Product.Price; } }
+
+    public string DefaultPrice { get { return GetString("DefaultPrice") ?? Product.Price; } }
+
+    public bool IsOnSale { get { return GetString("SaleType") != null && SaleEnds > DateTime.UtcNow; } }
+
+    public bool IsBonusGiftSale { get { return IsOnSale && GetString("SaleType") == "Bonus"; } }
+
+    public bool IsPriceSlashedSale { get { return IsOnSale && GetString("SaleType") == "PriceSlash"; } }
+
+    public int BonusShards { get { return GetInt("BonusShards"); } }
+
+    public DateTime SaleEnds
+    {
+        get
+        {
+            DateTime ends;
+            string value = GetString("SaleEnds");
+            return value != null && DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out ends) ? ends : DateTime.MaxValue;
+        }
+    }
+
+    /// <summary>
+    /// Percent off the default price, e.g. 2.99 against 4.99 is 40.
+    /// </summary>
+    public int CalculateDiscount()
+    {
+        decimal price = ParsePrice(Price);
+        decimal defaultPrice = ParsePrice(DefaultPrice);
+        return defaultPrice > 0 ? (int)Math.Round((1 - price / defaultPrice) * 100) : 0;
+    }
+
+    private string GetString(string key)
+    {
+        string value;
+        return Product.Properties != null && Product.Properties.TryGetValue(key, out value) ? value : null;
+    }
+
+    private int GetInt(string key)
+    {
+        int value;
+        return int.TryParse(GetString(key), out value) ? value : 0;
+    }
+
+    private static decimal ParsePrice(string price)
+    {
+        decimal value;
+        string digits = new string(Array.FindAll((price ?? string.Empty).ToCharArray(), c => char.IsDigit(c) || c == '.'));
+        return decimal.TryParse(digits, NumberStyles.Number, CultureInfo.InvariantCulture, out value) ? value : 0;
+    }
 }

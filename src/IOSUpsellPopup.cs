@@ -1,12 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Tells the player of the game on other Apple devices.
+/// </summary>
 public class IOSUpsellPopup : UIPopup
 {
+    public void _OnButtonClick_Close()
+    {
+        PopupManager.Instance.ClosePopup<IOSUpsellPopup>(UIController.GarageScreen);
+    }
 }

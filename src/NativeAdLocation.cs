@@ -1,16 +1,9 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Where in the menus a native ad shows.
+/// </summary>
 public enum NativeAdLocation
 {
     None,
-    none,
     Garage,
     Inbox,
 }

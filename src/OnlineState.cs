@@ -1,14 +1,17 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using MelriLor.Core;
 
-public class OnlineState : MelriLor.Core.Singleton<OnlineState>
+/// <summary>
+/// Whether the game's servers can be reached, and the message shown when they cannot.
+/// </summary>
+public class OnlineState : Singleton<OnlineState>
 {
-    public bool IsPCubedOnline() { throw new System.NotImplementedException(); }
-    public void ShowOfflineErrorMessage() { throw new System.NotImplementedException(); }
+    public bool IsPCubedOnline()
+    {
+        return NetworkState.CurrentState == NetworkState.Status.Online;
+    }
+
+    public void ShowOfflineErrorMessage()
+    {
+        Singleton<PopupManager>.Instance.ShowError(MelriLor.PCubed.PCubedErrorType.StoreOffline);
+    }
 }

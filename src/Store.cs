@@ -1,31 +1,17 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.Core;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
-using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
 using MelriLor.Store;
 using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// The game's store over the billing SDK: finds products in its catalogue, buys them, credits what a paid
+/// purchase holds and passes the results on as the game's store events.
+/// </summary>
 public class Store : MelriLor.Core.Singleton<Store>
 {
+    public const string UnavailableError = "Store is currently unavailable.";
+    public const string InvalidProductError = "Product is not in the store.";
+
     public static event Action StoreUpdatedEvent;
     public static event Action<Transaction> PurchaseSucceededEvent;
     public static event Action<string> PurchaseFailedEvent;
@@ -33,9 +19,128 @@ public class Store : MelriLor.Core.Singleton<Store>
     public static event Action<Transaction> PurchaseFinishedEvent;
     public static event Action RestorePurchasesFinishedEvent;
     public static event Action<string> RestorePurchasesFailedEvent;
-    public bool IsStoreReady { get; set; }
-    public void UpdateStore() { throw new System.NotImplementedException(); }
-    public void RestorePurchases() { throw new System.NotImplementedException(); }
-    public void PurchaseProduct(FRStoreProduct product) { throw new System.NotImplementedException(); }
-    public bool TryGetProduct(string productId, out FRStoreProduct product) { throw new System.NotImplementedException(); }
+
+    public bool IsStoreReady
+    {
+        get
+        {
+            StoreCatalogue catalogue = StoreManager.Instance.Catalogue;
+            return catalogue != null && catalogue.Products != null && catalogue.Products.Count > 0;
+        }
+    }
+
+    private void OnEnable()
+    {
+        StoreManager.StoreUpdated += OnStoreUpdated;
+        StoreManager.PurchaseSucceeded += OnPurchaseSucceeded;
+        StoreManager.PurchaseFailed += OnPurchaseFailed;
+        StoreManager.RestoreFinished += OnRestoreFinished;
+    }
+
+    private void OnDisable()
+    {
+        StoreManager.StoreUpdated -= OnStoreUpdated;
+        StoreManager.PurchaseSucceeded -= OnPurchaseSucceeded;
+        StoreManager.PurchaseFailed -= OnPurchaseFailed;
+        StoreManager.RestoreFinished -= OnRestoreFinished;
+    }
+
+    public void UpdateStore()
+    {
+        StoreManager.Instance.RequestCatalogue();
+    }
+
+    public void RestorePurchases()
+    {
+        if (IsStoreReady)
+        {
+            StoreManager.Instance.RestorePurchases();
+        }
+        else if (RestorePurchasesFailedEvent != null)
+        {
+            RestorePurchasesFailedEvent(UnavailableError);
+        }
+    }
+
+    public void PurchaseProduct(FRStoreProduct product)
+    {
+        if (product != null && IsStoreReady)
+        {
+            StoreManager.Instance.PurchaseProduct(product.Product);
+        }
+        else
+        {
+            OnPurchaseFailed(product == null ? InvalidProductError : UnavailableError);
+        }
+    }
+
+    public bool TryGetProduct(string productId, out FRStoreProduct product)
+    {
+        product = null;
+        if (IsStoreReady)
+        {
+            StoreProduct found = StoreManager.Instance.Catalogue.Products.Find(p => p.Identifier == productId);
+            product = found != null ? new FRStoreProduct(found) : null;
+        }
+        return product != null;
+    }
+
+    private void OnStoreUpdated()
+    {
+        if (StoreUpdatedEvent != null)
+        {
+            StoreUpdatedEvent();
+        }
+    }
+
+    /// <summary>
+    /// Credits the coins and shards (with any bonus-sale shards) of a paid product.
+    /// </summary>
+    private void OnPurchaseSucceeded(Transaction transaction)
+    {
+        FRStoreProduct product = new FRStoreProduct(transaction.Product);
+        Credit(PlayerProfile.SoftCurrency, product.Coins);
+        Credit(PlayerProfile.HardCurrency, product.Shards + (product.IsBonusGiftSale ? product.BonusShards : 0));
+        PlayerProfile.Save();
+
+        if (PurchaseSucceededEvent != null)
+        {
+            PurchaseSucceededEvent(transaction);
+        }
+        if (PurchaseFinishedEvent != null)
+        {
+            PurchaseFinishedEvent(transaction);
+        }
+    }
+
+    private void OnPurchaseFailed(string error)
+    {
+        if (PurchaseFailedEvent != null)
+        {
+            PurchaseFailedEvent(error);
+        }
+    }
+
+    private void OnRestoreFinished(List<Transaction> restored)
+    {
+        foreach (Transaction transaction in restored)
+        {
+            if (PurchaseSucceededEvent != null)
+            {
+                PurchaseSucceededEvent(transaction);
+            }
+        }
+        if (RestorePurchasesFinishedEvent != null)
+        {
+            RestorePurchasesFinishedEvent();
+        }
+    }
+
+    private static void Credit(ProfileCurrency currency, int amount)
+    {
+        if (amount > 0)
+        {
+            currency.Increase(amount, ProfileCurrency.ChangeType.Awarded, false);
+        }
+    }
 }

@@ -1,13 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Passes a change in the player's offers on to the store: the catalogue is announced again, so the store,
+/// its cards and the sale follow the profile.
+/// </summary>
 public class StoreMessaging : MelriLor.Core.Singleton<StoreMessaging>
 {
-    public void ProcessStoreMessages() { throw new System.NotImplementedException(); }
+    public void ProcessStoreMessages()
+    {
+        Store.Instance.UpdateStore();
+    }
 }

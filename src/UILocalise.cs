@@ -1,13 +1,18 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using Data;
 
+/// <summary>
+/// Text for a string-table key in the current language, formatted with any arguments; the key itself when
+/// the language has no text for it.
+/// </summary>
 public static class UILocalise
 {
-    public static string GetLocalizedString(string key, params object[] args) { throw new System.NotImplementedException(); }
+    public static string GetLocalizedString(string key, params object[] args)
+    {
+        string text = Database.Instance.GetData<StringTableData>().GetString(key);
+        if (text == null)
+        {
+            return key;
+        }
+        return args != null && args.Length > 0 ? string.Format(text, args) : text;
+    }
 }

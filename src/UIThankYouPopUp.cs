@@ -1,12 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
+/// <summary>
+/// Thanks the player for a purchase made in the store.
+/// </summary>
 public class UIThankYouPopUp : UIPopup
 {
+    public void _OnButtonClick_Close()
+    {
+        PopupManager.Instance.ClosePopup<UIThankYouPopUp>(null);
+    }
 }

@@ -1,17 +1,38 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace Data
 {
+    /// <summary>
+    /// The game's data tables, each read once when first asked for.
+    /// </summary>
     public class Database
     {
-        public static Database Instance { get; set; }
-        public T GetData<T>() { throw new System.NotImplementedException(); }
+        private static Database s_instance;
+
+        private readonly Dictionary<Type, object> m_data = new Dictionary<Type, object>();
+
+        public static Database Instance
+        {
+            get
+            {
+                if (s_instance == null)
+                {
+                    s_instance = new Database();
+                }
+                return s_instance;
+            }
+        }
+
+        public T GetData<T>()
+        {
+            object data;
+            if (!m_data.TryGetValue(typeof(T), out data))
+            {
+                data = Activator.CreateInstance(typeof(T));
+                m_data[typeof(T)] = data;
+            }
+            return (T)data;
+        }
     }
 }

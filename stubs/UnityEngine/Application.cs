@@ -16,5 +16,6 @@ namespace UnityEngine
         public static void Quit() { throw new System.NotImplementedException(); }
         public static void LoadLevel(string name) { throw new System.NotImplementedException(); }
         public static void LoadLevelAdditive(string name) { throw new System.NotImplementedException(); }
+        public static void OpenURL(string url) { throw new System.NotImplementedException(); }
     }
 }

@@ -1,14 +1,11 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace MelriLor.Advertising
 {
+    /// <summary>
+    /// A server-sent text for a string key in one language, carried by a native ad.
+    /// </summary>
+    [Serializable]
     public class LocalisedStringUpdate
     {
         public string Language;

@@ -1,16 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.Advertising
 {
+    /// <summary>
+    /// Image sizes a native ad carries; views pick one for phones and one for tablets.
+    /// </summary>
     public enum NativeAdSize
     {
         None,
+        Small,
+        Medium,
+        Large,
     }
 }

@@ -1,14 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.Core
 {
+    /// <summary>
+    /// Device parameters, set by the platform layer at launch.
+    /// </summary>
     public static class Parameters
     {
         public static bool IsTablet { get; set; }

@@ -1,32 +1,36 @@
-// GENERATED SKELETON
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Audio;
-using Data;
-using MelriLor.Advertising;
-using MelriLor.Analytics;
-using MelriLor.FenbeLio;
-using MelriLor.FenbeLio.Services;
 using MelriLor.PCubed;
-using MelriLor.PCubed.Services;
-using MelriLor.Social;
-using MelriLor.Store;
-using Profile;
-using RemoteConfig;
-using UnityEngine.EventSystems;
-using UnityEngine.Events;
-using UnityEngine.Audio;
-using FRPCubed.Models;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using UnityEngine;
 
 namespace MelriLor.Core
 {
+    /// <summary>
+    /// Downloads message payloads through the download cache and calls back, on a later frame, with the finished
+    /// WWW (null when the message described no payload).
+    /// </summary>
     public class PayloadDownloader
     {
-        public void DownloadPayload(PayloadDescription payload, object userData, Action<object, WWW> onDownloaded) { throw new System.NotImplementedException(); }
+        private Runner m_runner;
+
+        public void DownloadPayload(PayloadDescription payload, object userData, Action<object, WWW> onDownloaded)
+        {
+            if (m_runner == null)
+            {
+                m_runner = new GameObject("PayloadDownloader").AddComponent<Runner>();
+            }
+            m_runner.StartCoroutine(Download(payload, userData, onDownloaded));
+        }
+
+        private IEnumerator Download(PayloadDescription payload, object userData, Action<object, WWW> onDownloaded)
+        {
+            WWW download = payload != null ? WWW.LoadFromCacheOrDownload(payload.Url, payload.Version) : null;
+            yield return download;
+            onDownloaded(userData, download);
+        }
+
+        private class Runner : MonoBehaviour
+        {
+        }
     }
 }

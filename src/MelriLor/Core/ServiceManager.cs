@@ -1,16 +1,24 @@
-// GENERATED SKELETON
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 namespace MelriLor.Core
 {
+    /// <summary>
+    /// Hands out one instance of each service, made when first asked for.
+    /// </summary>
     public class ServiceManager
     {
-        public T GetService<T>() where T : class { throw new System.NotImplementedException(); }
+        private readonly Dictionary<Type, object> m_services = new Dictionary<Type, object>();
+
+        public T GetService<T>() where T : class
+        {
+            object service;
+            if (!m_services.TryGetValue(typeof(T), out service))
+            {
+                service = Activator.CreateInstance(typeof(T));
+                m_services[typeof(T)] = service;
+            }
+            return (T)service;
+        }
     }
 }

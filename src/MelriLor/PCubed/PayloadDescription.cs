@@ -1,15 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
-
 namespace MelriLor.PCubed
 {
+    /// <summary>
+    /// Where a message's payload (an asset bundle) is downloaded from, and its version for the download cache.
+    /// </summary>
     public class PayloadDescription
     {
+        public string Url;
+        public int Version;
     }
 }
