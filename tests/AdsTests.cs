@@ -1,0 +1,293 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using MelriLor.Advertising;
+using MelriLor.Core;
+using MelriLor.PCubed;
+using MelriLor.Store;
+using Profile;
+using RemoteConfig;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class AdsTests : TestScene
+    {
+        private readonly AdvertisingManager m_ads;
+        private readonly FRRemoteConfigSettings m_settings;
+
+        public AdsTests()
+        {
+            m_ads = AdvertisingManager.Instance;
+            m_settings = RemoteConfigManager.Instance.Settings;
+            foreach (var field in typeof(FRRemoteConfigSettings).GetFields())
+            {
+                if (field.Name.StartsWith("PlayTimeBefore"))
+                {
+                    field.SetValue(m_settings, 1e9f);
+                }
+            }
+            m_settings.ReplayKitRunsBeforeFirstUpsell = -2;
+            PlayerProfile.NUF.Completed = true;
+            PlayerProfile.GameStatistics.TotalPlayTime = 1000;
+            Make<InputShield>();
+            Frames(1);
+        }
+
+        public override void Dispose()
+        {
+            m_ads.Destroy();
+            StoreManager.ApproveNextPurchase = false;
+            base.Dispose();
+        }
+
+        /// <summary>Sets a catalogue product on sale and lets the sale manager read it.</summary>
+        public static void StartSale(string productId, string saleType, string defaultPrice = null, string bonusShards = null)
+        {
+            Dictionary<string, string> properties = StoreManager.Instance.Catalogue.Products.Find(p => p.Identifier == productId).Properties;
+            properties["SaleType"] = saleType;
+            if (defaultPrice != null) properties["DefaultPrice"] = defaultPrice;
+            if (bonusShards != null) properties["BonusShards"] = bonusShards;
+            SaleManager.Instance.Touch();
+        }
+
+        public static string RepoPath(string relative)
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
+            {
+                dir = Path.GetDirectoryName(dir);
+            }
+            return Path.Combine(dir, relative);
+        }
+
+        private static GameMessage CampaignMessage(string guid)
+        {
+            return new GameMessage
+            {
+                GUID = guid,
+                HasPayload = true,
+                PayloadDescription = new PayloadDescription { Url = "file://" + RepoPath("tests/Data/AdCampaign"), Version = 1 },
+                Data = new Dictionary<string, object>(),
+            };
+        }
+
+        [Fact]
+        public void NothingBeforeTheNewUserFlowThenTheFirstUpsellWhoseRuleHoldsThenAnInterstitial()
+        {
+            m_settings.PlayTimeBeforeRateGameUpsell = 10;
+            m_settings.PlayTimeBeforeFacebookUpsell = 10;
+            m_settings.PlayTimeBeforeSaleUpsell = 10;
+            m_settings.PlayTimeBeforeInterstitialAds = 10;
+            StartSale("shards_large", "PriceSlash", "$19.99");
+            PlayerProfile.NUF.Completed = false;
+            Assert.Equal(AdvertisingManager.AdType.None, m_ads.GetAdType());
+
+            PlayerProfile.NUF.Completed = true;
+            Assert.Equal(AdvertisingManager.AdType.RateGameUpsell, m_ads.GetAdType());
+            PlayerProfile.GameSettings.RateGameRated = true;
+            Assert.Equal(AdvertisingManager.AdType.FacebookUpsell, m_ads.GetAdType());
+            PlayerProfile.GameSettings.FacebookUpsellUsed = true;
+            Assert.Equal(AdvertisingManager.AdType.SaleUpsell, m_ads.GetAdType());
+            PlayerProfile.GameSettings.LastTimeSaleUpsellWasSeen = 999;
+            Assert.Equal(AdvertisingManager.AdType.None, m_ads.GetAdType());
+
+            m_ads.CacheInterstitial(null);
+            Frames(1);
+            Assert.Equal(AdvertisingManager.AdType.InterstitialAd, m_ads.GetAdType());
+            Assert.True(m_ads.IsAdReady);
+        }
+
+        [Fact]
+        public void UpsellTimingNeedsThePlayTimeThenAStrictGapSinceLastSeen()
+        {
+            m_settings.PlayTimeBeforeRateGameUpsell = 600;
+            m_settings.MinPlayTimeBetweenRateGameUpsells = 1800;
+            PlayerProfile.GameStatistics.TotalPlayTime = 599;
+            Assert.False(m_ads.ShouldShowRateGameUpsell());
+            PlayerProfile.GameStatistics.TotalPlayTime = 600;
+            Assert.True(m_ads.ShouldShowRateGameUpsell());   // never seen
+
+            PlayerProfile.GameSettings.LastTimeRateGameWasSeen = 1000;
+            PlayerProfile.GameStatistics.TotalPlayTime = 2800;
+            Assert.False(m_ads.ShouldShowRateGameUpsell());
+            PlayerProfile.GameStatistics.TotalPlayTime = 2801;
+            Assert.True(m_ads.ShouldShowRateGameUpsell());
+        }
+
+        [Fact]
+        public void TheInterstitialGapCountsOnlyAfterAnAdWasShown()
+        {
+            m_settings.PlayTimeBeforeInterstitialAds = 10;
+            m_settings.MinPlayTimeBetweenInterstitialAds = 300;
+            Assert.True(m_ads.ShouldShowInterstitialAdvert());
+            m_ads.CacheInterstitial(null);
+            Frames(1);
+
+            Assert.True(m_ads.ShowInterstitial());
+            Assert.False(m_ads.ShouldShowInterstitialAdvert());
+            PlayerProfile.GameStatistics.TotalPlayTime = 1301;
+            Assert.True(m_ads.ShouldShowInterstitialAdvert());
+
+            m_settings.PlayTimeBeforeInterstitialAds = -1;
+            Assert.False(m_ads.ShouldShowInterstitialAdvert());
+        }
+
+        [Fact]
+        public void AnInterstitialMutesAudioUntilItFinishesAndAFailedShowRestoresIt()
+        {
+            bool finished = false;
+            AdvertisingManager.InterstitialAdvertFinishedEvent += () => finished = true;
+            m_ads.CacheInterstitial(null);
+            m_ads.CacheVideo(AdvertisingManager.StorePlacement);
+            Frames(1);
+
+            Assert.True(m_ads.ShowInterstitial());
+            Assert.True(AudioManager.Instance.MuteMusic && AudioManager.Instance.MuteSFX);
+            Frames(3);
+            Assert.True(finished);
+            Assert.False(AudioManager.Instance.MuteMusic || AudioManager.Instance.MuteSFX);
+            Assert.Null(Advertising.GetInterstitial(null));
+
+            m_ads.CacheInterstitial(null);
+            Frames(1);
+            Advertising.GetVideo(AdvertisingManager.StorePlacement).Show();   // another ad is on screen
+            Assert.False(m_ads.ShowInterstitial());
+            Assert.False(AudioManager.Instance.MuteMusic || AudioManager.Instance.MuteSFX);
+        }
+
+        [Fact]
+        public void ARewardedVideoShieldsAndMutesWhileShowingAndItsRewardReachesItsPlacement()
+        {
+            var changes = new List<AdvertisingManager.VideoAvailability>();
+            string storeReward = null;
+            int revives = 0;
+            AdvertisingManager.OnVideoAvailabilityChanged += changes.Add;
+            AdvertisingManager.StoreVideoRewardEvent += (id, amount) => storeReward = id;
+            AdvertisingManager.ReviveVideoRewardEvent += () => revives++;
+
+            m_ads.CacheVideo(AdvertisingManager.StorePlacement);
+            Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
+            Frames(1);
+            Assert.True(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
+            Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.RevivePlacement));
+            Assert.Contains(AdvertisingManager.VideoAvailability.VideoReady, changes);
+
+            m_ads.StartCoroutine(m_ads.WatchVideoRoutine(AdvertisingManager.StorePlacement));
+            Assert.True(InputShield.Instance.IsEnabled);
+            Assert.True(AudioManager.Instance.MuteMusic);
+            Frames(4);
+            Assert.False(InputShield.Instance.IsEnabled);
+            Assert.False(AudioManager.Instance.MuteMusic);
+            Assert.Equal(Video.RewardId, storeReward);
+            Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
+
+            m_ads.CacheVideo(AdvertisingManager.RevivePlacement);
+            Frames(1);
+            m_ads.StartCoroutine(m_ads.WatchVideoRoutine(AdvertisingManager.RevivePlacement));
+            Frames(4);
+            Assert.Equal(1, revives);
+        }
+
+        [Fact]
+        public void ACampaignMessageDownloadsItsBundleOneAtATimeAndExpires()
+        {
+            NativeAdManager manager = NativeAdManager.Instance;
+            int ready = 0, expired = 0;
+            NativeAdManager.CampaignReady += () => ready++;
+            NativeAdManager.CampaignExpired += () => expired++;
+            Assert.Null(manager.GetAds(NativeAdLocation.Garage));
+
+            manager.ReceivedAdCampaignMessage(CampaignMessage("a"));
+            manager.ReceivedAdCampaignMessage(CampaignMessage("b"));
+            manager.ReceivedAdCampaignMessage(CampaignMessage("a"));   // repeated: dropped
+            Frames(1);
+            Assert.Equal(1, manager.AdCampaignId);
+            Assert.Equal(2, manager.GetAds(NativeAdLocation.Garage).Count);
+            Assert.Single(manager.GetAds(NativeAdLocation.Inbox));
+            Frames(2);
+            Assert.Equal(2, ready);
+            Assert.Equal(4, manager.GetAds(NativeAdLocation.Garage).Count);
+            Assert.Null(manager.GetAds(NativeAdLocation.None));
+
+            manager.AdCampaignMessageExpired(CampaignMessage("a"));
+            manager.AdCampaignMessageExpired(CampaignMessage("a"));
+            Assert.Equal(2, expired);
+            Assert.Equal(4, manager.AdCampaignId);
+            Assert.Equal(2, manager.GetAds(NativeAdLocation.Garage).Count);
+        }
+
+        [Fact]
+        public void TheConvertersMapNamesInAnyCaseAndDefinedNumbersElseNone()
+        {
+            Assert.Equal(NativeAdLocation.Garage, NativeAdLocations.Convert("gARAGE"));
+            Assert.Equal(NativeAdLocation.Inbox, NativeAdLocations.Convert(2));
+            Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert(9));
+            Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert("lobby"));
+            Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert(null));
+            Assert.Equal(NativeAdSize.Large, NativeAdSizes.Convert("large"));
+            Assert.Equal(NativeAdSize.Small, NativeAdSizes.Convert(1));
+            Assert.Equal(NativeAdSize.None, NativeAdSizes.Convert(-1));
+        }
+
+        private static UINativeAd MakeAdView(Transform parent = null)
+        {
+            UINativeAd view = Make<UINativeAd>("Ad", parent);
+            Set(view, "m_phoneSize", NativeAdSize.Small);
+            Set(view, "m_tabletSize", NativeAdSize.Medium);
+            Set(view, "m_title", Make<Text>("Title", view.transform));
+            Set(view, "m_text", Make<Text>("Text", view.transform));
+            Set(view, "m_buttonTitle", Make<Text>("ButtonTitle", view.transform));
+            Set(view, "m_image", Make<Image>("Image", view.transform));
+            Set(view, "m_button", Make<Button>("Button", view.transform));
+            return view;
+        }
+
+        [Fact]
+        public void AnAdViewLocalisesFromTheServerUpdateTheTableTheEnglishUpdateThenTheKey()
+        {
+            NativeAd ad = Resources.Load<NativeAd>("NativeAds/LocalAd");
+            Set(ad, "m_localisedStringUpdates", new List<LocalisedStringUpdate>
+            {
+                new LocalisedStringUpdate { Language = "French", Key = "ID_AD_GARAGE_TITLE", Value = "Titre du serveur" },
+                new LocalisedStringUpdate { Language = "english", Key = "ID_AD_GARAGE_BUTTON", Value = "Shop now" },
+            });
+            PlayerPrefs.SetInt(Data.StringTableData.LanguageIndexKey, 1);
+            UINativeAd view = MakeAdView();
+
+            view.Populate(ad);
+            Assert.Equal("Titre du serveur", Get<Text>(view, "m_title").text);
+            Assert.Equal("Pilotez les nouveaux vaisseaux", Get<Text>(view, "m_text").text);
+            Assert.Equal("Shop now", Get<Text>(view, "m_buttonTitle").text);
+            Assert.True(view.gameObject.activeSelf && Get<Button>(view, "m_button").gameObject.activeSelf);
+            Set(ad, "m_title", "ID_NOWHERE");
+            view.Populate(ad);
+            Assert.Equal("ID_NOWHERE", Get<Text>(view, "m_title").text);
+
+            Parameters.IsTablet = true;   // no Medium image: hidden
+            view.Populate(ad);
+            Parameters.IsTablet = false;
+            Assert.False(view.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void ThePopulatorRotatesTheLocationsAdsOnATimer()
+        {
+            m_settings.TimeBetweenNativeAds = 1;
+            NativeAdManager.Instance.ReceivedAdCampaignMessage(CampaignMessage("a"));
+            Frames(2);
+            UINativeAdPopulator populator = Make<UINativeAdPopulator>();
+            UINativeAd view = MakeAdView(populator.transform);
+            Set(populator, "m_adUI", view);
+
+            populator.Populate(NativeAdLocation.Garage);
+            Assert.Equal("New ships!", Get<Text>(view, "m_title").text);
+            Frames(10, 0.11f);
+            Assert.Equal("Second garage ad", Get<Text>(view, "m_title").text);
+            Frames(10, 0.11f);
+            Assert.Equal("New ships!", Get<Text>(view, "m_title").text);
+        }
+    }
+}
