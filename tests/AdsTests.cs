@@ -254,7 +254,7 @@ namespace Tests
                 new LocalisedStringUpdate { Language = "French", Key = "ID_AD_GARAGE_TITLE", Value = "Titre du serveur" },
                 new LocalisedStringUpdate { Language = "english", Key = "ID_AD_GARAGE_BUTTON", Value = "Shop now" },
             });
-            PlayerPrefs.SetInt(Data.StringTableData.LanguageIndexKey, 1);
+            PlayerPrefs.SetString(Data.StringTableData.LanguageKey, "French");
             UINativeAd view = MakeAdView();
 
             view.Populate(ad);

@@ -5,12 +5,12 @@ namespace Data
 {
     /// <summary>
     /// The game's strings from Resources/Data/StringTable: a key column, then one column per language. The
-    /// current language is the player's choice of column (PlayerPrefs "LanguageIndex"), English by default.
+    /// current language is the player's choice (PlayerPrefs "Language"), English by default.
     /// </summary>
     public class StringTableData
     {
         public const string TablePath = "Data/StringTable";
-        public const string LanguageIndexKey = "LanguageIndex";
+        public const string LanguageKey = "Language";
 
         private readonly List<string> m_languages = new List<string>();
         private readonly Dictionary<string, string[]> m_rows = new Dictionary<string, string[]>();
@@ -38,8 +38,7 @@ namespace Data
 
         public string GetCurrentLanguage()
         {
-            int index = PlayerPrefs.GetInt(LanguageIndexKey, 0);
-            return index >= 0 && index < m_languages.Count ? m_languages[index] : "english";
+            return PlayerPrefs.GetString(LanguageKey, "english").ToLower();
         }
 
         /// <summary>
