@@ -32,8 +32,6 @@ namespace Tests
             m_settings.ReplayKitRunsBeforeFirstUpsell = -2;
             PlayerProfile.NUF.Completed = true;
             PlayerProfile.GameStatistics.TotalPlayTime = 1000;
-            Make<InputShield>();
-            Frames(1);
         }
 
         public override void Dispose()
@@ -81,7 +79,7 @@ namespace Tests
             m_settings.PlayTimeBeforeFacebookUpsell = 10;
             m_settings.PlayTimeBeforeSaleUpsell = 10;
             m_settings.PlayTimeBeforeInterstitialAds = 10;
-            StartSale("shards_large", "PriceSlash", "$19.99");
+            StartSale("best_deal", "PriceSlash", "$19.99");
             PlayerProfile.NUF.Completed = false;
             Assert.Equal(AdvertisingManager.AdType.None, m_ads.GetAdType());
 
@@ -98,6 +96,41 @@ namespace Tests
             Frames(1);
             Assert.Equal(AdvertisingManager.AdType.InterstitialAd, m_ads.GetAdType());
             Assert.True(m_ads.IsAdReady);
+        }
+
+        [Fact]
+        public void AfterAGameTheInterstitialScreenOpensTheChosenUpsellOrShowsTheAdThenGoesToTheGarage()
+        {
+            GameScene.Build();
+            Frames(5);
+            UITransitioner transitioner = UIController.Instance.Transitioner;
+            InterstitialAdScreen screen = UIController.Instance.GetComponentInChildren<InterstitialAdScreen>(true);
+            m_settings.PlayTimeBeforeRateGameUpsell = 10;
+            PlayerProfile.GameStatistics.GameCount = 1;
+            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
+            Frames(15);
+            Assert.IsType<RateGamePopup>(PopupManager.Instance.TopPopUp);
+            Assert.Equal(1000f, PlayerProfile.GameSettings.LastTimeRateGameWasSeen);
+            PopupManager.Instance.GetPopup<RateGamePopup>()._OnButtonClick_Close();
+            Frames(15);
+            Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
+
+            m_settings.PlayTimeBeforeInterstitialAds = 10;
+            m_ads.CacheInterstitial(null);
+            Frames(1);
+            PlayerProfile.GameStatistics.GameCount = 2;
+            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
+            Assert.True(AudioManager.Instance.MuteMusic);
+            Frames(3);
+            Assert.False(AudioManager.Instance.MuteMusic);
+            Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
+
+            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
+            Assert.Same(screen, transitioner.CurrentScreen);   // no game since: it stays
+            PlayerProfile.GameStatistics.GameCount = 3;
+            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
+            Frames(2);
+            Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
         }
 
         [Fact]
@@ -168,6 +201,7 @@ namespace Tests
             AdvertisingManager.StoreVideoRewardEvent += (id, amount) => storeReward = id;
             AdvertisingManager.ReviveVideoRewardEvent += () => revives++;
 
+            Make<InputShield>();
             m_ads.CacheVideo(AdvertisingManager.StorePlacement);
             Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
             Frames(1);

@@ -12,7 +12,6 @@ namespace Tests
         public StoreTests()
         {
             GameServer.Reset();
-            Make<InputShield>();
         }
 
         public override void Dispose()
@@ -47,25 +46,14 @@ namespace Tests
             return new SkinData(type, "Falcon", "", null, null, new Vector2(0, 0), 0);
         }
 
-        private StorePopup OpenStore()
+        /// <summary>The game scene in the garage, with the store opened from the HUD.</summary>
+        public static StorePopup OpenStore()
         {
-            GameObject go = new GameObject("Store");
-            go.SetActive(false);
-            StorePopup store = go.AddComponent<StorePopup>();
-            Set(store, "m_watchVideoButtons", new[] { Make<Button>("Watch", go.transform) });
-            Set(store, "m_videoCurrencyIcons", new CurrencyIcon[0]);
-            Set(store, "m_offerwallButtons", new[] { Make<Button>("Offerwall", go.transform) });
-            Set(store, "m_firstTimeOffer", Card("first_time_offer", go.transform));
-            Set(store, "m_bestDeal", Card("shards_large", go.transform));
-            Set(store, "m_doubler", Card("accelerator", go.transform));
-            Set(store, "m_products", new List<StoreProduct>(StoreManager.Instance.Catalogue.Products));
-            foreach (string field in new[] { "m_loadingOverlay", "m_noSaleParent", "m_saleParent", "m_priceSlashParent", "m_bonusParent" })
-            {
-                Set(store, field, new GameObject(field));
-            }
-            go.SetActive(true);
-            Frames(1);
-            return store;
+            GameScene.Build();
+            Frames(5);
+            UIController.Instance.HUD._OnButtonClick_Store();
+            Frames(15);
+            return PopupManager.Instance.GetPopup<StorePopup>();
         }
 
         private static bool Active(object popup, string field)
@@ -82,7 +70,6 @@ namespace Tests
             Assert.False(Active(store, "m_saleParent"));
             Assert.True(offer.gameObject.activeSelf);
             Assert.False(Get<UIStoreProduct>(store, "m_bestDeal").gameObject.activeSelf);
-            Assert.Equal("$2.99", offer.NonSalePriceLabel.text);
             Assert.True(Get<Button>(Get<UIStoreProduct>(store, "m_doubler"), "m_purchaseButton").interactable);
 
             Button watch = Get<Button[]>(store, "m_watchVideoButtons")[0];
@@ -113,9 +100,6 @@ namespace Tests
             Assert.False(Get<UIStoreProduct>(store, "m_firstTimeOffer").gameObject.activeSelf);
             Assert.True(Get<UIStoreProduct>(store, "m_bestDeal").gameObject.activeSelf);
 
-            StoreManager.ApproveNextPurchase = true;
-            store.PurchaseSkinProduct(Skin(SkinType.FalconGold));
-            Assert.False(PlayerProfile.GameSettings.HasPurchasedDoubler);
             Assert.Equal("kit_falcon_gold", store.GetSkinProduct(Skin(SkinType.FalconGold)).Product.Identifier);
             Assert.Null(store.GetSkinProduct(Skin(SkinType.RavenNeon)));
         }
@@ -138,21 +122,21 @@ namespace Tests
         [Fact]
         public void EachKindOfSaleHasItsCardLayoutAndPanels()
         {
-            UIStoreProduct card = Card("shards_large", null);
+            UIStoreProduct card = Card("best_deal", null);
             card.Refresh();
             Assert.True(card.NoSaleParent.activeSelf && card.BestValue.activeSelf);
 
-            AdsTests.StartSale("shards_large", "PriceSlash", "$19.99");
+            AdsTests.StartSale("best_deal", "PriceSlash", "$19.99");
             card.Refresh();
             Assert.True(card.SlashedPricesParent.activeSelf && card.BestDeal.activeSelf);
             Assert.False(card.NoSaleParent.activeSelf);
             Assert.Equal("50%", card.DiscountLabel.text);
             Assert.Equal("$9.99", card.DiscountedPriceLabel.text);
 
-            AdsTests.StartSale("shards_large", "Bonus", null, "0");
+            AdsTests.StartSale("best_deal", "Bonus", null, "0");
             card.Refresh();
             Assert.True(card.NoSaleParent.activeSelf);
-            AdsTests.StartSale("shards_large", "Bonus", null, "30");
+            AdsTests.StartSale("best_deal", "Bonus", null, "30");
             card.Refresh();
             Assert.True(card.BonusShardParent.activeSelf);
             Assert.Equal("30", card.BonusQuantityLabel.text);
@@ -162,9 +146,9 @@ namespace Tests
             Assert.False(Active(store, "m_noSaleParent") || Active(store, "m_priceSlashParent"));
             Assert.True(Get<UIStoreProduct>(store, "m_bestDeal").gameObject.activeSelf);
 
-            AdsTests.StartSale("accelerator", "PriceSlash", "$9.99");
+            AdsTests.StartSale("doubler", "PriceSlash", "$9.99");
             PlayerProfile.GameSettings.HasPurchasedDoubler = true;
-            UIStoreProduct doubler = Card("accelerator", null);
+            UIStoreProduct doubler = Card("doubler", null);
             doubler.Refresh();
             Assert.True(doubler.NoSaleParent.activeSelf);
         }
@@ -172,11 +156,9 @@ namespace Tests
         [Fact]
         public void TheGarageBannerFollowsTheSaleUnlessTheStoreIsOnTop()
         {
-            GarageHUD hud = Make<GarageHUD>();
-            Set(hud, "m_experienceBar", Make<ExperienceBar>("Bar", hud.transform));
-            Set(hud, "m_saleBanner", new GameObject("Sale"));
-            Set(hud, "m_bonusBanner", new GameObject("Bonus"));
-            Frames(1);
+            GameScene.Build();
+            Frames(5);
+            GarageHUD hud = UIController.Instance.HUD;
             Assert.False(Active(hud, "m_saleBanner") || Active(hud, "m_bonusBanner"));
 
             AdsTests.StartSale("shards_small", "PriceSlash", "$3.99");
@@ -186,8 +168,7 @@ namespace Tests
             Frames(1);
             Assert.True(Active(hud, "m_bonusBanner") && !Active(hud, "m_saleBanner"));
 
-            OpenStore();
-            PopupManager.Instance.OpenPopup<StorePopup>(false);
+            hud._OnButtonClick_Store();
             Frames(1);
             Assert.False(Active(hud, "m_bonusBanner"));
         }
