@@ -104,7 +104,7 @@ namespace Tests
             GameScene.Build();
             Frames(5);
             UITransitioner transitioner = UIController.Instance.Transitioner;
-            InterstitialAdScreen screen = UIController.Instance.GetComponentInChildren<InterstitialAdScreen>(true);
+            InterstitialAdScreen screen = UIController.Instance.GetComponentsInChildren<InterstitialAdScreen>(true)[0];
             m_settings.PlayTimeBeforeRateGameUpsell = 10;
             PlayerProfile.GameStatistics.GameCount = 1;
             transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
