@@ -151,6 +151,34 @@ namespace Tests
         }
 
         [Fact]
+        public void ReplayKitShowsAtMostThreeTimesSpacedInGamesAndABelowMinusOneCountTurnsItOff()
+        {
+            MelriLor.Social.ScreenRecorder.Instance.Supported = true;
+            m_settings.ReplayKitRunsBeforeFirstUpsell = 2;
+            m_settings.ReplayKitRunsBeforeSecondUpsell = 5;
+            m_settings.ReplayKitRunsBeforeThirdUpsell = -1;
+            PlayerProfile.GameStatistics.GameCount = 1;
+            Assert.False(m_ads.ShouldShowReplayKitUpsell());
+            PlayerProfile.GameStatistics.GameCount = 2;
+            Assert.True(m_ads.ShouldShowReplayKitUpsell());
+
+            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 1;
+            PlayerProfile.GameSettings.ReplayKitUpsellShownAtGame = 10;
+            PlayerProfile.GameStatistics.GameCount = 14;
+            Assert.False(m_ads.ShouldShowReplayKitUpsell());
+            PlayerProfile.GameStatistics.GameCount = 15;
+            Assert.True(m_ads.ShouldShowReplayKitUpsell());
+            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 2;
+            Assert.True(m_ads.ShouldShowReplayKitUpsell());
+            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 3;
+            Assert.False(m_ads.ShouldShowReplayKitUpsell());
+
+            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 0;
+            m_settings.ReplayKitRunsBeforeThirdUpsell = -2;
+            Assert.False(m_ads.ShouldShowReplayKitUpsell());
+        }
+
+        [Fact]
         public void TheInterstitialGapCountsOnlyAfterAnAdWasShown()
         {
             m_settings.PlayTimeBeforeInterstitialAds = 10;
