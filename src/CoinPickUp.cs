@@ -1,16 +1,84 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// A coin on a tile. It is registered with the CoinManager while enabled and collected when the ship
+/// touches it; a magnet pulls it towards the ship, a coin cache flies it to the ship in a set time.
+/// </summary>
 public class CoinPickUp : MonoBehaviour
 {
+    [SerializeField] private int m_value = 1;
+    [SerializeField] private float m_magnetSpeed = 4000f;
+    [SerializeField] private float m_cacheDuration = 0.5f;
+    [SerializeField] private float m_collectDistance = 50f;
+
+    private float m_cacheTime;
+
     public bool CoinCacheEffectActive { get; set; }
     public bool MagnetEffectActive { get; set; }
-    public void UpdateCoinCacheEffect() { throw new System.NotImplementedException(); }
-    public void UpdateMagnetEffect() { throw new System.NotImplementedException(); }
+
+    private void OnEnable()
+    {
+        if (CoinManager.Instance)
+        {
+            CoinManager.Instance.RegisterCoin(transform);
+        }
+    }
+
+    private void OnDisable()
+    {
+        if (CoinManager.Instance)
+        {
+            CoinManager.Instance.DeregisterCoin(transform);
+        }
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.CompareTag("PlayerCollider"))
+        {
+            Collect();
+        }
+    }
+
+    public void UpdateCoinCacheEffect()
+    {
+        float remaining = m_cacheDuration - m_cacheTime;
+        m_cacheTime += Time.deltaTime;
+        if (m_cacheTime >= m_cacheDuration)
+        {
+            Collect();
+            return;
+        }
+        MoveTowardsShip(Time.deltaTime / remaining);
+    }
+
+    public void UpdateMagnetEffect()
+    {
+        float distance = Vector3.Distance(transform.position, Game.Instance.Ship.transform.position);
+        float step = m_magnetSpeed * Time.deltaTime;
+        if (distance - step <= m_collectDistance)
+        {
+            Collect();
+            return;
+        }
+        MoveTowardsShip(step / distance);
+    }
+
+    private void MoveTowardsShip(float fraction)
+    {
+        Vector3 toShip = Game.Instance.Ship.transform.position - transform.position;
+        transform.position = transform.position + toShip * fraction;
+    }
+
+    private void Collect()
+    {
+        MagnetEffectActive = false;
+        CoinCacheEffectActive = false;
+        m_cacheTime = 0f;
+        gameObject.SetActive(false);
+        if (GameEventManager.Instance.CoinPickedUp != null)
+        {
+            GameEventManager.Instance.CoinPickedUp(m_value);
+        }
+    }
 }

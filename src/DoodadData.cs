@@ -1,12 +1,9 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// A kind of scenery scattered over a set: the prefab, how many copies, and the ranges of their
+/// positions and rotations.
+/// </summary>
 public class DoodadData : ScriptableObject
 {
     public GameObject DoodadPrefab;

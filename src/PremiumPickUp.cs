@@ -1,13 +1,20 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using MelriLor.Core;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// A premium shard placed on the track; the ship collects it once, by its index.
+/// </summary>
 public class PremiumPickUp : MonoBehaviour
 {
     public int PickupIndex { get; set; }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (!other.gameObject.CompareTag("PlayerCollider"))
+        {
+            return;
+        }
+        Singleton<PremiumManager>.Instance.Collect(PickupIndex);
+        gameObject.SetActive(false);
+    }
 }

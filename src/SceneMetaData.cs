@@ -1,14 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
+/// <summary>
+/// A tile scene of a set: the scene to load, how many rows it spans and where in the set it goes.
+/// </summary>
 public class SceneMetaData : ScriptableObject
 {
     public string ScenePath { get; set; }
     public int Length { get; set; }
+    public TileManager.TileType Type { get; set; }
 }

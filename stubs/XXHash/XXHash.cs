@@ -1,13 +1,18 @@
-// GENERATED SKELETON
+// Stand-in for the asset-store XXHash plugin: hands on to System.IO.Hashing's XxHash32.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
+using System.IO.Hashing;
 
 public class XXHash
 {
-    public XXHash(int seed) { }
-    public uint GetHash(int buf) { throw new System.NotImplementedException(); }
+    private readonly int m_seed;
+
+    public XXHash(int seed)
+    {
+        m_seed = seed;
+    }
+
+    public uint GetHash(int buf)
+    {
+        return XxHash32.HashToUInt32(BitConverter.GetBytes(buf), m_seed);
+    }
 }
