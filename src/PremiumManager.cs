@@ -40,6 +40,7 @@ public class PremiumManager : Singleton<PremiumManager>
                 if (m_premiumPickupPrefab.GetComponent<PremiumPickUp>() == null)
                 {
                     m_premiumPickupPrefab.AddComponent<PremiumPickUp>();
+                    m_premiumPickupPrefab.AddComponent<Collider>();
                 }
             }
             return m_premiumPickupPrefab;

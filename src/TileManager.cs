@@ -322,7 +322,7 @@ public class TileManager
             // Show/Hide Powerups based on the flag.
             UpdatePowerupsForTile(tile);
             
-            GameEventManager.Instance.LevelTileLoaded(loadedGameObject);
+            GameEventManager.Instance.LevelTileLoaded?.Invoke(loadedGameObject);
 
             // Every tile has a twin two columns to the right, holding a copy shifted by 2 * 2000 =
             // 4000 on x. This gives seamless wrapping across the four columns. Example: x = 1 is
