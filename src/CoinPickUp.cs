@@ -12,23 +12,25 @@ public class CoinPickUp : MonoBehaviour
     [SerializeField] private float m_collectDistance = 50f;
 
     private float m_cacheTime;
+    private CoinManager m_manager;
 
     public bool CoinCacheEffectActive { get; set; }
     public bool MagnetEffectActive { get; set; }
 
     private void OnEnable()
     {
-        if (CoinManager.Instance)
+        m_manager = CoinManager.Instance;
+        if (m_manager)
         {
-            CoinManager.Instance.RegisterCoin(transform);
+            m_manager.RegisterCoin(transform);
         }
     }
 
     private void OnDisable()
     {
-        if (CoinManager.Instance)
+        if (m_manager)
         {
-            CoinManager.Instance.DeregisterCoin(transform);
+            m_manager.DeregisterCoin(transform);
         }
     }
 

@@ -23,6 +23,7 @@ namespace Tests
         /// </summary>
         private void BuildScene()
         {
+            GameEventManager.s_instance = null;
             typeof(CoinManager).GetField("unavailable", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Level", "LevelData.json");
             foreach (JsonElement set in JsonDocument.Parse(File.ReadAllText(file)).RootElement.GetProperty("Sets").EnumerateArray())
