@@ -104,8 +104,7 @@ namespace Tests
             BuildScene();
             List<GameObject> loaded = new List<GameObject>();
             GameEventManager.Instance.LevelTileLoaded += loaded.Add;
-            m_game.SetState(Game.GameState.FreshRun);
-            m_game.SetState(Game.GameState.InitialisingRun);
+            HangarController.Instance.StartRun();
             for (int i = 0; i < 300 && m_game.State != Game.GameState.Run; i++)
             {
                 int before = loaded.Count;
