@@ -137,6 +137,8 @@ namespace Tests
                         continue;
                     }
                     Assert.Equal(y * 2000f, tile.m_root.transform.localPosition.z);
+                    TileManager.TileType type = y == 0 ? TileManager.TileType.Start : y == rows - 1 ? TileManager.TileType.End : TileManager.TileType.Level;
+                    Assert.Same(set.GetGroupGameObject(type).transform, tile.m_root.transform.parent);
                     Assert.NotNull(tile.m_root.GetComponent<TileBounds>());
                     Transform[] grounds = Enumerable.Range(0, tile.m_root.transform.childCount).Select(tile.m_root.transform.GetChild)
                         .Where(c => c.gameObject.CompareTag("Temporary")).ToArray();
