@@ -1,0 +1,15 @@
+// Stand-in for the Unity engine: ContextMenu.
+using System;
+
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public sealed class ContextMenu : Attribute
+{
+    public readonly string menuItem;
+
+    public ContextMenu(string itemName)
+    {
+        menuItem = itemName;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: DepthTextureMode.
+using System;
+
+namespace UnityEngine;
+
+[Flags]
+public enum DepthTextureMode
+{
+    None = 0,
+    Depth = 1,
+    DepthNormals = 2,
+    MotionVectors = 4,
+}

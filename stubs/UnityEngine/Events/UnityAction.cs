@@ -1,0 +1,4 @@
+// Stand-in for the Unity engine: UnityAction.
+namespace UnityEngine.Events;
+
+public delegate void UnityAction();

@@ -1,0 +1,4 @@
+// Stand-in for the Unity engine: UnityAction<T0>.
+namespace UnityEngine.Events;
+
+public delegate void UnityAction<T0>(T0 arg0);

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine: ExecuteInEditMode.
+using System;
+
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class ExecuteInEditMode : Attribute
+{
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine: SerializeField.
+using System;
+
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class SerializeField : Attribute
+{
+}

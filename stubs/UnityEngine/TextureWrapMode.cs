@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: TextureWrapMode.
+namespace UnityEngine;
+
+public enum TextureWrapMode
+{
+    Repeat = 0,
+    Clamp = 1,
+    Mirror = 2,
+    MirrorOnce = 3,
+}

@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine: YieldInstruction.
+namespace UnityEngine;
+
+public class YieldInstruction
+{
+}
