@@ -8,12 +8,7 @@ public sealed class Animation : Behaviour
     [System.NonSerialized]
     private string m_playing;
 
-    public string clipName
-    {
-        get { return m_clip; }
-        set { m_clip = value ?? ""; }
-    }
-
+    public string clipName { get { return m_clip; } set { m_clip = value ?? ""; } }
     public bool isPlaying => m_playing != null;
 
     public string lastPlayed { get; private set; }
@@ -28,6 +23,5 @@ public sealed class Animation : Behaviour
     }
 
     public bool IsPlaying(string name) => m_playing == name;
-
     public void Stop() => m_playing = null;
 }

@@ -15,30 +15,14 @@ public class Animator : Behaviour
 
     public float speed { get; set; } = 1f;
 
-    public static int StringToHash(string name)
-    {
-        unchecked
-        {
-            int hash = (int)2166136261;
-            foreach (char c in name)
-            {
-                hash = (hash ^ c) * 16777619;
-            }
-            return hash;
-        }
-    }
-
     public void SetTrigger(string name) => m_parameters[name] = true;
     public void ResetTrigger(string name) => m_parameters[name] = false;
     public void SetBool(string name, bool value) => m_parameters[name] = value;
     public void SetInteger(string name, int value) => m_parameters[name] = value;
     public void SetFloat(string name, float value) => m_parameters[name] = value;
-
     public bool GetBool(string name) => Get<bool>(name);
     public int GetInteger(string name) => Get<int>(name);
     public float GetFloat(string name) => Get<float>(name);
-
-    public bool HasParameter(string name) => m_parameters.ContainsKey(name);
 
     private T Get<T>(string name)
     {
@@ -72,12 +56,6 @@ public class Animator : Behaviour
         string state;
         m_states.TryGetValue(layerIndex, out state);
         return new AnimatorStateInfo(state, "Base Layer", 0f, speed);
-    }
-
-    public T GetBehaviour<T>() where T : StateMachineBehaviour
-    {
-        T[] found = GetBehaviours<T>();
-        return found.Length > 0 ? found[0] : null;
     }
 
     public T[] GetBehaviours<T>() where T : StateMachineBehaviour

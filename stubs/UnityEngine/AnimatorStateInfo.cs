@@ -16,8 +16,6 @@ public struct AnimatorStateInfo
 
     public float normalizedTime { get; }
     public float speed { get; }
-    public int shortNameHash => Animator.StringToHash(m_name ?? "");
-    public int fullPathHash => Animator.StringToHash(m_layerName + "." + m_name);
 
     public bool IsName(string name) => name == m_name || name == m_layerName + "." + m_name;
 }

@@ -25,10 +25,9 @@ public class Application
     public static void Quit()
     {
         EngineHost.QuitRequested = true;
-        World.SendToAll("OnApplicationQuit", null, false);
+        World.ForEachScript(script => Messages.Send(script, "OnApplicationQuit"));
     }
 
     public static void LoadLevel(string name) => EngineHost.LoadScene(name, false);
-
     public static void LoadLevelAdditive(string name) => EngineHost.LoadScene(name, true);
 }

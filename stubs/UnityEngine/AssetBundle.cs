@@ -8,8 +8,7 @@ namespace UnityEngine;
 
 public class AssetBundle : Object
 {
-    private readonly List<string> m_paths = new List<string>();
-    private readonly Dictionary<string, Func<byte[]>> m_files = new Dictionary<string, Func<byte[]>>(StringComparer.OrdinalIgnoreCase);
+    private readonly List<KeyValuePair<string, Func<byte[]>>> m_files = new List<KeyValuePair<string, Func<byte[]>>>();
     private readonly Dictionary<(string, Type), Object> m_loaded = new Dictionary<(string, Type), Object>();
 
     private AssetBundle()
@@ -24,10 +23,7 @@ public class AssetBundle : Object
         {
             List<string> files = new List<string>(Directory.GetFiles(path, "*", SearchOption.AllDirectories));
             files.Sort(StringComparer.Ordinal);
-            foreach (string file in files)
-            {
-                bundle.Add(Path.GetRelativePath(path, file), () => File.ReadAllBytes(file));
-            }
+            files.ForEach(file => bundle.m_files.Add(new KeyValuePair<string, Func<byte[]>>(Path.GetRelativePath(path, file).Replace('\\', '/'), () => File.ReadAllBytes(file))));
             return bundle;
         }
         try
@@ -36,17 +32,12 @@ public class AssetBundle : Object
             {
                 foreach (ZipArchiveEntry entry in zip.Entries)
                 {
-                    if (entry.FullName.EndsWith("/"))
-                    {
-                        continue;
-                    }
                     MemoryStream data = new MemoryStream();
                     using (Stream stream = entry.Open())
                     {
                         stream.CopyTo(data);
                     }
-                    byte[] bytes = data.ToArray();
-                    bundle.Add(entry.FullName, () => bytes);
+                    bundle.m_files.Add(new KeyValuePair<string, Func<byte[]>>(entry.FullName, data.ToArray));
                 }
             }
         }
@@ -58,35 +49,15 @@ public class AssetBundle : Object
         return bundle;
     }
 
-    private void Add(string relativePath, Func<byte[]> read)
-    {
-        string path = relativePath.Replace('\\', '/');
-        m_paths.Add(path);
-        m_files[path] = read;
-    }
-
-    public string[] GetAllAssetNames() => m_paths.ToArray();
-
-    public bool Contains(string name) => Find(name) != null;
-
-    public T[] LoadAllAssets<T>() where T : Object
-    {
-        List<T> found = new List<T>();
-        foreach (Object asset in LoadAllAssets(typeof(T)))
-        {
-            found.Add((T)asset);
-        }
-        return found.ToArray();
-    }
-
+    public T[] LoadAllAssets<T>() where T : Object => Array.ConvertAll(LoadAllAssets(typeof(T)), asset => (T)asset);
     public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
 
     public Object[] LoadAllAssets(Type type)
     {
         List<Object> found = new List<Object>();
-        foreach (string path in m_paths)
+        foreach (KeyValuePair<string, Func<byte[]>> file in m_files)
         {
-            Object asset = Load(path, type);
+            Object asset = Load(file, type);
             if (asset != null)
             {
                 found.Add(asset);
@@ -97,58 +68,40 @@ public class AssetBundle : Object
 
     public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
 
-    public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
-
     public Object LoadAsset(string name, Type type)
     {
-        string path = Find(name);
-        return path == null ? null : Load(path, type);
+        foreach (KeyValuePair<string, Func<byte[]>> file in m_files)
+        {
+            string path = file.Key;
+            string bare = path.Substring(0, path.Length - Path.GetExtension(path).Length);
+            if (string.Equals(path, name, StringComparison.OrdinalIgnoreCase) || string.Equals(bare, name, StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetFileName(bare), name, StringComparison.OrdinalIgnoreCase))
+            {
+                return Load(file, type);
+            }
+        }
+        return null;
     }
 
     public void Unload(bool unloadAllLoadedObjects)
     {
-        if (unloadAllLoadedObjects)
+        foreach (Object asset in m_loaded.Values)
         {
-            foreach (Object asset in m_loaded.Values)
+            if (asset != null && unloadAllLoadedObjects)
             {
-                if (asset != null)
-                {
-                    asset.m_destroyed = true;
-                }
+                asset.m_destroyed = true;
             }
         }
         m_loaded.Clear();
         m_destroyed = true;
     }
 
-    private string Find(string name)
+    private Object Load(KeyValuePair<string, Func<byte[]>> file, Type type)
     {
-        string wanted = name.Replace('\\', '/');
-        foreach (string path in m_paths)
+        if (!m_loaded.TryGetValue((file.Key, type), out Object asset) && !file.Key.EndsWith("/"))
         {
-            string withoutExtension = path.Substring(0, path.Length - Path.GetExtension(path).Length);
-            if (string.Equals(path, wanted, StringComparison.OrdinalIgnoreCase) || string.Equals(withoutExtension, wanted, StringComparison.OrdinalIgnoreCase) || string.Equals(Path.GetFileName(withoutExtension), wanted, StringComparison.OrdinalIgnoreCase))
-            {
-                return path;
-            }
-        }
-        return null;
-    }
-
-    private Object Load(string path, Type type)
-    {
-        (string, Type) key = (path, type);
-        Object asset;
-        if (!m_loaded.TryGetValue(key, out asset))
-        {
-            asset = AssetReader.Read(Path.GetFileNameWithoutExtension(path), Path.GetExtension(path), m_files[path], type, Resolve);
-            m_loaded[key] = asset;
+            asset = AssetReader.Read(Path.GetFileNameWithoutExtension(file.Key), Path.GetExtension(file.Key), file.Value, type, (name, t) => LoadAsset(name, t) ?? Resources.Load(name, t));
+            m_loaded[(file.Key, type)] = asset;
         }
         return asset;
-    }
-
-    private Object Resolve(string name, Type type)
-    {
-        return LoadAsset(name, type) ?? Resources.Load(name, type);
     }
 }

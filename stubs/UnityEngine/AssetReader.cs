@@ -9,38 +9,31 @@ namespace UnityEngine;
 
 internal static class AssetReader
 {
-    private static readonly string[] s_textExtensions = { ".txt", ".json", ".xml", ".csv", ".tsv", ".bytes", ".html", ".htm", ".yaml", ".yml" };
-    private static readonly string[] s_imageExtensions = { ".png", ".jpg", ".jpeg" };
-    private static readonly string[] s_audioExtensions = { ".wav", ".ogg", ".mp3" };
+    private const string TextExtensions = ".txt.json.xml.csv.tsv.bytes.html.htm.yaml.yml.";
+    private const string ImageExtensions = ".png.jpg.jpeg.";
+    private const string AudioExtensions = ".wav.ogg.mp3.";
 
     internal static Object Read(string name, string extension, Func<byte[]> read, Type type, Func<string, Type, Object> resolve)
     {
-        type = type ?? typeof(Object);
-        extension = extension.ToLowerInvariant();
+        string ext = extension.ToLowerInvariant() + ".";
         Object asset = null;
-        if (Array.IndexOf(s_textExtensions, extension) >= 0)
+        if (ext.Length > 2 && TextExtensions.Contains(ext))
         {
             byte[] bytes = read();
-            if (extension == ".json")
-            {
-                asset = ReadScriptableObject(bytes, type, resolve);
-            }
-            if (asset == null && type.IsAssignableFrom(typeof(TextAsset)))
-            {
-                asset = new TextAsset(bytes);
-            }
+            asset = ext == ".json." ? ReadScriptableObject(bytes, type, resolve) : null;
+            asset = asset ?? (type.IsAssignableFrom(typeof(TextAsset)) ? new TextAsset(bytes) : null);
         }
-        else if (Array.IndexOf(s_imageExtensions, extension) >= 0 && (type == typeof(Sprite) || type.IsAssignableFrom(typeof(Texture2D))))
+        else if (ext.Length > 2 && ImageExtensions.Contains(ext) && (type == typeof(Sprite) || type.IsAssignableFrom(typeof(Texture2D))))
         {
-            byte[] bytes = read();
-            bool png = bytes.Length > 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G';
-            Texture2D texture = new Texture2D(png ? BigEndian(bytes, 16) : 1, png ? BigEndian(bytes, 20) : 1);
+            byte[] b = read();
+            bool png = b.Length > 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
+            Texture2D texture = new Texture2D(png ? (b[18] << 8) | b[19] : 1, png ? (b[22] << 8) | b[23] : 1);
             texture.name = name;
             asset = type == typeof(Sprite) ? Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f)) : texture;
         }
-        else if (Array.IndexOf(s_audioExtensions, extension) >= 0 && type.IsAssignableFrom(typeof(AudioClip)))
+        else if (ext.Length > 2 && AudioExtensions.Contains(ext) && type.IsAssignableFrom(typeof(AudioClip)))
         {
-            asset = ReadAudio(name, read());
+            asset = AudioClip.Create(name, 44100, 1, 44100, false);
         }
         if (asset != null)
         {
@@ -49,44 +42,9 @@ internal static class AssetReader
         return asset;
     }
 
-    private static int BigEndian(byte[] bytes, int offset)
-    {
-        return (bytes[offset] << 24) | (bytes[offset + 1] << 16) | (bytes[offset + 2] << 8) | bytes[offset + 3];
-    }
-
-    private static AudioClip ReadAudio(string name, byte[] bytes)
-    {
-        int channels = 1;
-        int frequency = 44100;
-        int bits = 16;
-        int samples = frequency;
-        if (bytes.Length > 12 && Encoding.ASCII.GetString(bytes, 0, 4) == "RIFF")
-        {
-            for (int i = 12; i + 8 <= bytes.Length;)
-            {
-                string id = Encoding.ASCII.GetString(bytes, i, 4);
-                int size = BitConverter.ToInt32(bytes, i + 4);
-                if (id == "fmt " && i + 24 <= bytes.Length)
-                {
-                    channels = BitConverter.ToInt16(bytes, i + 10);
-                    frequency = BitConverter.ToInt32(bytes, i + 12);
-                    bits = BitConverter.ToInt16(bytes, i + 22);
-                }
-                else if (id == "data")
-                {
-                    samples = size / Math.Max(1, channels * bits / 8);
-                    break;
-                }
-                i += 8 + size + (size & 1);
-            }
-        }
-        return AudioClip.Create(name, samples, channels, frequency, false);
-    }
-
     private static ScriptableObject ReadScriptableObject(byte[] bytes, Type type, Func<string, Type, Object> resolve)
     {
-        bool wantsAsset = typeof(ScriptableObject).IsAssignableFrom(type);
-        if (!wantsAsset && type != typeof(Object))
+        if (!typeof(ScriptableObject).IsAssignableFrom(type) && type != typeof(Object))
         {
             return null;
         }
@@ -99,48 +57,32 @@ internal static class AssetReader
         {
             return null;
         }
-        if (root.ValueKind != JsonValueKind.Object)
-        {
-            return null;
-        }
-        Type assetType = wantsAsset && !type.IsAbstract ? type : null;
-        JsonElement named;
-        if (root.TryGetProperty("$type", out named) && named.ValueKind == JsonValueKind.String)
+        Type assetType = type.IsAbstract || type == typeof(Object) ? null : type;
+        if (root.ValueKind == JsonValueKind.Object && root.TryGetProperty("$type", out JsonElement named))
         {
             Type declared = FindType(named.GetString());
-            if (declared == null || !type.IsAssignableFrom(declared) || !typeof(ScriptableObject).IsAssignableFrom(declared))
-            {
-                return null;
-            }
-            assetType = declared;
+            assetType = declared != null && type.IsAssignableFrom(declared) && typeof(ScriptableObject).IsAssignableFrom(declared) ? declared : null;
         }
-        return assetType == null ? null : (ScriptableObject)JsonFields.CreateAsset(assetType, root, resolve);
+        return assetType == null || root.ValueKind != JsonValueKind.Object ? null : (ScriptableObject)JsonFields.CreateAsset(assetType, root, resolve);
     }
 
-    internal static Type FindType(string name)
+    private static Type FindType(string name)
     {
         foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
         {
-            Type found = assembly.GetType(name);
+            Type[] types;
+            try
+            {
+                types = assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException e)
+            {
+                types = e.Types;
+            }
+            Type found = Array.Find(types, t => t != null && (t.FullName == name || t.Name == name));
             if (found != null)
             {
                 return found;
-            }
-        }
-        foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
-        {
-            try
-            {
-                foreach (Type type in assembly.GetTypes())
-                {
-                    if (type.Name == name)
-                    {
-                        return type;
-                    }
-                }
-            }
-            catch (System.Reflection.ReflectionTypeLoadException)
-            {
             }
         }
         return null;
@@ -148,21 +90,14 @@ internal static class AssetReader
 
     internal static List<string> FilesNamed(string path)
     {
-        List<string> found = new List<string>();
         string dir = Path.GetDirectoryName(path);
         string name = Path.GetFileName(path);
-        if (!Directory.Exists(dir))
+        List<string> found = new List<string>();
+        if (Directory.Exists(dir))
         {
-            return found;
+            found.AddRange(Directory.GetFiles(dir, name + ".*"));
+            found.Sort(StringComparer.Ordinal);
         }
-        foreach (string file in Directory.GetFiles(dir))
-        {
-            if (string.Equals(Path.GetFileNameWithoutExtension(file), name, StringComparison.OrdinalIgnoreCase))
-            {
-                found.Add(file);
-            }
-        }
-        found.Sort((a, b) => (Path.GetFileNameWithoutExtension(a) == name ? 0 : 1).CompareTo(Path.GetFileNameWithoutExtension(b) == name ? 0 : 1));
         return found;
     }
 }

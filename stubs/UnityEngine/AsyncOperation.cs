@@ -7,7 +7,6 @@ public class AsyncOperation : YieldInstruction
     internal bool m_immediate;
 
     public bool isDone => m_immediate || Time.frameCount > m_startFrame;
-
     public float progress => isDone ? 1f : 0f;
 
     public bool allowSceneActivation { get; set; } = true;

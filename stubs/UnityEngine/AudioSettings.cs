@@ -6,6 +6,5 @@ public sealed class AudioSettings
     internal static double s_dspTime;
 
     public static double dspTime => s_dspTime;
-
     public static int outputSampleRate => 48000;
 }

@@ -61,7 +61,6 @@ public sealed class AudioSource : Behaviour
     private double Elapsed() => Now() - m_startDsp;
 
     public void Play() => PlayScheduled(AudioSettings.dspTime);
-
     public void PlayDelayed(float delay) => PlayScheduled(AudioSettings.dspTime + delay);
 
     public void PlayScheduled(double time)
@@ -70,15 +69,6 @@ public sealed class AudioSource : Behaviour
         m_paused = false;
         m_startDsp = time;
     }
-
-    public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-
-    public void PlayOneShot(AudioClip clip, float volumeScale)
-    {
-        lastOneShot = clip;
-    }
-
-    public AudioClip lastOneShot { get; private set; }
 
     public void Stop()
     {

@@ -5,6 +5,7 @@ public class Behaviour : Component
 {
     [SerializeField]
     internal bool m_enabled = true;
+    [System.NonSerialized]
     internal bool m_enableCalled;
 
     public bool enabled

@@ -33,30 +33,10 @@ public sealed class Camera : Behaviour
     public static Camera current => s_current;
 
     public DepthTextureMode depthTextureMode { get; set; }
-    public float fieldOfView { get; set; } = 60f;
-    public float nearClipPlane { get; set; } = 0.3f;
-    public float farClipPlane { get; set; } = 1000f;
-    public float depth { get; set; }
-    public Color backgroundColor { get; set; }
-    public int cullingMask { get; set; } = -1;
 
     public int commandBufferCount => m_commandBuffers.Count;
-
-    public void AddCommandBuffer(CameraEvent evt, CommandBuffer buffer)
-    {
-        m_commandBuffers.Add(new KeyValuePair<CameraEvent, CommandBuffer>(evt, buffer));
-    }
-
-    public void RemoveCommandBuffer(CameraEvent evt, CommandBuffer buffer)
-    {
-        m_commandBuffers.RemoveAll(entry => entry.Key == evt && entry.Value == buffer);
-    }
-
-    public void RemoveCommandBuffers(CameraEvent evt)
-    {
-        m_commandBuffers.RemoveAll(entry => entry.Key == evt);
-    }
-
+    public void AddCommandBuffer(CameraEvent evt, CommandBuffer buffer) => m_commandBuffers.Add(new KeyValuePair<CameraEvent, CommandBuffer>(evt, buffer));
+    public void RemoveCommandBuffer(CameraEvent evt, CommandBuffer buffer) => m_commandBuffers.RemoveAll(entry => entry.Key == evt && entry.Value == buffer);
     public void RemoveAllCommandBuffers() => m_commandBuffers.Clear();
 
     public CommandBuffer[] GetCommandBuffers(CameraEvent evt)

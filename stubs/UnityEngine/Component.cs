@@ -5,17 +5,14 @@ namespace UnityEngine;
 
 public class Component : Object
 {
+    [NonSerialized]
     internal GameObject m_gameObject;
+    [NonSerialized]
     internal bool m_awakened;
 
     public GameObject gameObject => m_gameObject;
     public Transform transform => m_gameObject?.transform;
-
-    public string tag
-    {
-        get { return m_gameObject.tag; }
-        set { m_gameObject.tag = value; }
-    }
+    public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
     internal override Object NameOwner => (object)m_gameObject != null ? m_gameObject : (Object)this;
 
@@ -28,7 +25,6 @@ public class Component : Object
     public T[] GetComponentsInChildren<T>() => m_gameObject.GetComponentsInChildren<T>();
     public T[] GetComponentsInChildren<T>(bool includeInactive) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
     public T GetComponentInParent<T>() => m_gameObject.GetComponentInParent<T>();
-    public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_gameObject.GetComponentsInParent<T>(includeInactive);
     public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
     public void SendMessage(string methodName, object value) => m_gameObject.SendMessage(methodName, value);
 }

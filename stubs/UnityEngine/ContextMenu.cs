@@ -8,8 +8,5 @@ public sealed class ContextMenu : Attribute
 {
     public readonly string menuItem;
 
-    public ContextMenu(string itemName)
-    {
-        menuItem = itemName;
-    }
+    public ContextMenu(string itemName) => menuItem = itemName;
 }

@@ -8,7 +8,6 @@ public abstract class CustomYieldInstruction : IEnumerator
     public abstract bool keepWaiting { get; }
 
     public object Current => null;
-
     public bool MoveNext() => keepWaiting;
 
     public virtual void Reset()

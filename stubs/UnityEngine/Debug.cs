@@ -6,18 +6,13 @@ namespace UnityEngine;
 public static class Debug
 {
     public static bool isDebugBuild => true;
-
     public static void Log(object message) => EngineHost.Log(Text(message));
-    public static void Log(object message, Object context) => EngineHost.Log(Text(message));
     public static void LogFormat(string format, params object[] args) => EngineHost.Log(string.Format(format, args));
     public static void LogWarning(object message) => EngineHost.Log("Warning: " + Text(message));
-    public static void LogWarning(object message, Object context) => EngineHost.Log("Warning: " + Text(message));
     public static void LogWarningFormat(string format, params object[] args) => EngineHost.Log("Warning: " + string.Format(format, args));
     public static void LogError(object message) => EngineHost.Log("Error: " + Text(message));
-    public static void LogError(object message, Object context) => EngineHost.Log("Error: " + Text(message));
     public static void LogErrorFormat(string format, params object[] args) => EngineHost.Log("Error: " + string.Format(format, args));
     public static void LogException(Exception exception) => EngineHost.Log("Error: " + exception);
-    public static void LogException(Exception exception, Object context) => EngineHost.Log("Error: " + exception);
 
     public static void Assert(bool condition)
     {

@@ -18,10 +18,7 @@ public static class EngineHost
 
     public static void Frame(float deltaTime)
     {
-        if (deltaTime < 0f)
-        {
-            deltaTime = 0f;
-        }
+        deltaTime = Math.Max(0f, deltaTime);
         Time.s_frameCount++;
         Time.s_unscaledDeltaTime = deltaTime;
         Time.s_deltaTime = deltaTime * Time.timeScale;
@@ -60,10 +57,7 @@ public static class EngineHost
         }
     }
 
-    public static void RegisterScene(string name, Action build)
-    {
-        s_scenes[name] = build;
-    }
+    public static void RegisterScene(string name, Action build) => s_scenes[name] = build;
 
     internal static void LoadScene(string name, bool additive)
     {
@@ -102,24 +96,16 @@ public static class EngineHost
     }
 
     public static void ClearPrefs() => PlayerPrefs.DeleteAll();
-
     public static void SetKey(KeyCode key, bool down) => Input.SetKey(key, down);
-
     public static void SetPointerOverGameObject(bool over) => EventSystems.EventSystem.s_pointerOver = over;
-
     public static void RegisterResource(string path, Object asset) => Resources.Register(path, asset);
-
+    public static void AddStateMachineBehaviour(Animator animator, string stateName, StateMachineBehaviour behaviour) => animator.AddBehaviour(stateName, behaviour);
     public static void SendTrigger(Collider target, Collider other) => SendTrigger(target, other, "OnTriggerEnter");
-
     public static void SendTrigger(Collider target, Collider other, string message) => SendToObject(target.gameObject, message, other);
-
     public static void SendCollision(Collider target, Collision collision) => SendCollision(target, collision, "OnCollisionEnter");
-
     public static void SendCollision(Collider target, Collision collision, string message) => SendToObject(target.gameObject, message, collision);
-
-    public static void SendMessageToAll(string message) => World.SendToAll(message, null, false);
-
-    public static void SendMessageToAll(string message, object arg) => World.SendToAll(message, arg, true);
+    public static void SendMessageToAll(string message) => World.ForEachScript(script => Messages.Send(script, message));
+    public static void SendMessageToAll(string message, object arg) => World.ForEachScript(script => Messages.Send(script, message, arg));
 
     public static void Render(Camera camera, RenderTexture source, RenderTexture destination)
     {
@@ -141,22 +127,16 @@ public static class EngineHost
         }
     }
 
-    public static void AddStateMachineBehaviour(Animator animator, string stateName, StateMachineBehaviour behaviour)
-    {
-        animator.AddBehaviour(stateName, behaviour);
-    }
-
     private static void SendToObject(GameObject go, string message, object arg)
     {
-        if (Object.IsNull(go) || !go.activeInHierarchy)
+        if (go && go.activeInHierarchy)
         {
-            return;
-        }
-        foreach (Component component in go.m_components.ToArray())
-        {
-            if (component is MonoBehaviour && !component.m_destroyed)
+            foreach (Component component in go.m_components.ToArray())
             {
-                Messages.Send(component, message, arg);
+                if (component is MonoBehaviour && !component.m_destroyed)
+                {
+                    Messages.Send(component, message, arg);
+                }
             }
         }
     }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: GameObject, a named, taggable, activatable holder of components.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine;
 
@@ -13,7 +12,6 @@ public sealed class GameObject : Object
     internal bool m_dontDestroyOnLoad;
     internal bool m_destroying;
     private string m_tag = "Untagged";
-    private int m_layer;
 
     public GameObject()
         : this("New Game Object")
@@ -28,10 +26,7 @@ public sealed class GameObject : Object
     public GameObject(string name, params Type[] components)
         : this(name, true)
     {
-        foreach (Type type in components)
-        {
-            AddComponent(type);
-        }
+        Array.ForEach(components, type => AddComponent(type));
     }
 
     internal GameObject(string name, bool withTransform)
@@ -49,87 +44,47 @@ public sealed class GameObject : Object
     public Transform transform => m_transform;
     public GameObject gameObject => this;
     public bool activeSelf => m_activeSelf;
+    public int layer { get; set; }
 
     public bool activeInHierarchy
     {
         get
         {
-            for (GameObject go = this; go != null; go = go.m_transform.m_parent?.m_gameObject)
+            for (Transform t = m_transform; t != null; t = t.m_parent)
             {
-                if (!go.m_activeSelf || go.m_destroyed)
+                if (!t.m_gameObject.m_activeSelf || t.m_gameObject.m_destroyed)
                 {
                     return false;
                 }
             }
-            return true;
+            return !m_destroyed;
         }
     }
 
-    public string tag
-    {
-        get { return m_tag; }
-        set { m_tag = string.IsNullOrEmpty(value) ? "Untagged" : value; }
-    }
-
-    public int layer
-    {
-        get { return m_layer; }
-        set { m_layer = value; }
-    }
-
+    public string tag { get { return m_tag; } set { m_tag = string.IsNullOrEmpty(value) ? "Untagged" : value; } }
     public bool CompareTag(string tag) => m_tag == tag;
 
     public void SetActive(bool value)
     {
-        if (m_destroyed || m_activeSelf == value)
+        if (!m_destroyed && m_activeSelf != value)
         {
-            return;
+            m_activeSelf = value;
+            World.Reconcile(this);
         }
-        m_activeSelf = value;
-        World.Reconcile(this);
     }
 
     public T GetComponent<T>()
     {
-        foreach (Component component in m_components)
-        {
-            if (component is T found && !component.m_destroyed)
-            {
-                return found;
-            }
-        }
-        return default(T);
+        T[] found = GetComponents<T>();
+        return found.Length > 0 ? found[0] : default(T);
     }
 
-    public Component GetComponent(Type type)
-    {
-        foreach (Component component in m_components)
-        {
-            if (type.IsInstanceOfType(component) && !component.m_destroyed)
-            {
-                return component;
-            }
-        }
-        return null;
-    }
+    public Component GetComponent(Type type) => m_components.Find(c => type.IsInstanceOfType(c) && !c.m_destroyed);
 
     public T[] GetComponents<T>()
     {
         List<T> found = new List<T>();
-        Collect(found, false);
-        return found.ToArray();
-    }
-
-    public Component[] GetComponents(Type type)
-    {
-        List<Component> found = new List<Component>();
-        foreach (Component component in m_components)
-        {
-            if (type.IsInstanceOfType(component) && !component.m_destroyed)
-            {
-                found.Add(component);
-            }
-        }
+        Collect(found);
         return found.ToArray();
     }
 
@@ -152,37 +107,30 @@ public sealed class GameObject : Object
 
     public T GetComponentInParent<T>()
     {
-        T[] found = GetComponentsInParent<T>(false);
-        return found.Length > 0 ? found[0] : default(T);
-    }
-
-    public T[] GetComponentsInParent<T>(bool includeInactive = false)
-    {
-        List<T> found = new List<T>();
         for (Transform t = m_transform; t != null; t = t.m_parent)
         {
-            if (includeInactive || t.m_gameObject.activeInHierarchy)
+            T found = t.m_gameObject.GetComponent<T>();
+            if (found != null && t.m_gameObject.activeInHierarchy)
             {
-                t.m_gameObject.Collect(found, false);
+                return found;
             }
         }
-        return found.ToArray();
+        return default(T);
     }
 
     private void CollectInChildren<T>(List<T> found, bool includeInactive)
     {
-        if (!includeInactive && !activeInHierarchy)
+        if (includeInactive || activeInHierarchy)
         {
-            return;
-        }
-        Collect(found, false);
-        foreach (Transform child in m_transform.m_children)
-        {
-            child.m_gameObject.CollectInChildren(found, includeInactive);
+            Collect(found);
+            foreach (Transform child in m_transform.m_children)
+            {
+                child.m_gameObject.CollectInChildren(found, includeInactive);
+            }
         }
     }
 
-    private void Collect<T>(List<T> found, bool first)
+    private void Collect<T>(List<T> found)
     {
         foreach (Component component in m_components)
         {
@@ -201,10 +149,6 @@ public sealed class GameObject : Object
         {
             return null;
         }
-        if (componentType == typeof(Transform))
-        {
-            return m_transform;
-        }
         if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
         {
             Debug.LogError("AddComponent asking for invalid type " + componentType);
@@ -220,25 +164,25 @@ public sealed class GameObject : Object
                 }
             }
         }
+        if (typeof(Transform).IsAssignableFrom(componentType))
+        {
+            if (!componentType.IsInstanceOfType(m_transform))
+            {
+                ReplaceTransform((Transform)Activator.CreateInstance(componentType, true));
+            }
+            return m_transform;
+        }
         Component component = (Component)Activator.CreateInstance(componentType, true);
         component.m_gameObject = this;
-        if (component is RectTransform rect)
-        {
-            if (m_transform is RectTransform existing)
-            {
-                return existing;
-            }
-            ReplaceTransform(rect);
-            return rect;
-        }
         m_components.Add(component);
         World.ReconcileComponent(component);
         return component;
     }
 
-    internal void ReplaceTransform(Transform replacement)
+    private void ReplaceTransform(Transform replacement)
     {
         Transform old = m_transform;
+        replacement.m_gameObject = this;
         replacement.m_localPosition = old.m_localPosition;
         replacement.m_localRotation = old.m_localRotation;
         replacement.m_localScale = old.m_localScale;
@@ -248,10 +192,7 @@ public sealed class GameObject : Object
             old.m_parent.m_children[old.m_parent.m_children.IndexOf(old)] = replacement;
         }
         replacement.m_children.AddRange(old.m_children);
-        foreach (Transform child in replacement.m_children)
-        {
-            child.m_parent = replacement;
-        }
+        replacement.m_children.ForEach(child => child.m_parent = replacement);
         m_components[m_components.IndexOf(old)] = replacement;
         m_transform = replacement;
         old.m_destroyed = true;
@@ -261,13 +202,9 @@ public sealed class GameObject : Object
 
     public void SendMessage(string methodName, object value)
     {
-        if (!activeInHierarchy)
-        {
-            return;
-        }
         foreach (Component component in m_components.ToArray())
         {
-            if (component is MonoBehaviour && !component.m_destroyed)
+            if (component is MonoBehaviour && !component.m_destroyed && activeInHierarchy)
             {
                 Messages.Send(component, methodName, value);
             }
@@ -280,47 +217,21 @@ public sealed class GameObject : Object
         {
             return null;
         }
-        bool fromRoot = name[0] == '/';
         string[] parts = name.Trim('/').Split('/');
-        foreach (GameObject go in World.Objects)
+        return World.Objects.Find(go =>
         {
-            if (go.m_destroyed || !go.activeInHierarchy || go.name != parts[parts.Length - 1])
-            {
-                continue;
-            }
             Transform t = go.m_transform;
-            int i = parts.Length - 1;
-            while (i > 0 && t.m_parent != null && t.m_parent.name == parts[i - 1])
+            for (int i = parts.Length - 1; i >= 0; i--, t = t.m_parent)
             {
-                t = t.m_parent;
-                i--;
+                if (t == null || t.name != parts[i])
+                {
+                    return false;
+                }
             }
-            if (i == 0 && (!fromRoot || t.m_parent == null))
-            {
-                return go;
-            }
-        }
-        return null;
+            return go.activeInHierarchy && (name[0] != '/' || t == null);
+        });
     }
 
-    public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-
-    public static GameObject FindGameObjectWithTag(string tag)
-    {
-        GameObject[] found = FindGameObjectsWithTag(tag);
-        return found.Length > 0 ? found[0] : null;
-    }
-
-    public static GameObject[] FindGameObjectsWithTag(string tag)
-    {
-        List<GameObject> found = new List<GameObject>();
-        foreach (GameObject go in World.Objects)
-        {
-            if (!go.m_destroyed && go.m_tag == tag && go.activeInHierarchy)
-            {
-                found.Add(go);
-            }
-        }
-        return found.ToArray();
-    }
+    public static GameObject FindGameObjectWithTag(string tag) => World.Objects.Find(go => go.m_tag == tag && go.activeInHierarchy);
+    public static GameObject[] FindGameObjectsWithTag(string tag) => World.Objects.FindAll(go => go.m_tag == tag && go.activeInHierarchy).ToArray();
 }

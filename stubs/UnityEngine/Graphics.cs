@@ -16,7 +16,6 @@ public class Graphics
     public static int BlitCount { get; internal set; }
 
     public static void Blit(Texture source, RenderTexture dest) => Blit(source, dest, null, -1);
-
     public static void Blit(Texture source, RenderTexture dest, Material mat) => Blit(source, dest, mat, -1);
 
     public static void Blit(Texture source, RenderTexture dest, Material mat, int pass)

@@ -8,8 +8,6 @@ public sealed class Handheld
     public static bool activityIndicatorShown { get; private set; }
 
     public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) => activityIndicatorStyle = style;
-
     public static void StartActivityIndicator() => activityIndicatorShown = true;
-
     public static void StopActivityIndicator() => activityIndicatorShown = false;
 }

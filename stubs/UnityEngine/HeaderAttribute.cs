@@ -8,8 +8,5 @@ public class HeaderAttribute : PropertyAttribute
 {
     public readonly string header;
 
-    public HeaderAttribute(string header)
-    {
-        this.header = header;
-    }
+    public HeaderAttribute(string header) => this.header = header;
 }

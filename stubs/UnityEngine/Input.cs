@@ -13,7 +13,6 @@ public sealed class Input
 
     public static bool anyKey => s_held.Count > 0;
     public static bool anyKeyDown => s_pressed.Count > 0;
-
     public static bool GetKey(KeyCode key) => s_held.Contains(key);
     public static bool GetKeyDown(KeyCode key) => s_pressed.Contains(key);
     public static bool GetKeyUp(KeyCode key) => s_released.Contains(key);

@@ -74,7 +74,7 @@ internal static class JsonFields
         {
             foreach (FieldInfo field in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (!field.IsNotSerialized && (field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
+                if (!field.IsDefined(typeof(NonSerializedAttribute), false) && (field.IsPublic || field.IsDefined(typeof(SerializeField), true)))
                 {
                     fields.Add(field);
                 }
@@ -144,7 +144,7 @@ internal static class JsonFields
             }
             return new Color(c[0], c[1], c[2], c[3]);
         }
-        object instance = existing != null && existing.GetType() == type ? existing : New(type);
+        object instance = existing != null && existing.GetType() == type && !(existing is Color tint && tint == default(Color)) ? existing : New(type);
         List<FieldInfo> fields = Fields(type);
         if (value.ValueKind == JsonValueKind.Array)
         {

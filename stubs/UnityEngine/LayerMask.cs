@@ -12,14 +12,8 @@ public struct LayerMask
     [SerializeField]
     private int m_mask;
 
-    public int value
-    {
-        get { return m_mask; }
-        set { m_mask = value; }
-    }
-
+    public int value { get { return m_mask; } set { m_mask = value; } }
     public static implicit operator int(LayerMask mask) => mask.m_mask;
-
     public static implicit operator LayerMask(int intVal) => new LayerMask { m_mask = intVal };
 
     public static int NameToLayer(string layerName)
@@ -35,21 +29,5 @@ public struct LayerMask
             layer = s_names.Count - 1;
         }
         return layer;
-    }
-
-    public static string LayerToName(int layer) => layer >= 0 && layer < s_names.Count ? s_names[layer] ?? "" : "";
-
-    public static int GetMask(params string[] layerNames)
-    {
-        int mask = 0;
-        foreach (string name in layerNames)
-        {
-            int layer = NameToLayer(name);
-            if (layer >= 0)
-            {
-                mask |= 1 << layer;
-            }
-        }
-        return mask;
     }
 }

@@ -22,39 +22,17 @@ public class Material : Object
 
     public Shader shader { get; set; }
 
-    public Color color
-    {
-        get { return GetColor("_Color"); }
-        set { SetColor("_Color", value); }
-    }
-
-    public Texture mainTexture
-    {
-        get { return GetTexture("_MainTex"); }
-        set { SetTexture("_MainTex", value); }
-    }
-
     public bool HasProperty(string name) => m_properties.ContainsKey(name);
-
     public void SetFloat(string name, float value) => m_properties[name] = value;
-    public void SetInt(string name, int value) => m_properties[name] = (float)value;
     public void SetColor(string name, Color value) => m_properties[name] = value;
-    public void SetVector(string name, Vector4 value) => m_properties[name] = value;
     public void SetTexture(string name, Texture value) => m_properties[name] = value;
     public void SetMatrix(string name, Matrix4x4 value) => m_properties[name] = value;
-
     public float GetFloat(string name) => Get<float>(name);
-    public int GetInt(string name) => (int)Get<float>(name);
     public Color GetColor(string name) => Get<Color>(name);
-    public Vector4 GetVector(string name) => Get<Vector4>(name);
     public Texture GetTexture(string name) => Get<Texture>(name);
     public Matrix4x4 GetMatrix(string name) => Get<Matrix4x4>(name);
 
-    private T Get<T>(string name)
-    {
-        object value;
-        return m_properties.TryGetValue(name, out value) && value is T typed ? typed : default(T);
-    }
+    private T Get<T>(string name) => m_properties.TryGetValue(name, out object value) && value is T typed ? typed : default(T);
 
     internal override Object CloneAsset() => new Material(this);
 }

@@ -14,10 +14,6 @@ public static class Mathf
 
     public static float Sin(float f) => (float)Math.Sin(f);
     public static float Cos(float f) => (float)Math.Cos(f);
-    public static float Tan(float f) => (float)Math.Tan(f);
-    public static float Asin(float f) => (float)Math.Asin(f);
-    public static float Acos(float f) => (float)Math.Acos(f);
-    public static float Atan(float f) => (float)Math.Atan(f);
     public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
     public static float Sqrt(float f) => (float)Math.Sqrt(f);
     public static float Abs(float f) => Math.Abs(f);
@@ -27,112 +23,22 @@ public static class Mathf
     public static float Max(float a, float b) => a > b ? a : b;
     public static int Max(int a, int b) => a > b ? a : b;
     public static float Pow(float f, float p) => (float)Math.Pow(f, p);
-    public static float Exp(float power) => (float)Math.Exp(power);
-    public static float Log(float f) => (float)Math.Log(f);
-    public static float Log10(float f) => (float)Math.Log10(f);
-    public static float Ceil(float f) => (float)Math.Ceiling(f);
     public static float Floor(float f) => (float)Math.Floor(f);
+    public static float Ceil(float f) => (float)Math.Ceiling(f);
     public static float Round(float f) => (float)Math.Round(f);
     public static int CeilToInt(float f) => (int)Math.Ceiling(f);
     public static int FloorToInt(float f) => (int)Math.Floor(f);
     public static int RoundToInt(float f) => (int)Math.Round(f);
     public static float Sign(float f) => f >= 0f ? 1f : -1f;
-
-    public static float Clamp(float value, float min, float max)
-    {
-        if (value < min)
-        {
-            value = min;
-        }
-        else if (value > max)
-        {
-            value = max;
-        }
-        return value;
-    }
-
-    public static int Clamp(int value, int min, int max)
-    {
-        if (value < min)
-        {
-            value = min;
-        }
-        else if (value > max)
-        {
-            value = max;
-        }
-        return value;
-    }
-
-    public static float Clamp01(float value)
-    {
-        return Clamp(value, 0f, 1f);
-    }
-
-    public static float Lerp(float a, float b, float t)
-    {
-        return a + (b - a) * Clamp01(t);
-    }
-
-    public static float LerpUnclamped(float a, float b, float t)
-    {
-        return a + (b - a) * t;
-    }
-
-    public static float InverseLerp(float a, float b, float value)
-    {
-        return a != b ? Clamp01((value - a) / (b - a)) : 0f;
-    }
-
-    public static float LerpAngle(float a, float b, float t)
-    {
-        float delta = Repeat(b - a, 360f);
-        if (delta > 180f)
-        {
-            delta -= 360f;
-        }
-        return a + delta * Clamp01(t);
-    }
-
-    public static float MoveTowards(float current, float target, float maxDelta)
-    {
-        if (Math.Abs(target - current) <= maxDelta)
-        {
-            return target;
-        }
-        return current + Sign(target - current) * maxDelta;
-    }
-
-    public static float SmoothStep(float from, float to, float t)
-    {
-        t = Clamp01(t);
-        t = -2f * t * t * t + 3f * t * t;
-        return to * t + from * (1f - t);
-    }
-
-    public static float Repeat(float t, float length)
-    {
-        return Clamp(t - Floor(t / length) * length, 0f, length);
-    }
-
-    public static float PingPong(float t, float length)
-    {
-        t = Repeat(t, length * 2f);
-        return length - Abs(t - length);
-    }
-
-    public static float DeltaAngle(float current, float target)
-    {
-        float delta = Repeat(target - current, 360f);
-        if (delta > 180f)
-        {
-            delta -= 360f;
-        }
-        return delta;
-    }
-
-    public static bool Approximately(float a, float b)
-    {
-        return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
-    }
+    public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+    public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
+    public static float Clamp01(float value) => Clamp(value, 0f, 1f);
+    public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+    public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
+    public static float InverseLerp(float a, float b, float value) => a != b ? Clamp01((value - a) / (b - a)) : 0f;
+    public static float MoveTowards(float current, float target, float maxDelta) => Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
+    public static float SmoothStep(float from, float to, float t) => Lerp(from, to, Clamp01(t) * Clamp01(t) * (3f - 2f * Clamp01(t)));
+    public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0f, length);
+    public static float PingPong(float t, float length) => length - Abs(Repeat(t, length * 2f) - length);
+    public static bool Approximately(float a, float b) => Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f);
 }

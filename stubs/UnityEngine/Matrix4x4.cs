@@ -1,11 +1,11 @@
-// Stand-in for the Unity engine: Matrix4x4 (column vectors, m<row><column>).
+// Stand-in for the Unity engine: Matrix4x4 (column vectors, m<row><column>, stored column by column).
 using System;
-using System.Globalization;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine;
 
 [Serializable]
-public struct Matrix4x4 : IEquatable<Matrix4x4>
+public struct Matrix4x4
 {
     public float m00, m10, m20, m30;
     public float m01, m11, m21, m31;
@@ -14,86 +14,19 @@ public struct Matrix4x4 : IEquatable<Matrix4x4>
 
     public Matrix4x4(Vector4 column0, Vector4 column1, Vector4 column2, Vector4 column3)
     {
-        m00 = column0.x; m10 = column0.y; m20 = column0.z; m30 = column0.w;
-        m01 = column1.x; m11 = column1.y; m21 = column1.z; m31 = column1.w;
-        m02 = column2.x; m12 = column2.y; m22 = column2.z; m32 = column2.w;
-        m03 = column3.x; m13 = column3.y; m23 = column3.z; m33 = column3.w;
+        this = default(Matrix4x4);
+        SetColumn(0, column0);
+        SetColumn(1, column1);
+        SetColumn(2, column2);
+        SetColumn(3, column3);
     }
 
     public static Matrix4x4 zero => new Matrix4x4();
-    public static Matrix4x4 identity => new Matrix4x4(new Vector4(1f, 0f, 0f, 0f), new Vector4(0f, 1f, 0f, 0f), new Vector4(0f, 0f, 1f, 0f), new Vector4(0f, 0f, 0f, 1f));
+    public static Matrix4x4 identity => new Matrix4x4 { m00 = 1f, m11 = 1f, m22 = 1f, m33 = 1f };
+    public float this[int row, int column] { get { return this[row + column * 4]; } set { this[row + column * 4] = value; } }
+    public float this[int index] { get { return Unsafe.Add(ref m00, Check(index)); } set { Unsafe.Add(ref m00, Check(index)) = value; } }
 
-    public float this[int row, int column]
-    {
-        get { return this[row + column * 4]; }
-        set { this[row + column * 4] = value; }
-    }
-
-    public float this[int index]
-    {
-        get
-        {
-            switch (index)
-            {
-                case 0: return m00;
-                case 1: return m10;
-                case 2: return m20;
-                case 3: return m30;
-                case 4: return m01;
-                case 5: return m11;
-                case 6: return m21;
-                case 7: return m31;
-                case 8: return m02;
-                case 9: return m12;
-                case 10: return m22;
-                case 11: return m32;
-                case 12: return m03;
-                case 13: return m13;
-                case 14: return m23;
-                case 15: return m33;
-                default: throw new IndexOutOfRangeException("Invalid matrix index!");
-            }
-        }
-        set
-        {
-            switch (index)
-            {
-                case 0: m00 = value; break;
-                case 1: m10 = value; break;
-                case 2: m20 = value; break;
-                case 3: m30 = value; break;
-                case 4: m01 = value; break;
-                case 5: m11 = value; break;
-                case 6: m21 = value; break;
-                case 7: m31 = value; break;
-                case 8: m02 = value; break;
-                case 9: m12 = value; break;
-                case 10: m22 = value; break;
-                case 11: m32 = value; break;
-                case 12: m03 = value; break;
-                case 13: m13 = value; break;
-                case 14: m23 = value; break;
-                case 15: m33 = value; break;
-                default: throw new IndexOutOfRangeException("Invalid matrix index!");
-            }
-        }
-    }
-
-    public Matrix4x4 transpose
-    {
-        get
-        {
-            Matrix4x4 result = new Matrix4x4();
-            for (int i = 0; i < 4; i++)
-            {
-                for (int j = 0; j < 4; j++)
-                {
-                    result[i, j] = this[j, i];
-                }
-            }
-            return result;
-        }
-    }
+    private static int Check(int index) => index >= 0 && index < 16 ? index : throw new IndexOutOfRangeException("Invalid matrix index!");
 
     public Matrix4x4 inverse
     {
@@ -113,52 +46,38 @@ public struct Matrix4x4 : IEquatable<Matrix4x4>
                 int pivot = c;
                 for (int r = c + 1; r < 4; r++)
                 {
-                    if (Math.Abs(a[r, c]) > Math.Abs(a[pivot, c]))
-                    {
-                        pivot = r;
-                    }
+                    pivot = Math.Abs(a[r, c]) > Math.Abs(a[pivot, c]) ? r : pivot;
                 }
                 if (Math.Abs(a[pivot, c]) < 1e-12)
                 {
                     return zero;
                 }
+                double p = a[pivot, c];
                 for (int k = 0; k < 8; k++)
                 {
                     double t = a[c, k];
-                    a[c, k] = a[pivot, k];
-                    a[pivot, k] = t;
-                }
-                double p = a[c, c];
-                for (int k = 0; k < 8; k++)
-                {
-                    a[c, k] /= p;
+                    a[c, k] = a[pivot, k] / p;
+                    a[pivot, k] = pivot == c ? a[c, k] : t;
                 }
                 for (int r = 0; r < 4; r++)
                 {
-                    if (r != c && a[r, c] != 0.0)
+                    double f = r == c ? 0.0 : a[r, c];
+                    for (int k = 0; k < 8; k++)
                     {
-                        double f = a[r, c];
-                        for (int k = 0; k < 8; k++)
-                        {
-                            a[r, k] -= f * a[c, k];
-                        }
+                        a[r, k] -= f * a[c, k];
                     }
                 }
             }
             Matrix4x4 result = new Matrix4x4();
-            for (int r = 0; r < 4; r++)
+            for (int i = 0; i < 16; i++)
             {
-                for (int c = 0; c < 4; c++)
-                {
-                    result[r, c] = (float)a[r, c + 4];
-                }
+                result[i] = (float)a[i % 4, i / 4 + 4];
             }
             return result;
         }
     }
 
     public Vector4 GetColumn(int index) => new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-    public Vector4 GetRow(int index) => new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
 
     public void SetColumn(int index, Vector4 column)
     {
@@ -168,92 +87,38 @@ public struct Matrix4x4 : IEquatable<Matrix4x4>
         this[3, index] = column.w;
     }
 
-    public void SetRow(int index, Vector4 row)
-    {
-        this[index, 0] = row.x;
-        this[index, 1] = row.y;
-        this[index, 2] = row.z;
-        this[index, 3] = row.w;
-    }
-
-    public void SetTRS(Vector3 pos, Quaternion q, Vector3 s)
-    {
-        this = TRS(pos, q, s);
-    }
+    public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) => this = TRS(pos, q, s);
 
     public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
     {
-        Vector3 right = q * new Vector3(s.x, 0f, 0f);
-        Vector3 up = q * new Vector3(0f, s.y, 0f);
-        Vector3 forward = q * new Vector3(0f, 0f, s.z);
-        return new Matrix4x4(new Vector4(right.x, right.y, right.z, 0f), new Vector4(up.x, up.y, up.z, 0f), new Vector4(forward.x, forward.y, forward.z, 0f), new Vector4(pos.x, pos.y, pos.z, 1f));
+        return new Matrix4x4(q * new Vector3(s.x, 0f, 0f), q * new Vector3(0f, s.y, 0f), q * new Vector3(0f, 0f, s.z), new Vector4(pos.x, pos.y, pos.z, 1f));
     }
-
-    public static Matrix4x4 Translate(Vector3 vector) => TRS(vector, Quaternion.identity, Vector3.one);
-    public static Matrix4x4 Rotate(Quaternion q) => TRS(Vector3.zero, q, Vector3.one);
-    public static Matrix4x4 Scale(Vector3 vector) => TRS(Vector3.zero, Quaternion.identity, vector);
 
     public Vector3 MultiplyPoint(Vector3 point)
     {
         Vector4 v = this * new Vector4(point.x, point.y, point.z, 1f);
-        float w = v.w != 0f ? 1f / v.w : 1f;
-        return new Vector3(v.x * w, v.y * w, v.z * w);
+        return (Vector3)v / (v.w != 0f ? v.w : 1f);
     }
 
-    public Vector3 MultiplyPoint3x4(Vector3 point)
-    {
-        return new Vector3(
-            m00 * point.x + m01 * point.y + m02 * point.z + m03,
-            m10 * point.x + m11 * point.y + m12 * point.z + m13,
-            m20 * point.x + m21 * point.y + m22 * point.z + m23);
-    }
-
-    public Vector3 MultiplyVector(Vector3 vector)
-    {
-        return new Vector3(
-            m00 * vector.x + m01 * vector.y + m02 * vector.z,
-            m10 * vector.x + m11 * vector.y + m12 * vector.z,
-            m20 * vector.x + m21 * vector.y + m22 * vector.z);
-    }
+    public Vector3 MultiplyPoint3x4(Vector3 point) => (Vector3)(this * new Vector4(point.x, point.y, point.z, 1f));
+    public Vector3 MultiplyVector(Vector3 vector) => (Vector3)(this * new Vector4(vector.x, vector.y, vector.z, 0f));
 
     public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
     {
         Matrix4x4 result = new Matrix4x4();
-        for (int r = 0; r < 4; r++)
+        for (int c = 0; c < 4; c++)
         {
-            for (int c = 0; c < 4; c++)
-            {
-                result[r, c] = lhs[r, 0] * rhs[0, c] + lhs[r, 1] * rhs[1, c] + lhs[r, 2] * rhs[2, c] + lhs[r, 3] * rhs[3, c];
-            }
+            result.SetColumn(c, lhs * rhs.GetColumn(c));
         }
         return result;
     }
 
-    public static Vector4 operator *(Matrix4x4 lhs, Vector4 v)
+    public static Vector4 operator *(Matrix4x4 m, Vector4 v)
     {
         return new Vector4(
-            lhs.m00 * v.x + lhs.m01 * v.y + lhs.m02 * v.z + lhs.m03 * v.w,
-            lhs.m10 * v.x + lhs.m11 * v.y + lhs.m12 * v.z + lhs.m13 * v.w,
-            lhs.m20 * v.x + lhs.m21 * v.y + lhs.m22 * v.z + lhs.m23 * v.w,
-            lhs.m30 * v.x + lhs.m31 * v.y + lhs.m32 * v.z + lhs.m33 * v.w);
-    }
-
-    public static bool operator ==(Matrix4x4 lhs, Matrix4x4 rhs) => lhs.Equals(rhs);
-    public static bool operator !=(Matrix4x4 lhs, Matrix4x4 rhs) => !lhs.Equals(rhs);
-
-    public override bool Equals(object other) => other is Matrix4x4 m && Equals(m);
-
-    public bool Equals(Matrix4x4 other)
-    {
-        return GetColumn(0).Equals(other.GetColumn(0)) && GetColumn(1).Equals(other.GetColumn(1)) && GetColumn(2).Equals(other.GetColumn(2)) && GetColumn(3).Equals(other.GetColumn(3));
-    }
-
-    public override int GetHashCode() => GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
-
-    public override string ToString()
-    {
-        CultureInfo ci = CultureInfo.InvariantCulture;
-        return string.Format(ci, "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
-            m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
+            m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03 * v.w,
+            m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
+            m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w,
+            m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
     }
 }

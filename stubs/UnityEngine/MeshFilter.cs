@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: MeshFilter (mesh gives this filter's own copy of the shared mesh, as Unity does).
+// Stand-in for the Unity engine: MeshFilter (mesh gives this filter its own copy of the shared mesh, as Unity does).
 namespace UnityEngine;
 
 public sealed class MeshFilter : Component
@@ -8,11 +8,7 @@ public sealed class MeshFilter : Component
     [System.NonSerialized]
     private bool m_ownsMesh;
 
-    public Mesh sharedMesh
-    {
-        get { return m_sharedMesh; }
-        set { m_sharedMesh = value; m_ownsMesh = false; }
-    }
+    public Mesh sharedMesh { get { return m_sharedMesh; } set { m_sharedMesh = value; m_ownsMesh = false; } }
 
     public Mesh mesh
     {
@@ -27,10 +23,6 @@ public sealed class MeshFilter : Component
             }
             return m_sharedMesh;
         }
-        set
-        {
-            m_sharedMesh = value;
-            m_ownsMesh = true;
-        }
+        set { m_sharedMesh = value; m_ownsMesh = true; }
     }
 }

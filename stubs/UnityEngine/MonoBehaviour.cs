@@ -5,11 +5,12 @@ namespace UnityEngine;
 
 public class MonoBehaviour : Behaviour
 {
+    [System.NonSerialized]
     internal bool m_started;
+    [System.NonSerialized]
     internal bool m_startQueued;
 
     public Coroutine StartCoroutine(IEnumerator routine) => CoroutineScheduler.Start(this, routine);
-
     public void StopCoroutine(IEnumerator routine) => CoroutineScheduler.Stop(this, routine);
 
     public void StopCoroutine(Coroutine routine)
@@ -21,6 +22,5 @@ public class MonoBehaviour : Behaviour
     }
 
     public void StopAllCoroutines() => CoroutineScheduler.StopAll(this);
-
     public static void print(object message) => Debug.Log(message);
 }

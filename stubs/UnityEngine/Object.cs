@@ -12,22 +12,15 @@ public class Object
     private int m_instanceId = --s_nextInstanceId;
     internal bool m_destroyed;
 
-    public string name
-    {
-        get { return NameOwner.m_name; }
-        set { NameOwner.m_name = value ?? ""; }
-    }
+    public string name { get { return NameOwner.m_name; } set { NameOwner.m_name = value ?? ""; } }
 
     public HideFlags hideFlags { get; set; }
 
     internal virtual Object NameOwner => this;
 
     public int GetInstanceID() => m_instanceId;
-
     public override string ToString() => string.Format("{0} ({1})", name, GetType().FullName);
-
     public override bool Equals(object other) => other is Object o ? this == o : (other == null && IsNull(this));
-
     public override int GetHashCode() => m_instanceId;
 
     internal static bool IsNull(Object o) => (object)o == null || o.m_destroyed;
@@ -44,7 +37,6 @@ public class Object
     }
 
     public static bool operator !=(Object x, Object y) => !(x == y);
-
     public static implicit operator bool(Object exists) => !IsNull(exists);
 
     public static void Destroy(Object obj)

@@ -9,9 +9,7 @@ namespace UnityEngine;
 
 internal static class ObjectCopier
 {
-    private const BindingFlags Declared = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-    private static readonly Dictionary<Type, bool> s_plainStructs = new Dictionary<Type, bool>();
+    private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
     internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, bool hasPose, Vector3 position, Quaternion rotation)
     {
@@ -28,33 +26,25 @@ internal static class ObjectCopier
         }
         Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
         List<Component> pairs = new List<Component>();
-        GameObject root = CreateShell(source, map, null, pairs);
+        GameObject root = CreateShell(source, map, pairs);
         for (int i = 0; i < pairs.Count; i += 2)
         {
             CopyFields(pairs[i], pairs[i + 1], map);
         }
         root.name = source.name + "(Clone)";
         Transform t = root.m_transform;
-        if (!Object.IsNull(parent))
+        t.m_parent = Object.IsNull(parent) ? null : parent;
+        t.m_parent?.m_children.Add(t);
+        if (hasPose || (t.m_parent != null && worldPositionStays))
         {
-            t.m_parent = parent;
-            parent.m_children.Add(t);
-            if (worldPositionStays && !hasPose)
-            {
-                t.position = source.m_transform.position;
-                t.rotation = source.m_transform.rotation;
-            }
-        }
-        if (hasPose)
-        {
-            t.position = position;
-            t.rotation = rotation;
+            t.position = hasPose ? position : source.m_transform.position;
+            t.rotation = hasPose ? rotation : source.m_transform.rotation;
         }
         World.Reconcile(root);
         return (Object)map[original];
     }
 
-    private static GameObject CreateShell(GameObject source, Dictionary<object, object> map, Transform parent, List<Component> pairs)
+    private static GameObject CreateShell(GameObject source, Dictionary<object, object> map, List<Component> pairs)
     {
         GameObject copy = new GameObject(source.name, false);
         copy.m_activeSelf = source.m_activeSelf;
@@ -63,56 +53,29 @@ internal static class ObjectCopier
         map[source] = copy;
         foreach (Component component in source.m_components)
         {
-            if (component.m_destroyed)
-            {
-                continue;
-            }
             Component clone = (Component)Activator.CreateInstance(component.GetType(), true);
             clone.m_gameObject = copy;
             copy.m_components.Add(clone);
+            copy.m_transform = clone as Transform ?? copy.m_transform;
             map[component] = clone;
             pairs.Add(component);
             pairs.Add(clone);
-            if (clone is Transform transform)
-            {
-                copy.m_transform = transform;
-            }
-            if (component is Behaviour behaviour)
-            {
-                ((Behaviour)clone).m_enabled = behaviour.m_enabled;
-            }
         }
-        Transform from = source.m_transform;
-        Transform to = copy.m_transform;
-        to.m_localPosition = from.m_localPosition;
-        to.m_localRotation = from.m_localRotation;
-        to.m_localScale = from.m_localScale;
-        to.m_parent = parent;
-        parent?.m_children.Add(to);
-        foreach (Transform child in from.m_children)
+        foreach (Transform child in source.m_transform.m_children)
         {
-            CreateShell(child.m_gameObject, map, to, pairs);
+            CreateShell(child.m_gameObject, map, pairs);
         }
         return copy;
     }
 
-    private static bool IsEngineCore(Type type)
-    {
-        return type == typeof(Object) || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour) || type == typeof(Transform) || type == typeof(ScriptableObject);
-    }
-
     private static void CopyFields(object source, object target, Dictionary<object, object> map)
     {
-        for (Type type = source.GetType(); type != null && type != typeof(object) && !IsEngineCore(type); type = type.BaseType)
+        for (Type type = source.GetType(); type != typeof(object) && type != typeof(Object); type = type.BaseType)
         {
-            foreach (FieldInfo field in type.GetFields(Declared))
+            foreach (FieldInfo field in type.GetFields(Fields | BindingFlags.DeclaredOnly))
             {
-                if (field.IsNotSerialized || field.IsLiteral)
-                {
-                    continue;
-                }
                 object copied;
-                if (TryCopy(field.GetValue(source), map, out copied))
+                if (!field.IsLiteral && !field.IsDefined(typeof(NonSerializedAttribute), false) && TryCopy(field.GetValue(source), map, out copied))
                 {
                     field.SetValue(target, copied);
                 }
@@ -123,13 +86,9 @@ internal static class ObjectCopier
     private static bool TryCopy(object value, Dictionary<object, object> map, out object copy)
     {
         copy = value;
-        if (value == null || value is Object || value is string)
+        if (value == null || value is string || value is Delegate)
         {
-            if (value != null && map.TryGetValue(value, out object mapped))
-            {
-                copy = mapped;
-            }
-            return true;
+            return !(value is Delegate);
         }
         if (map.TryGetValue(value, out object known))
         {
@@ -137,92 +96,57 @@ internal static class ObjectCopier
             return true;
         }
         Type type = value.GetType();
-        if (type.IsPrimitive || type.IsEnum || value is decimal)
+        if (value is Object || type.IsPrimitive || type.IsEnum || value is decimal)
         {
             return true;
-        }
-        if (value is Delegate)
-        {
-            return false;
         }
         if (value is Array array)
         {
             Array newArray = Array.CreateInstance(type.GetElementType(), array.Length);
-            map[value] = newArray;
+            map[value] = copy = newArray;
             for (int i = 0; i < array.Length; i++)
             {
-                object element;
-                TryCopy(array.GetValue(i), map, out element);
+                TryCopy(array.GetValue(i), map, out object element);
                 newArray.SetValue(element, i);
             }
-            copy = newArray;
             return true;
         }
         if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
         {
             IList newList = (IList)Activator.CreateInstance(type);
-            map[value] = newList;
+            map[value] = copy = newList;
             foreach (object item in (IList)value)
             {
-                object element;
-                TryCopy(item, map, out element);
+                TryCopy(item, map, out object element);
                 newList.Add(element);
             }
-            copy = newList;
             return true;
         }
         if (type.IsValueType)
         {
-            if (!IsPlainStruct(type))
+            foreach (FieldInfo field in type.GetFields(Fields))
             {
-                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.FieldType.IsPrimitive && TryCopy(field.GetValue(value), map, out object element))
                 {
-                    object element;
-                    if (TryCopy(field.GetValue(value), map, out element))
-                    {
-                        field.SetValue(value, element);
-                    }
+                    field.SetValue(value, element);
                 }
             }
             return true;
         }
-        if (type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !(type.Namespace ?? "").StartsWith("System"))
+        if (!type.IsDefined(typeof(SerializableAttribute), false) || type.Assembly == typeof(object).Assembly || (type.Namespace ?? "").StartsWith("System"))
         {
-            object instance;
-            try
-            {
-                instance = Activator.CreateInstance(type, true);
-            }
-            catch (MissingMethodException)
-            {
-                instance = RuntimeHelpers.GetUninitializedObject(type);
-            }
-            map[value] = instance;
-            CopyFields(value, instance, map);
-            copy = instance;
-            return true;
+            return false;
         }
-        return false;
-    }
-
-    private static bool IsPlainStruct(Type type)
-    {
-        bool plain;
-        if (s_plainStructs.TryGetValue(type, out plain))
+        try
         {
-            return plain;
+            copy = Activator.CreateInstance(type, true);
         }
-        plain = true;
-        foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        catch (MissingMethodException)
         {
-            Type f = field.FieldType;
-            if (!(f.IsPrimitive || f.IsEnum || (f.IsValueType && f != type && IsPlainStruct(f))))
-            {
-                plain = false;
-                break;
-            }
+            copy = RuntimeHelpers.GetUninitializedObject(type);
         }
-        s_plainStructs[type] = plain;
-        return plain;
+        map[value] = copy;
+        CopyFields(value, copy, map);
+        return true;
     }
 }

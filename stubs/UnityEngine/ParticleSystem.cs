@@ -8,13 +8,7 @@ public sealed class ParticleSystem : Component
     public bool isPlaying { get; private set; }
 
     public void Emit(int count) => particleCount += count;
-
     public void Play() => isPlaying = true;
-
-    public void Stop()
-    {
-        isPlaying = false;
-    }
-
+    public void Stop() => isPlaying = false;
     public void Clear() => particleCount = 0;
 }

@@ -29,7 +29,6 @@ public class PlayerPrefs
     public static void SetInt(string key, int value) => Set(key, "int", value.ToString(CultureInfo.InvariantCulture));
     public static void SetFloat(string key, float value) => Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture));
     public static void SetString(string key, string value) => Set(key, "string", value ?? "");
-
     public static int GetInt(string key) => GetInt(key, 0);
     public static float GetFloat(string key) => GetFloat(key, 0f);
     public static string GetString(string key) => GetString(key, "");
@@ -47,7 +46,6 @@ public class PlayerPrefs
     }
 
     public static string GetString(string key, string defaultValue) => Get(key, "string") ?? defaultValue;
-
     public static bool HasKey(string key) => Values.ContainsKey(key);
 
     public static void DeleteKey(string key)

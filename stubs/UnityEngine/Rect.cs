@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Rect.
 using System;
-using System.Globalization;
 
 namespace UnityEngine;
 
@@ -24,48 +23,25 @@ public struct Rect : IEquatable<Rect>
         m_height = height;
     }
 
-    public Rect(Vector2 position, Vector2 size)
-        : this(position.x, position.y, size.x, size.y)
-    {
-    }
-
     public static Rect zero => new Rect(0f, 0f, 0f, 0f);
-
     public float x { get { return m_x; } set { m_x = value; } }
     public float y { get { return m_y; } set { m_y = value; } }
     public float width { get { return m_width; } set { m_width = value; } }
     public float height { get { return m_height; } set { m_height = value; } }
-    public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
-    public Vector2 size { get { return new Vector2(m_width, m_height); } set { m_width = value.x; m_height = value.y; } }
+    public Vector2 position => new Vector2(m_x, m_y);
+    public Vector2 size => new Vector2(m_width, m_height);
     public Vector2 center => new Vector2(m_x + m_width / 2f, m_y + m_height / 2f);
     public Vector2 min => new Vector2(xMin, yMin);
     public Vector2 max => new Vector2(xMax, yMax);
-    public float xMin { get { return m_x; } set { float old = xMax; m_x = value; m_width = old - m_x; } }
-    public float yMin { get { return m_y; } set { float old = yMax; m_y = value; m_height = old - m_y; } }
-    public float xMax { get { return m_width + m_x; } set { m_width = value - m_x; } }
-    public float yMax { get { return m_height + m_y; } set { m_height = value - m_y; } }
-
-    public bool Contains(Vector2 point)
-    {
-        return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-    }
-
-    public bool Contains(Vector3 point) => Contains((Vector2)point);
-
-    public bool Overlaps(Rect other)
-    {
-        return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-    }
-
+    public float xMin => m_x;
+    public float yMin => m_y;
+    public float xMax => m_x + m_width;
+    public float yMax => m_y + m_height;
+    public bool Contains(Vector2 point) => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
     public static bool operator ==(Rect lhs, Rect rhs) => lhs.Equals(rhs);
     public static bool operator !=(Rect lhs, Rect rhs) => !lhs.Equals(rhs);
-
     public override bool Equals(object other) => other is Rect r && Equals(r);
     public bool Equals(Rect other) => m_x == other.m_x && m_y == other.m_y && m_width == other.m_width && m_height == other.m_height;
-    public override int GetHashCode() => m_x.GetHashCode() ^ (m_width.GetHashCode() << 2) ^ (m_y.GetHashCode() >> 2) ^ (m_height.GetHashCode() >> 1);
-
-    public override string ToString()
-    {
-        return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
-    }
+    public override int GetHashCode() => HashCode.Combine(m_x, m_y, m_width, m_height);
+    public override string ToString() => string.Format(Vector3.Format, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", m_x, m_y, m_width, m_height);
 }

@@ -11,12 +11,6 @@ public sealed class RectTransform : Transform
         Bottom = 3,
     }
 
-    public enum Axis
-    {
-        Horizontal = 0,
-        Vertical = 1,
-    }
-
     internal Vector2 m_anchorMin = new Vector2(0.5f, 0.5f);
     internal Vector2 m_anchorMax = new Vector2(0.5f, 0.5f);
     internal Vector2 m_sizeDelta = new Vector2(100f, 100f);
@@ -26,29 +20,10 @@ public sealed class RectTransform : Transform
     {
     }
 
-    public Vector2 anchorMin
-    {
-        get { return m_anchorMin; }
-        set { Vector2 kept = anchoredPosition; m_anchorMin = value; anchoredPosition = kept; }
-    }
-
-    public Vector2 anchorMax
-    {
-        get { return m_anchorMax; }
-        set { Vector2 kept = anchoredPosition; m_anchorMax = value; anchoredPosition = kept; }
-    }
-
-    public Vector2 pivot
-    {
-        get { return m_pivot; }
-        set { Vector2 kept = anchoredPosition; m_pivot = value; anchoredPosition = kept; }
-    }
-
-    public Vector2 sizeDelta
-    {
-        get { return m_sizeDelta; }
-        set { m_sizeDelta = value; }
-    }
+    public Vector2 anchorMin { get { return m_anchorMin; } set { Vector2 kept = anchoredPosition; m_anchorMin = value; anchoredPosition = kept; } }
+    public Vector2 anchorMax { get { return m_anchorMax; } set { Vector2 kept = anchoredPosition; m_anchorMax = value; anchoredPosition = kept; } }
+    public Vector2 pivot { get { return m_pivot; } set { Vector2 kept = anchoredPosition; m_pivot = value; anchoredPosition = kept; } }
+    public Vector2 sizeDelta { get { return m_sizeDelta; } set { m_sizeDelta = value; } }
 
     public Vector2 anchoredPosition
     {
@@ -60,12 +35,6 @@ public sealed class RectTransform : Transform
         }
     }
 
-    public Vector3 anchoredPosition3D
-    {
-        get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, m_localPosition.z); }
-        set { anchoredPosition = value; m_localPosition.z = value.z; }
-    }
-
     public Rect rect
     {
         get
@@ -73,36 +42,6 @@ public sealed class RectTransform : Transform
             Vector2 size = Vector2.Scale(ParentRect().size, m_anchorMax - m_anchorMin) + m_sizeDelta;
             return new Rect(-m_pivot.x * size.x, -m_pivot.y * size.y, size.x, size.y);
         }
-    }
-
-    public Vector2 offsetMin
-    {
-        get { return anchoredPosition - Vector2.Scale(m_sizeDelta, m_pivot); }
-        set
-        {
-            Vector2 offset = value - offsetMin;
-            m_sizeDelta -= offset;
-            anchoredPosition += Vector2.Scale(offset, Vector2.one - m_pivot);
-        }
-    }
-
-    public Vector2 offsetMax
-    {
-        get { return anchoredPosition + Vector2.Scale(m_sizeDelta, Vector2.one - m_pivot); }
-        set
-        {
-            Vector2 offset = value - offsetMax;
-            m_sizeDelta += offset;
-            anchoredPosition += Vector2.Scale(offset, m_pivot);
-        }
-    }
-
-    public void SetSizeWithCurrentAnchors(Axis axis, float size)
-    {
-        int i = (int)axis;
-        Vector2 delta = m_sizeDelta;
-        delta[i] = size - ParentRect().size[i] * (m_anchorMax[i] - m_anchorMin[i]);
-        m_sizeDelta = delta;
     }
 
     public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)

@@ -9,10 +9,7 @@ public sealed class RequireComponent : Attribute
     internal readonly Type m_type0;
     internal readonly Type m_type1;
 
-    public RequireComponent(Type requiredComponent)
-    {
-        m_type0 = requiredComponent;
-    }
+    public RequireComponent(Type requiredComponent) => m_type0 = requiredComponent;
 
     public RequireComponent(Type requiredComponent, Type requiredComponent2)
     {

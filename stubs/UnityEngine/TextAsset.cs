@@ -12,19 +12,11 @@ public class TextAsset : Object
     {
     }
 
-    public TextAsset(string text)
-    {
-        m_bytes = Encoding.UTF8.GetBytes(text ?? "");
-    }
+    public TextAsset(string text) => m_bytes = Encoding.UTF8.GetBytes(text ?? "");
 
-    internal TextAsset(byte[] bytes)
-    {
-        m_bytes = bytes;
-    }
+    internal TextAsset(byte[] bytes) => m_bytes = bytes;
 
     public string text => Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF');
-
     public byte[] bytes => m_bytes;
-
     public override string ToString() => text;
 }

@@ -6,19 +6,8 @@ public class Texture : Object
     internal int m_width;
     internal int m_height;
 
-    public virtual int width
-    {
-        get { return m_width; }
-        set { m_width = value; }
-    }
-
-    public virtual int height
-    {
-        get { return m_height; }
-        set { m_height = value; }
-    }
+    public virtual int width { get { return m_width; } set { m_width = value; } }
+    public virtual int height { get { return m_height; } set { m_height = value; } }
 
     public TextureWrapMode wrapMode { get; set; }
-
-    public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 }

@@ -36,22 +36,5 @@ public sealed class Texture2D : Texture
         System.Array.Copy(colors, pixels, System.Math.Min(colors.Length, pixels.Length));
     }
 
-    public Color GetPixel(int x, int y)
-    {
-        x = Mathf.Clamp(x, 0, m_width - 1);
-        y = Mathf.Clamp(y, 0, m_height - 1);
-        return Pixels[y * m_width + x];
-    }
-
-    public void SetPixel(int x, int y, Color color)
-    {
-        if (x >= 0 && y >= 0 && x < m_width && y < m_height)
-        {
-            Pixels[y * m_width + x] = color;
-        }
-    }
-
     public void Apply() => appliedCount++;
-
-    public void Apply(bool updateMipmaps) => appliedCount++;
 }

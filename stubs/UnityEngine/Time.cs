@@ -23,18 +23,8 @@ public class Time
     public static float fixedTime => (float)s_fixedTime;
     public static float timeSinceLevelLoad => (float)(s_time - s_levelLoadTime);
     public static int frameCount => s_frameCount;
-
-    public static float timeScale
-    {
-        get { return s_timeScale; }
-        set { s_timeScale = value < 0f ? 0f : value; }
-    }
-
-    public static float fixedDeltaTime
-    {
-        get { return s_fixedDeltaTime; }
-        set { s_fixedDeltaTime = value > 0.0001f ? value : 0.0001f; }
-    }
+    public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
+    public static float fixedDeltaTime { get { return s_fixedDeltaTime; } set { s_fixedDeltaTime = value > 0.0001f ? value : 0.0001f; } }
 
     internal static void Reset()
     {

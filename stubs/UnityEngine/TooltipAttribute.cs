@@ -8,8 +8,5 @@ public class TooltipAttribute : PropertyAttribute
 {
     public readonly string tooltip;
 
-    public TooltipAttribute(string tooltip)
-    {
-        this.tooltip = tooltip;
-    }
+    public TooltipAttribute(string tooltip) => this.tooltip = tooltip;
 }

@@ -16,29 +16,10 @@ public class Transform : Component, IEnumerable
     {
     }
 
-    public Vector3 localPosition
-    {
-        get { return m_localPosition; }
-        set { m_localPosition = value; }
-    }
-
-    public Quaternion localRotation
-    {
-        get { return m_localRotation; }
-        set { m_localRotation = value.normalized; }
-    }
-
-    public Vector3 localScale
-    {
-        get { return m_localScale; }
-        set { m_localScale = value; }
-    }
-
-    public Vector3 localEulerAngles
-    {
-        get { return m_localRotation.eulerAngles; }
-        set { m_localRotation = Quaternion.Euler(value); }
-    }
+    public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
+    public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = value.normalized; } }
+    public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
+    public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { m_localRotation = Quaternion.Euler(value); } }
 
     public Vector3 position
     {
@@ -52,22 +33,11 @@ public class Transform : Component, IEnumerable
         set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
     }
 
-    public Vector3 eulerAngles
-    {
-        get { return rotation.eulerAngles; }
-        set { rotation = Quaternion.Euler(value); }
-    }
-
+    public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
     public Vector3 lossyScale => m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
-
     public Vector3 right => rotation * Vector3.right;
     public Vector3 up => rotation * Vector3.up;
-
-    public Vector3 forward
-    {
-        get { return rotation * Vector3.forward; }
-        set { rotation = Quaternion.LookRotation(value); }
-    }
+    public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
     public Matrix4x4 localToWorldMatrix
     {
@@ -79,30 +49,10 @@ public class Transform : Component, IEnumerable
     }
 
     public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
-
-    public Transform parent
-    {
-        get { return m_parent; }
-        set { SetParent(value, true); }
-    }
-
-    public Transform root
-    {
-        get
-        {
-            Transform t = this;
-            while (t.m_parent != null)
-            {
-                t = t.m_parent;
-            }
-            return t;
-        }
-    }
-
+    public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
+    public Transform root => m_parent == null ? this : m_parent.root;
     public int childCount => m_children.Count;
-
     public Transform GetChild(int index) => m_children[index];
-
     public void SetParent(Transform parent) => SetParent(parent, true);
 
     public void SetParent(Transform parent, bool worldPositionStays)
@@ -178,7 +128,6 @@ public class Transform : Component, IEnumerable
     }
 
     public Transform FindChild(string n) => Find(n);
-
     public int GetSiblingIndex() => m_parent == null ? 0 : m_parent.m_children.IndexOf(this);
 
     public void SetSiblingIndex(int index)
@@ -191,64 +140,11 @@ public class Transform : Component, IEnumerable
         m_parent.m_children.Insert(Mathf.Clamp(index, 0, m_parent.m_children.Count), this);
     }
 
-    public void SetAsFirstSibling() => SetSiblingIndex(0);
-
-    public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-
-    public void DetachChildren()
-    {
-        foreach (Transform child in m_children.ToArray())
-        {
-            child.SetParent(null, true);
-        }
-    }
-
-    public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-
-    public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-
-    public void Translate(Vector3 translation, Space relativeTo)
-    {
-        position += relativeTo == Space.World ? translation : TransformDirection(translation);
-    }
-
-    public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-
-    public void Rotate(float xAngle, float yAngle, float zAngle) => Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-
-    public void Rotate(Vector3 eulers, Space relativeTo)
-    {
-        Quaternion euler = Quaternion.Euler(eulers);
-        if (relativeTo == Space.Self)
-        {
-            localRotation = m_localRotation * euler;
-        }
-        else
-        {
-            Quaternion world = rotation;
-            rotation = world * (Quaternion.Inverse(world) * euler * world);
-        }
-    }
-
-    public void Rotate(Vector3 axis, float angle) => localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
-
-    public void LookAt(Transform target) => LookAt(target.position);
-
-    public void LookAt(Vector3 worldPosition)
-    {
-        Vector3 direction = worldPosition - position;
-        if (direction != Vector3.zero)
-        {
-            rotation = Quaternion.LookRotation(direction);
-        }
-    }
-
+    public void Translate(Vector3 translation) => position += TransformDirection(translation);
+    public void Rotate(Vector3 eulers) => localRotation = m_localRotation * Quaternion.Euler(eulers);
     public Vector3 TransformPoint(Vector3 position) => localToWorldMatrix.MultiplyPoint3x4(position);
     public Vector3 InverseTransformPoint(Vector3 position) => worldToLocalMatrix.MultiplyPoint3x4(position);
     public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
     public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
-    public Vector3 TransformVector(Vector3 vector) => localToWorldMatrix.MultiplyVector(vector);
-    public Vector3 InverseTransformVector(Vector3 vector) => worldToLocalMatrix.MultiplyVector(vector);
-
     public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 }

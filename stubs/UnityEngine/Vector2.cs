@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine: Vector2.
 using System;
-using System.Globalization;
 
 namespace UnityEngine;
 
@@ -25,81 +24,44 @@ public struct Vector2 : IEquatable<Vector2>
 
     public float this[int index]
     {
-        get
-        {
-            switch (index)
-            {
-                case 0: return x;
-                case 1: return y;
-                default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
-            }
-        }
+        get { return index == 0 ? x : index == 1 ? y : throw new IndexOutOfRangeException("Invalid Vector2 index!"); }
         set
         {
-            switch (index)
+            if (index == 0)
             {
-                case 0: x = value; break;
-                case 1: y = value; break;
-                default: throw new IndexOutOfRangeException("Invalid Vector2 index!");
+                x = value;
+            }
+            else if (index == 1)
+            {
+                y = value;
+            }
+            else
+            {
+                throw new IndexOutOfRangeException("Invalid Vector2 index!");
             }
         }
     }
 
     public float magnitude => (float)Math.Sqrt(x * x + y * y);
     public float sqrMagnitude => x * x + y * y;
-
-    public Vector2 normalized
-    {
-        get
-        {
-            float mag = magnitude;
-            return mag > 1E-05f ? this / mag : zero;
-        }
-    }
-
-    public void Set(float newX, float newY)
-    {
-        x = newX;
-        y = newY;
-    }
-
+    public Vector2 normalized => magnitude > 1E-05f ? this / magnitude : zero;
     public static float Dot(Vector2 lhs, Vector2 rhs) => lhs.x * rhs.x + lhs.y * rhs.y;
     public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
     public static Vector2 Scale(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
-    public static Vector2 Min(Vector2 a, Vector2 b) => new Vector2(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y));
-    public static Vector2 Max(Vector2 a, Vector2 b) => new Vector2(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y));
-    public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-    public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) => new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-
-    public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-    {
-        Vector2 delta = target - current;
-        float mag = delta.magnitude;
-        if (mag <= maxDistanceDelta || mag == 0f)
-        {
-            return target;
-        }
-        return current + delta / mag * maxDistanceDelta;
-    }
-
+    public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
     public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
     public static Vector2 operator -(Vector2 a) => new Vector2(-a.x, -a.y);
     public static Vector2 operator *(Vector2 a, Vector2 b) => new Vector2(a.x * b.x, a.y * b.y);
     public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
-    public static Vector2 operator *(float d, Vector2 a) => new Vector2(a.x * d, a.y * d);
+    public static Vector2 operator *(float d, Vector2 a) => a * d;
     public static Vector2 operator /(Vector2 a, float d) => new Vector2(a.x / d, a.y / d);
     public static bool operator ==(Vector2 lhs, Vector2 rhs) => (lhs - rhs).sqrMagnitude < 9.99999944E-11f;
     public static bool operator !=(Vector2 lhs, Vector2 rhs) => !(lhs == rhs);
     public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
     public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0f);
-
     public override bool Equals(object other) => other is Vector2 v && Equals(v);
     public bool Equals(Vector2 other) => x == other.x && y == other.y;
-    public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
-
-    public override string ToString()
-    {
-        return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-    }
+    public override int GetHashCode() => HashCode.Combine(x, y);
+    public override string ToString() => string.Format(Vector3.Format, "({0:F1}, {1:F1})", x, y);
 }

@@ -7,6 +7,8 @@ namespace UnityEngine;
 [Serializable]
 public struct Vector3 : IEquatable<Vector3>
 {
+    internal static readonly CultureInfo Format = CultureInfo.InvariantCulture;
+
     public float x;
     public float y;
     public float z;
@@ -19,10 +21,8 @@ public struct Vector3 : IEquatable<Vector3>
     }
 
     public Vector3(float x, float y)
+        : this(x, y, 0f)
     {
-        this.x = x;
-        this.y = y;
-        z = 0f;
     }
 
     public static Vector3 zero => new Vector3(0f, 0f, 0f);
@@ -33,121 +33,39 @@ public struct Vector3 : IEquatable<Vector3>
     public static Vector3 right => new Vector3(1f, 0f, 0f);
     public static Vector3 forward => new Vector3(0f, 0f, 1f);
     public static Vector3 back => new Vector3(0f, 0f, -1f);
-
-    public float this[int index]
-    {
-        get
-        {
-            switch (index)
-            {
-                case 0: return x;
-                case 1: return y;
-                case 2: return z;
-                default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-            }
-        }
-        set
-        {
-            switch (index)
-            {
-                case 0: x = value; break;
-                case 1: y = value; break;
-                case 2: z = value; break;
-                default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-            }
-        }
-    }
-
-    public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+    public float magnitude => (float)Math.Sqrt(sqrMagnitude);
     public float sqrMagnitude => x * x + y * y + z * z;
-    public Vector3 normalized => Normalize(this);
-
-    public void Set(float newX, float newY, float newZ)
-    {
-        x = newX;
-        y = newY;
-        z = newZ;
-    }
-
-    public void Normalize()
-    {
-        this = Normalize(this);
-    }
-
-    public static Vector3 Normalize(Vector3 value)
-    {
-        float mag = value.magnitude;
-        return mag > 1E-05f ? value / mag : zero;
-    }
-
+    public Vector3 normalized => magnitude > 1E-05f ? this / magnitude : zero;
     public static float Dot(Vector3 lhs, Vector3 rhs) => lhs.x * rhs.x + lhs.y * rhs.y + lhs.z * rhs.z;
-
-    public static Vector3 Cross(Vector3 lhs, Vector3 rhs)
-    {
-        return new Vector3(lhs.y * rhs.z - lhs.z * rhs.y, lhs.z * rhs.x - lhs.x * rhs.z, lhs.x * rhs.y - lhs.y * rhs.x);
-    }
-
+    public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
     public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-    public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z));
-    public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z));
-    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-    public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+    public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
+    public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
 
     public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
     {
         Vector3 delta = target - current;
         float mag = delta.magnitude;
-        if (mag <= maxDistanceDelta || mag == 0f)
-        {
-            return target;
-        }
-        return current + delta / mag * maxDistanceDelta;
-    }
-
-    public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
-    {
-        return vector.sqrMagnitude > maxLength * maxLength ? vector.normalized * maxLength : vector;
+        return mag <= maxDistanceDelta || mag == 0f ? target : current + delta / mag * maxDistanceDelta;
     }
 
     public static float Angle(Vector3 from, Vector3 to)
     {
         float denominator = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-        if (denominator < 1E-15f)
-        {
-            return 0f;
-        }
-        return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f)) * Mathf.Rad2Deg;
+        return denominator < 1E-15f ? 0f : (float)Math.Acos(Mathf.Clamp(Dot(from, to) / denominator, -1f, 1f)) * Mathf.Rad2Deg;
     }
-
-    public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-    {
-        float sqrMag = Dot(onNormal, onNormal);
-        return sqrMag < Mathf.Epsilon ? zero : onNormal * Dot(vector, onNormal) / sqrMag;
-    }
-
-    public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) => vector - Project(vector, planeNormal);
 
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-    public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
+    public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
     public static bool operator ==(Vector3 lhs, Vector3 rhs) => (lhs - rhs).sqrMagnitude < 9.99999944E-11f;
     public static bool operator !=(Vector3 lhs, Vector3 rhs) => !(lhs == rhs);
-
     public override bool Equals(object other) => other is Vector3 v && Equals(v);
     public bool Equals(Vector3 other) => x == other.x && y == other.y && z == other.z;
-    public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
-
-    public override string ToString()
-    {
-        return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-    }
-
-    public string ToString(string format)
-    {
-        return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", x.ToString(format, CultureInfo.InvariantCulture), y.ToString(format, CultureInfo.InvariantCulture), z.ToString(format, CultureInfo.InvariantCulture));
-    }
+    public override int GetHashCode() => HashCode.Combine(x, y, z);
+    public override string ToString() => string.Format(Format, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
 }

@@ -47,19 +47,12 @@ public class WWW : CustomYieldInstruction, IDisposable
     }
 
     public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
-
     public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) => new WWW(url);
-
     public string url => m_url;
-
     public bool isDone => Time.frameCount > m_startFrame;
-
     public float progress => isDone ? 1f : 0f;
-
     public string error => isDone ? m_error : null;
-
     public byte[] bytes => isDone && m_bytes != null ? m_bytes : new byte[0];
-
     public string text => Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF');
 
     public AssetBundle assetBundle

@@ -5,8 +5,5 @@ public sealed class WaitForSeconds : YieldInstruction
 {
     internal readonly float m_seconds;
 
-    public WaitForSeconds(float seconds)
-    {
-        m_seconds = seconds;
-    }
+    public WaitForSeconds(float seconds) => m_seconds = seconds;
 }

@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: the loaded objects, their activation and destruction, and frame-wide message calls.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -17,7 +18,7 @@ internal static class World
         }
         if (!go.activeInHierarchy)
         {
-            StopCoroutines(go);
+            go.m_components.ForEach(CoroutineScheduler.StopAll);
         }
         foreach (Transform child in go.m_transform.m_children.ToArray())
         {
@@ -35,27 +36,20 @@ internal static class World
         {
             return;
         }
-        bool active = go.activeInHierarchy;
-        if (active && !component.m_awakened)
+        if (go.activeInHierarchy && !component.m_awakened)
         {
             component.m_awakened = true;
             if (component is MonoBehaviour)
             {
                 Messages.Send(component, "Awake");
             }
-            if (component.m_destroyed)
-            {
-                return;
-            }
-            active = go.activeInHierarchy;
         }
         Behaviour behaviour = component as Behaviour;
-        if (behaviour == null)
+        if (behaviour == null || component.m_destroyed)
         {
             return;
         }
-        bool shouldBeEnabled = active && behaviour.m_enabled;
-        if (shouldBeEnabled && !behaviour.m_enableCalled)
+        if (go.activeInHierarchy && behaviour.m_enabled && !behaviour.m_enableCalled)
         {
             behaviour.m_enableCalled = true;
             if (behaviour is MonoBehaviour script)
@@ -68,23 +62,20 @@ internal static class World
                 Messages.Send(script, "OnEnable");
             }
         }
-        else if (!shouldBeEnabled && behaviour.m_enableCalled)
+        else if (!(go.activeInHierarchy && behaviour.m_enabled))
+        {
+            Disable(component);
+        }
+    }
+
+    private static void Disable(Component component)
+    {
+        if (component is Behaviour behaviour && behaviour.m_enableCalled)
         {
             behaviour.m_enableCalled = false;
             if (behaviour is MonoBehaviour)
             {
                 Messages.Send(behaviour, "OnDisable");
-            }
-        }
-    }
-
-    private static void StopCoroutines(GameObject go)
-    {
-        foreach (Component component in go.m_components)
-        {
-            if (component is MonoBehaviour)
-            {
-                CoroutineScheduler.StopAll(component);
             }
         }
     }
@@ -98,75 +89,50 @@ internal static class World
             foreach (MonoBehaviour script in batch)
             {
                 script.m_startQueued = false;
-                if (script.m_started || !script.isActiveAndEnabled)
+                if (!script.m_started && script.isActiveAndEnabled)
                 {
-                    continue;
+                    script.m_started = true;
+                    Messages.Send(script, "Start");
                 }
-                script.m_started = true;
-                Messages.Send(script, "Start");
+            }
+        }
+    }
+
+    internal static void ForEachScript(Action<MonoBehaviour> action)
+    {
+        foreach (GameObject go in Objects.ToArray())
+        {
+            foreach (Component component in go.m_components.ToArray())
+            {
+                if (component is MonoBehaviour script && !script.m_destroyed && go.activeInHierarchy)
+                {
+                    action(script);
+                }
             }
         }
     }
 
     internal static void Broadcast(string message)
     {
-        foreach (GameObject go in Objects.ToArray())
+        ForEachScript(script =>
         {
-            if (go.m_destroyed || !go.activeInHierarchy)
+            if (script.m_started && script.m_enableCalled && Messages.Has(script, message))
             {
-                continue;
+                Messages.Send(script, message);
             }
-            foreach (Component component in go.m_components.ToArray())
-            {
-                if (component is MonoBehaviour script && script.m_started && script.m_enableCalled && !script.m_destroyed && Messages.Has(script, message))
-                {
-                    Messages.Send(script, message);
-                }
-            }
-        }
+        });
     }
 
-    internal static void SendToAll(string message, object arg, bool hasArg)
-    {
-        foreach (GameObject go in Objects.ToArray())
-        {
-            if (go.m_destroyed || !go.activeInHierarchy)
-            {
-                continue;
-            }
-            foreach (Component component in go.m_components.ToArray())
-            {
-                if (component is MonoBehaviour && !component.m_destroyed)
-                {
-                    if (hasArg)
-                    {
-                        Messages.Send(component, message, arg);
-                    }
-                    else
-                    {
-                        Messages.Send(component, message);
-                    }
-                }
-            }
-        }
-    }
-
-    internal static void QueueDestroy(Object obj, float delay)
-    {
-        s_destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.s_time + delay));
-    }
+    internal static void QueueDestroy(Object obj, float delay) => s_destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.s_time + delay));
 
     internal static void ProcessDestroyQueue()
     {
-        for (int pass = 0; pass < 8 && s_destroyQueue.Count > 0; pass++)
+        Predicate<KeyValuePair<Object, double>> due = e => e.Value <= Time.s_time + 1e-5;
+        while (s_destroyQueue.Exists(due))
         {
-            List<KeyValuePair<Object, double>> due = s_destroyQueue.FindAll(e => e.Value <= Time.s_time + 1e-5);
-            s_destroyQueue.RemoveAll(e => e.Value <= Time.s_time + 1e-5);
-            if (due.Count == 0)
-            {
-                return;
-            }
-            foreach (KeyValuePair<Object, double> entry in due)
+            List<KeyValuePair<Object, double>> batch = s_destroyQueue.FindAll(due);
+            s_destroyQueue.RemoveAll(due);
+            foreach (KeyValuePair<Object, double> entry in batch)
             {
                 if (!Object.IsNull(entry.Key))
                 {
@@ -188,7 +154,14 @@ internal static class World
         }
         else if (obj is Component component)
         {
-            DestroyComponent(component);
+            Disable(component);
+            CoroutineScheduler.StopAll(component);
+            if (component is MonoBehaviour && component.m_awakened)
+            {
+                Messages.Send(component, "OnDestroy");
+            }
+            component.m_destroyed = true;
+            component.m_gameObject?.m_components.Remove(component);
         }
         else if (obj is ScriptableObject asset)
         {
@@ -206,28 +179,6 @@ internal static class World
         }
     }
 
-    private static void DestroyComponent(Component component)
-    {
-        if (component is Behaviour behaviour && behaviour.m_enableCalled)
-        {
-            behaviour.m_enableCalled = false;
-            if (behaviour is MonoBehaviour)
-            {
-                Messages.Send(behaviour, "OnDisable");
-            }
-        }
-        if (component is MonoBehaviour)
-        {
-            CoroutineScheduler.StopAll(component);
-            if (component.m_awakened && !component.m_destroyed)
-            {
-                Messages.Send(component, "OnDestroy");
-            }
-        }
-        component.m_destroyed = true;
-        component.m_gameObject?.m_components.Remove(component);
-    }
-
     private static void DestroyGameObject(GameObject root)
     {
         if (root.m_destroying || root.m_destroyed)
@@ -235,25 +186,12 @@ internal static class World
             return;
         }
         List<GameObject> all = new List<GameObject>();
-        CollectHierarchy(root, all);
+        Collect(root, all);
+        all.ForEach(go => go.m_destroying = true);
         foreach (GameObject go in all)
         {
-            go.m_destroying = true;
-        }
-        foreach (GameObject go in all)
-        {
-            foreach (Component component in go.m_components.ToArray())
-            {
-                if (component is Behaviour behaviour && behaviour.m_enableCalled)
-                {
-                    behaviour.m_enableCalled = false;
-                    if (behaviour is MonoBehaviour)
-                    {
-                        Messages.Send(behaviour, "OnDisable");
-                    }
-                }
-            }
-            StopCoroutines(go);
+            go.m_components.ToArray().ForEach(Disable);
+            go.m_components.ForEach(CoroutineScheduler.StopAll);
         }
         foreach (GameObject go in all)
         {
@@ -275,12 +213,14 @@ internal static class World
         }
     }
 
-    private static void CollectHierarchy(GameObject go, List<GameObject> all)
+    private static void ForEach<T>(this T[] items, Action<T> action) => Array.ForEach(items, action);
+
+    private static void Collect(GameObject go, List<GameObject> all)
     {
         all.Add(go);
-        foreach (Transform child in go.m_transform.m_children.ToArray())
+        foreach (Transform child in go.m_transform.m_children)
         {
-            CollectHierarchy(child.m_gameObject, all);
+            Collect(child.m_gameObject, all);
         }
     }
 
@@ -300,10 +240,7 @@ internal static class World
         foreach (GameObject go in Objects)
         {
             go.m_destroyed = true;
-            foreach (Component component in go.m_components)
-            {
-                component.m_destroyed = true;
-            }
+            go.m_components.ForEach(c => c.m_destroyed = true);
         }
         Objects.Clear();
         s_pendingStarts.Clear();

@@ -3,10 +3,7 @@ namespace UnityEngine.EventSystems;
 
 public class BaseEventData
 {
-    public BaseEventData(EventSystem eventSystem)
-    {
-        currentEventSystem = eventSystem;
-    }
+    public BaseEventData(EventSystem eventSystem) => currentEventSystem = eventSystem;
 
     public EventSystem currentEventSystem { get; }
 

@@ -14,21 +14,8 @@ public class EventSystem : UIBehaviour
     [System.NonSerialized]
     private bool m_selecting;
 
-    public static EventSystem current
-    {
-        get { return s_systems.Count > 0 ? s_systems[0] : null; }
-        set
-        {
-            s_systems.Remove(value);
-            if (value != null)
-            {
-                s_systems.Insert(0, value);
-            }
-        }
-    }
-
+    public static EventSystem current => s_systems.Count > 0 ? s_systems[0] : null;
     public GameObject currentSelectedGameObject => m_selected;
-
     public bool alreadySelecting => m_selecting;
 
     protected override void OnEnable()
@@ -88,7 +75,6 @@ public class EventSystem : UIBehaviour
     }
 
     public bool IsPointerOverGameObject() => s_pointerOver;
-
     public bool IsPointerOverGameObject(int pointerId) => s_pointerOver;
 
     internal static void ClearAll()

@@ -28,6 +28,5 @@ public abstract class UIBehaviour : MonoBehaviour
     }
 
     public virtual bool IsActive() => isActiveAndEnabled;
-
     public bool IsDestroyed() => this == null;
 }

@@ -11,7 +11,6 @@ public class UnityEvent : UnityEventBase
     }
 
     public void AddListener(UnityAction call) => Listeners.Add(call);
-
     public void RemoveListener(UnityAction call) => Remove(call);
 
     public void Invoke()

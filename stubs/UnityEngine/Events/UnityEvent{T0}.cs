@@ -11,7 +11,6 @@ public class UnityEvent<T0> : UnityEventBase
     }
 
     public void AddListener(UnityAction<T0> call) => Listeners.Add(call);
-
     public void RemoveListener(UnityAction<T0> call) => Remove(call);
 
     public void Invoke(T0 arg0)

@@ -16,19 +16,14 @@ public class CommandBuffer
         public int Pass;
     }
 
-    public CommandBuffer()
-    {
-        name = "";
-    }
+    public CommandBuffer() => name = "";
 
     public string name { get; set; }
 
     public List<Command> Commands { get; } = new List<Command>();
 
     public int sizeInBytes => Commands.Count * 64;
-
     public void Clear() => Commands.Clear();
-
     public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material) => DrawMesh(mesh, matrix, material, 0, -1);
 
     public void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int submeshIndex, int shaderPass)
@@ -37,7 +32,6 @@ public class CommandBuffer
     }
 
     public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest) => Blit(source, dest, null, -1);
-
     public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest, Material mat) => Blit(source, dest, mat, -1);
 
     public void Blit(RenderTargetIdentifier source, RenderTargetIdentifier dest, Material mat, int pass)

@@ -20,8 +20,6 @@ public struct RenderTargetIdentifier
     public Texture texture { get; }
 
     public static implicit operator RenderTargetIdentifier(BuiltinRenderTextureType type) => new RenderTargetIdentifier(type);
-
     public static implicit operator RenderTargetIdentifier(Texture texture) => new RenderTargetIdentifier(texture);
-
     public override string ToString() => texture != null ? texture.name : type.ToString();
 }

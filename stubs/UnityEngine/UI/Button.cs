@@ -19,11 +19,7 @@ public class Button : Selectable
     {
     }
 
-    public ButtonClickedEvent onClick
-    {
-        get { return m_onClick; }
-        set { m_onClick = value; }
-    }
+    public ButtonClickedEvent onClick { get { return m_onClick; } set { m_onClick = value; } }
 
     public virtual void OnSubmit(BaseEventData eventData)
     {

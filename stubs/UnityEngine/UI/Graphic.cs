@@ -25,7 +25,6 @@ public abstract class Graphic : UIBehaviour
     }
 
     public static Material defaultGraphicMaterial => s_defaultGraphicMaterial ?? (s_defaultGraphicMaterial = new Material(Shader.Find("UI/Default")));
-
     public virtual Material defaultMaterial => defaultGraphicMaterial;
 
     public virtual Color color
@@ -52,15 +51,8 @@ public abstract class Graphic : UIBehaviour
     }
 
     public virtual Material materialForRendering => material;
-
     public virtual Texture mainTexture => null;
-
-    public bool raycastTarget
-    {
-        get { return m_raycastTarget; }
-        set { m_raycastTarget = value; }
-    }
-
+    public bool raycastTarget { get { return m_raycastTarget; } set { m_raycastTarget = value; } }
     public RectTransform rectTransform => transform as RectTransform;
 
     public List<UIVertex> Vertices

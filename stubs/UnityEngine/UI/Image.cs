@@ -46,11 +46,7 @@ public class Image : MaskableGraphic
         }
     }
 
-    public Type type
-    {
-        get { return m_type; }
-        set { m_type = value; }
-    }
+    public Type type { get { return m_type; } set { m_type = value; } }
 
     public float fillAmount
     {
@@ -62,11 +58,6 @@ public class Image : MaskableGraphic
         }
     }
 
-    public bool preserveAspect
-    {
-        get { return m_preserveAspect; }
-        set { m_preserveAspect = value; }
-    }
-
+    public bool preserveAspect { get { return m_preserveAspect; } set { m_preserveAspect = value; } }
     public override Texture mainTexture => overrideSprite != null ? overrideSprite.texture : null;
 }

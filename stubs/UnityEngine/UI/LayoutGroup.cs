@@ -22,29 +22,12 @@ public abstract class LayoutGroup : UIBehaviour
     {
     }
 
-    public RectOffset padding
-    {
-        get { return m_padding; }
-        set { m_padding = value; }
-    }
-
-    public TextAnchor childAlignment
-    {
-        get { return m_childAlignment; }
-        set { m_childAlignment = value; }
-    }
+    public RectOffset padding { get { return m_padding; } set { m_padding = value; } }
+    public TextAnchor childAlignment { get { return m_childAlignment; } set { m_childAlignment = value; } }
 
     protected RectTransform rectTransform => transform as RectTransform;
 
     protected List<RectTransform> rectChildren => m_rectChildren;
-
-    public virtual float minWidth => GetTotalMinSize(0);
-    public virtual float preferredWidth => GetTotalPreferredSize(0);
-    public virtual float flexibleWidth => GetTotalFlexibleSize(0);
-    public virtual float minHeight => GetTotalMinSize(1);
-    public virtual float preferredHeight => GetTotalPreferredSize(1);
-    public virtual float flexibleHeight => GetTotalFlexibleSize(1);
-    public virtual int layoutPriority => 0;
 
     public virtual void CalculateLayoutInputHorizontal()
     {
@@ -82,10 +65,7 @@ public abstract class LayoutGroup : UIBehaviour
         return (axis == 0 ? m_padding.left : m_padding.top) + (availableSpace - requiredSpace) * GetAlignmentOnAxis(axis);
     }
 
-    protected float GetAlignmentOnAxis(int axis)
-    {
-        return axis == 0 ? ((int)m_childAlignment % 3) * 0.5f : ((int)m_childAlignment / 3) * 0.5f;
-    }
+    protected float GetAlignmentOnAxis(int axis) => axis == 0 ? ((int)m_childAlignment % 3) * 0.5f : ((int)m_childAlignment / 3) * 0.5f;
 
     protected void SetChildAlongAxis(RectTransform rect, int axis, float pos)
     {
@@ -101,9 +81,5 @@ public abstract class LayoutGroup : UIBehaviour
         {
             rect.SetInsetAndSizeFromParentEdge(axis == 0 ? RectTransform.Edge.Left : RectTransform.Edge.Top, pos, size);
         }
-    }
-
-    protected void SetDirty()
-    {
     }
 }

@@ -10,9 +10,5 @@ public abstract class MaskableGraphic : Graphic
     {
     }
 
-    public bool maskable
-    {
-        get { return m_maskable; }
-        set { m_maskable = value; }
-    }
+    public bool maskable { get { return m_maskable; } set { m_maskable = value; } }
 }

@@ -32,7 +32,6 @@ public struct Navigation : IEquatable<Navigation>
     public Selectable selectOnDown { get { return m_selectOnDown; } set { m_selectOnDown = value; } }
     public Selectable selectOnLeft { get { return m_selectOnLeft; } set { m_selectOnLeft = value; } }
     public Selectable selectOnRight { get { return m_selectOnRight; } set { m_selectOnRight = value; } }
-
     public static Navigation defaultNavigation => new Navigation { m_mode = Mode.Automatic };
 
     public bool Equals(Navigation other)

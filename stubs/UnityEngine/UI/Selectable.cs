@@ -6,26 +6,14 @@ namespace UnityEngine.UI;
 
 public class Selectable : UIBehaviour
 {
-    public enum Transition
-    {
-        None = 0,
-        ColorTint = 1,
-        SpriteSwap = 2,
-        Animation = 3,
-    }
-
     private static readonly List<Selectable> s_list = new List<Selectable>();
 
     [SerializeField]
     private Navigation m_navigation = Navigation.defaultNavigation;
     [SerializeField]
-    private Transition m_transition = Transition.ColorTint;
-    [SerializeField]
     private AnimationTriggers m_animationTriggers = new AnimationTriggers();
     [SerializeField]
     private bool m_interactable = true;
-    [SerializeField]
-    private Graphic m_targetGraphic;
     [System.NonSerialized]
     private bool m_hasSelection;
 
@@ -34,38 +22,8 @@ public class Selectable : UIBehaviour
     }
 
     public static List<Selectable> allSelectables => s_list;
-
-    public Navigation navigation
-    {
-        get { return m_navigation; }
-        set { m_navigation = value; }
-    }
-
-    public Transition transition
-    {
-        get { return m_transition; }
-        set { m_transition = value; }
-    }
-
-    public AnimationTriggers animationTriggers
-    {
-        get { return m_animationTriggers; }
-        set { m_animationTriggers = value; }
-    }
-
-    public Graphic targetGraphic
-    {
-        get { return m_targetGraphic; }
-        set { m_targetGraphic = value; }
-    }
-
-    public Image image
-    {
-        get { return m_targetGraphic as Image; }
-        set { m_targetGraphic = value; }
-    }
-
-    public Animator animator => GetComponent<Animator>();
+    public Navigation navigation { get { return m_navigation; } set { m_navigation = value; } }
+    public AnimationTriggers animationTriggers { get { return m_animationTriggers; } set { m_animationTriggers = value; } }
 
     public bool interactable
     {
@@ -82,7 +40,6 @@ public class Selectable : UIBehaviour
             {
                 system.SetSelectedGameObject(null);
             }
-            UpdateAnimatorState();
         }
     }
 
@@ -116,7 +73,6 @@ public class Selectable : UIBehaviour
     {
         base.OnEnable();
         s_list.Add(this);
-        UpdateAnimatorState();
     }
 
     protected override void OnDisable()
@@ -197,26 +153,10 @@ public class Selectable : UIBehaviour
     public virtual void OnSelect(BaseEventData eventData)
     {
         m_hasSelection = true;
-        UpdateAnimatorState();
     }
 
     public virtual void OnDeselect(BaseEventData eventData)
     {
         m_hasSelection = false;
-        UpdateAnimatorState();
-    }
-
-    private void UpdateAnimatorState()
-    {
-        Animator target = m_transition == Transition.Animation ? animator : null;
-        if (target == null || m_animationTriggers == null)
-        {
-            return;
-        }
-        target.ResetTrigger(m_animationTriggers.normalTrigger);
-        target.ResetTrigger(m_animationTriggers.highlightedTrigger);
-        target.ResetTrigger(m_animationTriggers.pressedTrigger);
-        target.ResetTrigger(m_animationTriggers.disabledTrigger);
-        target.SetTrigger(!IsInteractable() ? m_animationTriggers.disabledTrigger : m_hasSelection ? m_animationTriggers.highlightedTrigger : m_animationTriggers.normalTrigger);
     }
 }

@@ -26,29 +26,10 @@ public class Slider : Selectable
     {
     }
 
-    public float minValue
-    {
-        get { return m_minValue; }
-        set { m_minValue = value; Set(m_value); }
-    }
-
-    public float maxValue
-    {
-        get { return m_maxValue; }
-        set { m_maxValue = value; Set(m_value); }
-    }
-
-    public bool wholeNumbers
-    {
-        get { return m_wholeNumbers; }
-        set { m_wholeNumbers = value; Set(m_value); }
-    }
-
-    public virtual float value
-    {
-        get { return m_wholeNumbers ? Mathf.Round(m_value) : m_value; }
-        set { Set(value); }
-    }
+    public float minValue { get { return m_minValue; } set { m_minValue = value; Set(m_value); } }
+    public float maxValue { get { return m_maxValue; } set { m_maxValue = value; Set(m_value); } }
+    public bool wholeNumbers { get { return m_wholeNumbers; } set { m_wholeNumbers = value; Set(m_value); } }
+    public virtual float value { get { return m_wholeNumbers ? Mathf.Round(m_value) : m_value; } set { Set(value); } }
 
     public float normalizedValue
     {
@@ -56,11 +37,7 @@ public class Slider : Selectable
         set { this.value = Mathf.Lerp(m_minValue, m_maxValue, value); }
     }
 
-    public SliderEvent onValueChanged
-    {
-        get { return m_onValueChanged; }
-        set { m_onValueChanged = value; }
-    }
+    public SliderEvent onValueChanged { get { return m_onValueChanged; } set { m_onValueChanged = value; } }
 
     protected virtual void Set(float input) => Set(input, true);
 

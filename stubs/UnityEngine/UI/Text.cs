@@ -28,15 +28,6 @@ public class Text : MaskableGraphic
         }
     }
 
-    public int fontSize
-    {
-        get { return m_fontSize; }
-        set { m_fontSize = value; }
-    }
-
-    public TextAnchor alignment
-    {
-        get { return m_alignment; }
-        set { m_alignment = value; }
-    }
+    public int fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
+    public TextAnchor alignment { get { return m_alignment; } set { m_alignment = value; } }
 }

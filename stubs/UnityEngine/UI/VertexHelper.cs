@@ -14,7 +14,6 @@ public class VertexHelper : IDisposable
     }
 
     public int currentVertCount => m_vertices.Count;
-
     public int currentIndexCount => m_indices.Count;
 
     public void Clear()
@@ -24,7 +23,6 @@ public class VertexHelper : IDisposable
     }
 
     public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = m_vertices[i];
-
     public void SetUIVertex(UIVertex vertex, int i) => m_vertices[i] = vertex;
 
     public void AddVert(Vector3 position, Color32 color, Vector2 uv0)

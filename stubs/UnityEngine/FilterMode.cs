@@ -1,9 +1,0 @@
-// Stand-in for the Unity engine: FilterMode.
-namespace UnityEngine;
-
-public enum FilterMode
-{
-    Point = 0,
-    Bilinear = 1,
-    Trilinear = 2,
-}

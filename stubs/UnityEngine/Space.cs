@@ -1,8 +1,0 @@
-// Stand-in for the Unity engine: Space.
-namespace UnityEngine;
-
-public enum Space
-{
-    World = 0,
-    Self = 1,
-}
