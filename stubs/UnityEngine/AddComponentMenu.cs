@@ -1,18 +1,23 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: AddComponentMenu.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Class)]
+public sealed class AddComponentMenu : Attribute
 {
-    public sealed class AddComponentMenu : Attribute
+    public AddComponentMenu(string menuName)
+        : this(menuName, 0)
     {
-        public AddComponentMenu(string menuName) { }
-        public AddComponentMenu(string menuName, int order) { }
     }
+
+    public AddComponentMenu(string menuName, int order)
+    {
+        componentMenu = menuName;
+        componentOrder = order;
+    }
+
+    public string componentMenu { get; }
+
+    public int componentOrder { get; }
 }

@@ -1,17 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: AndroidActivityIndicatorStyle.
+namespace UnityEngine;
 
-namespace UnityEngine
+public enum AndroidActivityIndicatorStyle
 {
-    public enum AndroidActivityIndicatorStyle
-    {
-        Large,
-    }
+    DontShow = -1,
+    Large = 0,
+    InversedLarge = 1,
+    Small = 2,
+    InversedSmall = 3,
 }

@@ -1,20 +1,27 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Animation (legacy); Play records the clip name, nothing is animated.
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class Animation : Behaviour
 {
-    public sealed class Animation : Behaviour
+    [SerializeField]
+    private string m_clip = "";
+    [System.NonSerialized]
+    private string m_playing;
+
+    public string clipName { get { return m_clip; } set { m_clip = value ?? ""; } }
+    public bool isPlaying => m_playing != null;
+
+    public string lastPlayed { get; private set; }
+
+    public bool Play() => Play(m_clip);
+
+    public bool Play(string animation)
     {
-        public bool Play() { throw new System.NotImplementedException(); }
-        public bool Play(string animation) { throw new System.NotImplementedException(); }
-        public bool isPlaying { get { throw new System.NotImplementedException(); } }
-        public bool IsPlaying(string name) { throw new System.NotImplementedException(); }
+        m_playing = animation ?? "";
+        lastPlayed = m_playing;
+        return true;
     }
+
+    public bool IsPlaying(string name) => m_playing == name;
+    public void Stop() => m_playing = null;
 }

@@ -1,17 +1,21 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: AnimatorStateInfo.
+namespace UnityEngine;
 
-namespace UnityEngine
+public struct AnimatorStateInfo
 {
-    public struct AnimatorStateInfo
+    private readonly string m_name;
+    private readonly string m_layerName;
+
+    internal AnimatorStateInfo(string name, string layerName, float normalizedTime, float speed)
     {
-        public bool IsName(string name) { throw new System.NotImplementedException(); }
+        m_name = name ?? "";
+        m_layerName = layerName;
+        this.normalizedTime = normalizedTime;
+        this.speed = speed;
     }
+
+    public float normalizedTime { get; }
+    public float speed { get; }
+
+    public bool IsName(string name) => name == m_name || name == m_layerName + "." + m_name;
 }

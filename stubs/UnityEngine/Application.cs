@@ -1,21 +1,33 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: Application (scene loading goes through EngineHost's registered scenes).
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+using System.IO;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Application
 {
-    public class Application
+    public static bool isPlaying => true;
+
+    public static string persistentDataPath
     {
-        public static bool isPlaying { get; set; }
-        public static void Quit() { throw new System.NotImplementedException(); }
-        public static void LoadLevel(string name) { throw new System.NotImplementedException(); }
-        public static void LoadLevelAdditive(string name) { throw new System.NotImplementedException(); }
-        public static void OpenURL(string url) { throw new System.NotImplementedException(); }
+        get
+        {
+            string path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+            if (string.IsNullOrEmpty(path))
+            {
+                path = Path.Combine(Path.GetTempPath(), "UnityEngineStandIn");
+            }
+            Directory.CreateDirectory(path);
+            return path;
+        }
     }
+
+    public static void Quit()
+    {
+        EngineHost.QuitRequested = true;
+        World.ForEachScript(script => Messages.Send(script, "OnApplicationQuit"));
+    }
+
+    public static void LoadLevel(string name) => EngineHost.LoadScene(name, false);
+    public static void LoadLevelAdditive(string name) => EngineHost.LoadScene(name, true);
 }

@@ -1,17 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: AsyncOperation (done from the frame after it was made).
+namespace UnityEngine;
 
-namespace UnityEngine
+public class AsyncOperation : YieldInstruction
 {
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; set; }
-    }
+    private readonly int m_startFrame = Time.frameCount;
+    internal bool m_immediate;
+
+    public bool isDone => m_immediate || Time.frameCount > m_startFrame;
+    public float progress => isDone ? 1f : 0f;
+
+    public bool allowSceneActivation { get; set; } = true;
 }

@@ -1,17 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: AudioSettings (the DSP clock advances with EngineHost.Frame, unscaled).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class AudioSettings
 {
-    public sealed class AudioSettings
-    {
-        public static double dspTime { get; set; }
-    }
+    internal static double s_dspTime;
+
+    public static double dspTime => s_dspTime;
+    public static int outputSampleRate => 48000;
 }

@@ -1,17 +1,25 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Behaviour, a component that can be enabled and disabled.
+namespace UnityEngine;
 
-namespace UnityEngine
+public class Behaviour : Component
 {
-    public class Behaviour : Component
+    [SerializeField]
+    internal bool m_enabled = true;
+    [System.NonSerialized]
+    internal bool m_enableCalled;
+
+    public bool enabled
     {
-        public bool enabled { get; set; }
+        get { return m_enabled; }
+        set
+        {
+            if (m_enabled != value)
+            {
+                m_enabled = value;
+                World.ReconcileComponent(this);
+            }
+        }
     }
+
+    public bool isActiveAndEnabled => m_enableCalled && !m_destroyed;
 }

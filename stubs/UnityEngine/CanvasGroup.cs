@@ -1,17 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: CanvasGroup (Selectable.IsInteractable honours its interactable flag).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class CanvasGroup : Behaviour
 {
-    public sealed class CanvasGroup : Behaviour
-    {
-        public float alpha { get; set; }
-    }
+    public float alpha { get; set; } = 1f;
+    public bool interactable { get; set; } = true;
+    public bool blocksRaycasts { get; set; } = true;
+    public bool ignoreParentGroups { get; set; }
 }

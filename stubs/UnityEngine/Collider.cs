@@ -1,16 +1,8 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Collider (no physics; EngineHost.SendTrigger and SendCollision deliver its messages).
+namespace UnityEngine;
 
-namespace UnityEngine
+public class Collider : Component
 {
-    public class Collider : Component
-    {
-    }
+    public bool enabled { get; set; } = true;
+    public bool isTrigger { get; set; }
 }

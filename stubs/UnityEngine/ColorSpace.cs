@@ -1,17 +1,9 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: ColorSpace.
+namespace UnityEngine;
 
-namespace UnityEngine
+public enum ColorSpace
 {
-    public enum ColorSpace
-    {
-        Linear,
-    }
+    Uninitialized = -1,
+    Gamma = 0,
+    Linear = 1,
 }

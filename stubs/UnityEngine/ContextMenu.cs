@@ -1,17 +1,12 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: ContextMenu.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+public sealed class ContextMenu : Attribute
 {
-    public sealed class ContextMenu : Attribute
-    {
-        public ContextMenu(string itemName) { }
-    }
+    public readonly string menuItem;
+
+    public ContextMenu(string itemName) => menuItem = itemName;
 }

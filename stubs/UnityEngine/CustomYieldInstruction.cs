@@ -1,16 +1,16 @@
-// GENERATED SKELETON
-using System;
+// Stand-in for the Unity engine: CustomYieldInstruction (a coroutine step that waits while keepWaiting).
 using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public abstract class CustomYieldInstruction : IEnumerator
 {
-    public abstract class CustomYieldInstruction
+    public abstract bool keepWaiting { get; }
+
+    public object Current => null;
+    public bool MoveNext() => keepWaiting;
+
+    public virtual void Reset()
     {
     }
 }

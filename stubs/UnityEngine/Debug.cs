@@ -1,19 +1,34 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: Debug, routed to EngineHost.LogMessage and the console.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Debug
 {
-    public static class Debug
+    public static bool isDebugBuild => true;
+    public static void Log(object message) => EngineHost.Log(Text(message));
+    public static void LogFormat(string format, params object[] args) => EngineHost.Log(string.Format(format, args));
+    public static void LogWarning(object message) => EngineHost.Log("Warning: " + Text(message));
+    public static void LogWarningFormat(string format, params object[] args) => EngineHost.Log("Warning: " + string.Format(format, args));
+    public static void LogError(object message) => EngineHost.Log("Error: " + Text(message));
+    public static void LogErrorFormat(string format, params object[] args) => EngineHost.Log("Error: " + string.Format(format, args));
+    public static void LogException(Exception exception) => EngineHost.Log("Error: " + exception);
+
+    public static void Assert(bool condition)
     {
-        public static void Log(object message) { throw new System.NotImplementedException(); }
-        public static void LogError(object message) { throw new System.NotImplementedException(); }
-        public static void LogWarning(object message) { throw new System.NotImplementedException(); }
+        if (!condition)
+        {
+            EngineHost.Log("Error: Assertion failed");
+        }
     }
+
+    public static void Assert(bool condition, object message)
+    {
+        if (!condition)
+        {
+            EngineHost.Log("Error: " + Text(message));
+        }
+    }
+
+    private static string Text(object message) => message == null ? "Null" : message.ToString();
 }

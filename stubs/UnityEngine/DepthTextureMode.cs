@@ -1,17 +1,13 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: DepthTextureMode.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[Flags]
+public enum DepthTextureMode
 {
-    public enum DepthTextureMode
-    {
-        Depth,
-    }
+    None = 0,
+    Depth = 1,
+    DepthNormals = 2,
+    MotionVectors = 4,
 }

@@ -1,19 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Handheld (the activity indicator's state is kept).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class Handheld
 {
-    public sealed class Handheld
-    {
-        public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { throw new System.NotImplementedException(); }
-        public static void StartActivityIndicator() { throw new System.NotImplementedException(); }
-        public static void StopActivityIndicator() { throw new System.NotImplementedException(); }
-    }
+    public static AndroidActivityIndicatorStyle activityIndicatorStyle { get; private set; } = AndroidActivityIndicatorStyle.DontShow;
+
+    public static bool activityIndicatorShown { get; private set; }
+
+    public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) => activityIndicatorStyle = style;
+    public static void StartActivityIndicator() => activityIndicatorShown = true;
+    public static void StopActivityIndicator() => activityIndicatorShown = false;
 }

@@ -1,17 +1,12 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: HeaderAttribute.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
+public class HeaderAttribute : PropertyAttribute
 {
-    public class HeaderAttribute : PropertyAttribute
-    {
-        public HeaderAttribute(string header) { }
-    }
+    public readonly string header;
+
+    public HeaderAttribute(string header) => this.header = header;
 }

@@ -1,18 +1,18 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: HideFlags.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[Flags]
+public enum HideFlags
 {
-    public enum HideFlags
-    {
-        DontSave,
-        HideAndDontSave,
-    }
+    None = 0,
+    HideInHierarchy = 1,
+    HideInInspector = 2,
+    DontSaveInEditor = 4,
+    NotEditable = 8,
+    DontSaveInBuild = 16,
+    DontUnloadUnusedAsset = 32,
+    DontSave = 52,
+    HideAndDontSave = 61,
 }

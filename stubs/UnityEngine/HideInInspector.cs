@@ -1,16 +1,9 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: HideInInspector.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field)]
+public class HideInInspector : Attribute
 {
-    public class HideInInspector : Attribute
-    {
-    }
 }

@@ -1,17 +1,33 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: LayerMask (built-in layer names fixed, other names numbered from 8 in the order first asked).
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[Serializable]
+public struct LayerMask
 {
-    public struct LayerMask
+    private static readonly List<string> s_names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
+
+    [SerializeField]
+    private int m_mask;
+
+    public int value { get { return m_mask; } set { m_mask = value; } }
+    public static implicit operator int(LayerMask mask) => mask.m_mask;
+    public static implicit operator LayerMask(int intVal) => new LayerMask { m_mask = intVal };
+
+    public static int NameToLayer(string layerName)
     {
-        public static int NameToLayer(string layerName) { throw new System.NotImplementedException(); }
+        if (string.IsNullOrEmpty(layerName))
+        {
+            return -1;
+        }
+        int layer = s_names.IndexOf(layerName);
+        if (layer < 0 && s_names.Count < 32)
+        {
+            s_names.Add(layerName);
+            layer = s_names.Count - 1;
+        }
+        return layer;
     }
 }

@@ -1,16 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Light.
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class Light : Behaviour
 {
-    public sealed class Light : Behaviour
-    {
-    }
 }

@@ -1,20 +1,24 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Mesh, keeping its arrays.
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class Mesh : Object
 {
-    public sealed class Mesh : Object
+    private Vector3[] m_vertices = new Vector3[0];
+    private int[] m_triangles = new int[0];
+
+    public Mesh()
     {
-        public Mesh() { }
-        public Vector3[] vertices { get; set; }
-        public int[] triangles { get; set; }
-        public Bounds bounds { get; set; }
+    }
+
+    public Vector3[] vertices { get { return (Vector3[])m_vertices.Clone(); } set { m_vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); } }
+    public int[] triangles { get { return (int[])m_triangles.Clone(); } set { m_triangles = (int[])(value ?? new int[0]).Clone(); } }
+    public int vertexCount => m_vertices.Length;
+
+    public Bounds bounds { get; set; }
+
+    public void Clear()
+    {
+        m_vertices = new Vector3[0];
+        m_triangles = new int[0];
     }
 }

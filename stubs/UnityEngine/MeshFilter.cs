@@ -1,17 +1,28 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: MeshFilter (mesh gives this filter its own copy of the shared mesh, as Unity does).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class MeshFilter : Component
 {
-    public sealed class MeshFilter : Component
+    [SerializeField]
+    private Mesh m_sharedMesh;
+    [System.NonSerialized]
+    private bool m_ownsMesh;
+
+    public Mesh sharedMesh { get { return m_sharedMesh; } set { m_sharedMesh = value; m_ownsMesh = false; } }
+
+    public Mesh mesh
     {
-        public Mesh mesh { get; set; }
+        get
+        {
+            if (!m_ownsMesh)
+            {
+                Mesh shared = m_sharedMesh;
+                m_sharedMesh = shared != null ? (Mesh)shared.CloneAsset() : new Mesh();
+                m_sharedMesh.name = (shared != null ? shared.name : "") + " Instance";
+                m_ownsMesh = true;
+            }
+            return m_sharedMesh;
+        }
+        set { m_sharedMesh = value; m_ownsMesh = true; }
     }
 }

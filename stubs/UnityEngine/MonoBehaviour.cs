@@ -1,18 +1,26 @@
-// GENERATED SKELETON
-using System;
+// Stand-in for the Unity engine: MonoBehaviour, the base of game scripts (messages are found by name, see Messages).
 using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class MonoBehaviour : Behaviour
 {
-    public class MonoBehaviour : Behaviour
+    [System.NonSerialized]
+    internal bool m_started;
+    [System.NonSerialized]
+    internal bool m_startQueued;
+
+    public Coroutine StartCoroutine(IEnumerator routine) => CoroutineScheduler.Start(this, routine);
+    public void StopCoroutine(IEnumerator routine) => CoroutineScheduler.Stop(this, routine);
+
+    public void StopCoroutine(Coroutine routine)
     {
-        public Coroutine StartCoroutine(IEnumerator routine) { throw new System.NotImplementedException(); }
-        public void StopCoroutine(IEnumerator routine) { throw new System.NotImplementedException(); }
+        if (routine != null)
+        {
+            routine.m_done = true;
+        }
     }
+
+    public void StopAllCoroutines() => CoroutineScheduler.StopAll(this);
+    public static void print(object message) => Debug.Log(message);
 }

@@ -1,17 +1,14 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: ParticleSystem (emitted particles are counted, not simulated).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class ParticleSystem : Component
 {
-    public sealed class ParticleSystem : Component
-    {
-        public void Emit(int count) { throw new System.NotImplementedException(); }
-    }
+    public int particleCount { get; private set; }
+
+    public bool isPlaying { get; private set; }
+
+    public void Emit(int count) => particleCount += count;
+    public void Play() => isPlaying = true;
+    public void Stop() => isPlaying = false;
+    public void Clear() => particleCount = 0;
 }

@@ -1,17 +1,14 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: PropertyAttribute.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+public abstract class PropertyAttribute : Attribute
 {
-    public abstract class PropertyAttribute : Attribute
+    protected PropertyAttribute()
     {
-        protected PropertyAttribute() { }
     }
+
+    public int order { get; set; }
 }

@@ -1,17 +1,7 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: QualitySettings (plain values the host may set).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class QualitySettings
 {
-    public sealed class QualitySettings
-    {
-        public static ColorSpace activeColorSpace { get; set; }
-    }
+    public static ColorSpace activeColorSpace { get; set; } = ColorSpace.Gamma;
 }

@@ -1,17 +1,17 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: RangeAttribute.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+public sealed class RangeAttribute : PropertyAttribute
 {
-    public sealed class RangeAttribute : PropertyAttribute
+    public readonly float min;
+    public readonly float max;
+
+    public RangeAttribute(float min, float max)
     {
-        public RangeAttribute(float min, float max) { }
+        this.min = min;
+        this.max = max;
     }
 }

@@ -1,16 +1,14 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: RenderTexture.
+namespace UnityEngine;
 
-namespace UnityEngine
+public class RenderTexture : Texture
 {
-    public class RenderTexture : Texture
+    public RenderTexture(int width, int height, int depth)
     {
+        m_width = width;
+        m_height = height;
+        this.depth = depth;
     }
+
+    public int depth { get; set; }
 }

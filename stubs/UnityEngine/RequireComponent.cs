@@ -1,17 +1,19 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: RequireComponent (AddComponent adds the required components first).
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+public sealed class RequireComponent : Attribute
 {
-    public sealed class RequireComponent : Attribute
+    internal readonly Type m_type0;
+    internal readonly Type m_type1;
+
+    public RequireComponent(Type requiredComponent) => m_type0 = requiredComponent;
+
+    public RequireComponent(Type requiredComponent, Type requiredComponent2)
     {
-        public RequireComponent(Type requiredComponent) { }
+        m_type0 = requiredComponent;
+        m_type1 = requiredComponent2;
     }
 }

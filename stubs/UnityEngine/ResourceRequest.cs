@@ -1,17 +1,9 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: ResourceRequest.
+namespace UnityEngine;
 
-namespace UnityEngine
+public class ResourceRequest : AsyncOperation
 {
-    public class ResourceRequest : AsyncOperation
-    {
-        public Object asset { get; set; }
-    }
+    internal Object m_asset;
+
+    public Object asset => m_asset;
 }

@@ -1,18 +1,31 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
+// Stand-in for the Unity engine: Shader (Find gives one shader per name).
 using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class Shader : Object
 {
-    public sealed class Shader : Object
+    private static readonly Dictionary<string, Shader> s_shaders = new Dictionary<string, Shader>();
+
+    private Shader()
     {
-        public bool isSupported { get; set; }
-        public static Shader Find(string name) { throw new System.NotImplementedException(); }
+    }
+
+    public bool isSupported => true;
+
+    public static Shader Find(string name)
+    {
+        if (string.IsNullOrEmpty(name))
+        {
+            return null;
+        }
+        Shader shader;
+        if (!s_shaders.TryGetValue(name, out shader))
+        {
+            shader = new Shader();
+            shader.name = name;
+            s_shaders[name] = shader;
+        }
+        return shader;
     }
 }

@@ -1,18 +1,21 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: StateMachineBehaviour (Animator.Play calls OnStateExit/OnStateEnter on those of its states).
+namespace UnityEngine;
 
-namespace UnityEngine
+public abstract class StateMachineBehaviour : ScriptableObject
 {
-    public abstract class StateMachineBehaviour : ScriptableObject
+    protected StateMachineBehaviour()
     {
-        public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { throw new System.NotImplementedException(); }
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { throw new System.NotImplementedException(); }
+    }
+
+    public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+    }
+
+    public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+    }
+
+    public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
     }
 }

@@ -1,17 +1,7 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: SystemInfo (plain values the host may set).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class SystemInfo
 {
-    public sealed class SystemInfo
-    {
-        public static bool supportsImageEffects { get; set; }
-    }
+    public static bool supportsImageEffects { get; set; } = true;
 }

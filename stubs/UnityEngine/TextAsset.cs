@@ -1,17 +1,22 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: TextAsset.
+using System.Text;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class TextAsset : Object
 {
-    public class TextAsset : Object
+    private readonly byte[] m_bytes;
+
+    public TextAsset()
+        : this("")
     {
-        public string text { get; set; }
     }
+
+    public TextAsset(string text) => m_bytes = Encoding.UTF8.GetBytes(text ?? "");
+
+    internal TextAsset(byte[] bytes) => m_bytes = bytes;
+
+    public string text => Encoding.UTF8.GetString(m_bytes).TrimStart('\uFEFF');
+    public byte[] bytes => m_bytes;
+    public override string ToString() => text;
 }

@@ -1,19 +1,13 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Texture.
+namespace UnityEngine;
 
-namespace UnityEngine
+public class Texture : Object
 {
-    public class Texture : Object
-    {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-        public TextureWrapMode wrapMode { get; set; }
-    }
+    internal int m_width;
+    internal int m_height;
+
+    public virtual int width { get { return m_width; } set { m_width = value; } }
+    public virtual int height { get { return m_height; } set { m_height = value; } }
+
+    public TextureWrapMode wrapMode { get; set; }
 }

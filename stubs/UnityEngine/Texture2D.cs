@@ -1,20 +1,40 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: Texture2D (pixels are kept in memory; loaded images are blank placeholders of the file's size).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class Texture2D : Texture
 {
-    public sealed class Texture2D : Texture
+    private Color[] m_pixels;
+
+    public Texture2D(int width, int height)
+        : this(width, height, TextureFormat.RGBA32, true, false)
     {
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) { }
-        public Color[] GetPixels() { throw new System.NotImplementedException(); }
-        public void SetPixels(Color[] colors) { throw new System.NotImplementedException(); }
-        public void Apply() { throw new System.NotImplementedException(); }
     }
+
+    public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        : this(width, height, textureFormat, mipChain, false)
+    {
+    }
+
+    public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
+    {
+        m_width = width;
+        m_height = height;
+        format = textureFormat;
+    }
+
+    public TextureFormat format { get; private set; }
+
+    public int appliedCount { get; private set; }
+
+    private Color[] Pixels => m_pixels ?? (m_pixels = new Color[m_width * m_height]);
+
+    public Color[] GetPixels() => (Color[])Pixels.Clone();
+
+    public void SetPixels(Color[] colors)
+    {
+        Color[] pixels = Pixels;
+        System.Array.Copy(colors, pixels, System.Math.Min(colors.Length, pixels.Length));
+    }
+
+    public void Apply() => appliedCount++;
 }

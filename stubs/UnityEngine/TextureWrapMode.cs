@@ -1,17 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: TextureWrapMode.
+namespace UnityEngine;
 
-namespace UnityEngine
+public enum TextureWrapMode
 {
-    public enum TextureWrapMode
-    {
-        Clamp,
-    }
+    Repeat = 0,
+    Clamp = 1,
+    Mirror = 2,
+    MirrorOnce = 3,
 }

@@ -1,17 +1,12 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: TooltipAttribute.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+public class TooltipAttribute : PropertyAttribute
 {
-    public class TooltipAttribute : PropertyAttribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
+    public readonly string tooltip;
+
+    public TooltipAttribute(string tooltip) => this.tooltip = tooltip;
 }

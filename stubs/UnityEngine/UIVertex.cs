@@ -1,17 +1,10 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: UIVertex.
+namespace UnityEngine;
 
-namespace UnityEngine
+public struct UIVertex
 {
-    public struct UIVertex
-    {
-        public Vector3 position;
-    }
+    public Vector3 position;
+    public Vector3 normal;
+    public Color32 color;
+    public Vector2 uv0;
 }

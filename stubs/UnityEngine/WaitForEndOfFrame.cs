@@ -1,16 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: WaitForEndOfFrame (resumes after LateUpdate).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class WaitForEndOfFrame : YieldInstruction
 {
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
 }

@@ -1,17 +1,9 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: WaitForSeconds (scaled time).
+namespace UnityEngine;
 
-namespace UnityEngine
+public sealed class WaitForSeconds : YieldInstruction
 {
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        public WaitForSeconds(float seconds) { }
-    }
+    internal readonly float m_seconds;
+
+    public WaitForSeconds(float seconds) => m_seconds = seconds;
 }

@@ -1,17 +1,12 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: WaitUntil.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class WaitUntil : CustomYieldInstruction
 {
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        public WaitUntil(Func<bool> predicate) { }
-    }
+    private readonly Func<bool> m_predicate;
+
+    public WaitUntil(Func<bool> predicate) => m_predicate = predicate;
+    public override bool keepWaiting => !m_predicate();
 }

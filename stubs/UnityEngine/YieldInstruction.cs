@@ -1,16 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: YieldInstruction.
+namespace UnityEngine;
 
-namespace UnityEngine
+public class YieldInstruction
 {
-    public class YieldInstruction
-    {
-    }
 }

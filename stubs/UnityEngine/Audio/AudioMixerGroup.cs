@@ -1,16 +1,6 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: AudioMixerGroup.
+namespace UnityEngine.Audio;
 
-namespace UnityEngine.Audio
+public class AudioMixerGroup : Object
 {
-    public class AudioMixerGroup : Object
-    {
-    }
 }

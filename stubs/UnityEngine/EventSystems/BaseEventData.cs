@@ -1,16 +1,15 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: BaseEventData.
+namespace UnityEngine.EventSystems;
 
-namespace UnityEngine.EventSystems
+public class BaseEventData
 {
-    public class BaseEventData
-    {
-    }
+    public BaseEventData(EventSystem eventSystem) => currentEventSystem = eventSystem;
+
+    public EventSystem currentEventSystem { get; }
+
+    public GameObject selectedObject => currentEventSystem != null ? currentEventSystem.currentSelectedGameObject : null;
+
+    public bool used { get; private set; }
+
+    public void Use() => used = true;
 }

@@ -1,18 +1,32 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: UIBehaviour, with Unity's protected virtual messages.
+namespace UnityEngine.EventSystems;
 
-namespace UnityEngine.EventSystems
+public abstract class UIBehaviour : MonoBehaviour
 {
-    public abstract class UIBehaviour : MonoBehaviour
+    protected UIBehaviour()
     {
-        protected virtual void OnEnable() { throw new System.NotImplementedException(); }
-        public virtual bool IsActive() { throw new System.NotImplementedException(); }
     }
+
+    protected virtual void Awake()
+    {
+    }
+
+    protected virtual void OnEnable()
+    {
+    }
+
+    protected virtual void Start()
+    {
+    }
+
+    protected virtual void OnDisable()
+    {
+    }
+
+    protected virtual void OnDestroy()
+    {
+    }
+
+    public virtual bool IsActive() => isActiveAndEnabled;
+    public bool IsDestroyed() => this == null;
 }

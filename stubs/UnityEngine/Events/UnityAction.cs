@@ -1,14 +1,4 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: UnityAction.
+namespace UnityEngine.Events;
 
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-}
+public delegate void UnityAction();

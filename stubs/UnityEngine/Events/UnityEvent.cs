@@ -1,20 +1,23 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: UnityEvent.
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine.Events
+namespace UnityEngine.Events;
+
+[Serializable]
+public class UnityEvent : UnityEventBase
 {
-    public class UnityEvent : UnityEventBase
+    public UnityEvent()
     {
-        public UnityEvent() { }
-        public void AddListener(UnityAction call) { throw new System.NotImplementedException(); }
-        public void RemoveListener(UnityAction call) { throw new System.NotImplementedException(); }
-        public void Invoke() { throw new System.NotImplementedException(); }
+    }
+
+    public void AddListener(UnityAction call) => Listeners.Add(call);
+    public void RemoveListener(UnityAction call) => Remove(call);
+
+    public void Invoke()
+    {
+        foreach (Delegate call in Listeners.ToArray())
+        {
+            ((UnityAction)call)();
+        }
     }
 }

@@ -1,17 +1,27 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: UnityEventBase, the listener list of a UnityEvent (runtime listeners are not copied by Instantiate).
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine.Events
+namespace UnityEngine.Events;
+
+[Serializable]
+public abstract class UnityEventBase
 {
-    public abstract class UnityEventBase
+    [NonSerialized]
+    internal List<Delegate> m_listeners = new List<Delegate>();
+
+    public int listenerCount => Listeners.Count;
+
+    internal List<Delegate> Listeners => m_listeners ?? (m_listeners = new List<Delegate>());
+
+    public void RemoveAllListeners() => Listeners.Clear();
+
+    internal void Remove(Delegate call)
     {
-        public void RemoveAllListeners() { throw new System.NotImplementedException(); }
+        int index = Listeners.FindLastIndex(d => d.Equals(call));
+        if (index >= 0)
+        {
+            Listeners.RemoveAt(index);
+        }
     }
 }

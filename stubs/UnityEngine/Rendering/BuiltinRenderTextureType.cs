@@ -1,17 +1,11 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: BuiltinRenderTextureType.
+namespace UnityEngine.Rendering;
 
-namespace UnityEngine.Rendering
+public enum BuiltinRenderTextureType
 {
-    public enum BuiltinRenderTextureType
-    {
-        CurrentActive,
-    }
+    None = 0,
+    CurrentActive = 1,
+    CameraTarget = 2,
+    Depth = 3,
+    DepthNormals = 4,
 }

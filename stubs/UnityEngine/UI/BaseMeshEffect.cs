@@ -1,18 +1,47 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
+// Stand-in for the Unity engine: BaseMeshEffect (its graphic runs ModifyMesh when its mesh is rebuilt).
 using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine.UI
+namespace UnityEngine.UI;
+
+[ExecuteInEditMode]
+public abstract class BaseMeshEffect : UIBehaviour
 {
-    public abstract class BaseMeshEffect : UIBehaviour
+    [System.NonSerialized]
+    private Graphic m_graphic;
+
+    protected BaseMeshEffect()
     {
-        protected override void OnEnable() { throw new System.NotImplementedException(); }
-        public abstract void ModifyMesh(VertexHelper vh);
     }
+
+    protected Graphic graphic
+    {
+        get
+        {
+            if (m_graphic == null)
+            {
+                m_graphic = GetComponent<Graphic>();
+            }
+            return m_graphic;
+        }
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+        if (graphic != null)
+        {
+            graphic.SetVerticesDirty();
+        }
+    }
+
+    protected override void OnDisable()
+    {
+        if (graphic != null)
+        {
+            graphic.SetVerticesDirty();
+        }
+        base.OnDisable();
+    }
+
+    public abstract void ModifyMesh(VertexHelper vh);
 }

@@ -1,21 +1,31 @@
-// GENERATED SKELETON
+// Stand-in for the Unity engine: Button (OnSubmit presses it when active and interactable).
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
 
-namespace UnityEngine.UI
+namespace UnityEngine.UI;
+
+public class Button : Selectable
 {
-    public class Button : Selectable
+    [Serializable]
+    public class ButtonClickedEvent : UnityEvent
     {
-        public Button.ButtonClickedEvent onClick { get; set; }
+    }
 
-        public class ButtonClickedEvent : UnityEvent
+    [SerializeField]
+    private ButtonClickedEvent m_onClick = new ButtonClickedEvent();
+
+    protected Button()
+    {
+    }
+
+    public ButtonClickedEvent onClick { get { return m_onClick; } set { m_onClick = value; } }
+
+    public virtual void OnSubmit(BaseEventData eventData)
+    {
+        if (IsActive() && IsInteractable())
         {
+            m_onClick.Invoke();
         }
     }
 }

@@ -1,16 +1,14 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: MaskableGraphic.
+namespace UnityEngine.UI;
 
-namespace UnityEngine.UI
+public abstract class MaskableGraphic : Graphic
 {
-    public abstract class MaskableGraphic : Graphic
+    [SerializeField]
+    private bool m_maskable = true;
+
+    protected MaskableGraphic()
     {
     }
+
+    public bool maskable { get { return m_maskable; } set { m_maskable = value; } }
 }

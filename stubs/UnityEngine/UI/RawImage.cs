@@ -1,18 +1,36 @@
-// GENERATED SKELETON
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.Rendering;
-using UnityEngine.Audio;
-using UnityEngine.UI;
+// Stand-in for the Unity engine: RawImage.
+namespace UnityEngine.UI;
 
-namespace UnityEngine.UI
+public class RawImage : MaskableGraphic
 {
-    public class RawImage : MaskableGraphic
+    [SerializeField]
+    private Texture m_texture;
+    [SerializeField]
+    private Rect m_uvRect = new Rect(0f, 0f, 1f, 1f);
+
+    protected RawImage()
     {
-        public Texture texture { get; set; }
-        public Rect uvRect { get; set; }
     }
+
+    public Texture texture
+    {
+        get { return m_texture; }
+        set
+        {
+            m_texture = value;
+            SetVerticesDirty();
+        }
+    }
+
+    public Rect uvRect
+    {
+        get { return m_uvRect; }
+        set
+        {
+            m_uvRect = value;
+            SetVerticesDirty();
+        }
+    }
+
+    public override Texture mainTexture => m_texture;
 }
