@@ -28,6 +28,8 @@ public class Application
         World.ForEachScript(script => Messages.Send(script, "OnApplicationQuit"));
     }
 
+    public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
+
     public static void LoadLevel(string name) => EngineHost.LoadScene(name, false);
     public static void LoadLevelAdditive(string name) => EngineHost.LoadScene(name, true);
 }

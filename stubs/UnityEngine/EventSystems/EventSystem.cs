@@ -14,7 +14,15 @@ public class EventSystem : UIBehaviour
     [System.NonSerialized]
     private bool m_selecting;
 
-    public static EventSystem current => s_systems.Count > 0 ? s_systems[0] : null;
+    public static EventSystem current
+    {
+        get => s_systems.Count > 0 ? s_systems[0] : null;
+        set
+        {
+            s_systems.Remove(value);
+            s_systems.Insert(0, value);
+        }
+    }
     public GameObject currentSelectedGameObject => m_selected;
     public bool alreadySelecting => m_selecting;
 
