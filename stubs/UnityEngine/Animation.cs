@@ -3,10 +3,8 @@ namespace UnityEngine;
 
 public sealed class Animation : Behaviour
 {
-    [SerializeField]
-    private string m_clip = "";
-    [System.NonSerialized]
-    private string m_playing;
+    [SerializeField] private string m_clip = "";
+    [System.NonSerialized] private string m_playing;
 
     public string clipName { get { return m_clip; } set { m_clip = value ?? ""; } }
     public bool isPlaying => m_playing != null;

@@ -6,8 +6,7 @@ namespace UnityEngine;
 [Serializable]
 public class AnimationCurve
 {
-    [SerializeField]
-    private Keyframe[] m_keys;
+    [SerializeField] private Keyframe[] m_keys;
 
     public AnimationCurve()
     {

@@ -6,12 +6,9 @@ namespace UnityEngine;
 
 public class Animator : Behaviour
 {
-    [System.NonSerialized]
-    private Dictionary<string, object> m_parameters = new Dictionary<string, object>();
-    [System.NonSerialized]
-    private Dictionary<int, string> m_states = new Dictionary<int, string>();
-    [System.NonSerialized]
-    private List<KeyValuePair<string, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
+    [System.NonSerialized] private Dictionary<string, object> m_parameters = new Dictionary<string, object>();
+    [System.NonSerialized] private Dictionary<int, string> m_states = new Dictionary<int, string>();
+    [System.NonSerialized] private List<KeyValuePair<string, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<string, StateMachineBehaviour>>();
 
     public float speed { get; set; } = 1f;
 

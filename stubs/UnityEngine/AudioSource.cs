@@ -5,14 +5,10 @@ namespace UnityEngine;
 
 public sealed class AudioSource : Behaviour
 {
-    [System.NonSerialized]
-    private bool m_playing;
-    [System.NonSerialized]
-    private bool m_paused;
-    [System.NonSerialized]
-    private double m_startDsp;
-    [System.NonSerialized]
-    private double m_pausedAt;
+    [System.NonSerialized] private bool m_playing;
+    [System.NonSerialized] private bool m_paused;
+    [System.NonSerialized] private double m_startDsp;
+    [System.NonSerialized] private double m_pausedAt;
 
     public AudioClip clip { get; set; }
     public float volume { get; set; } = 1f;

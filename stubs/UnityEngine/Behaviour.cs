@@ -3,10 +3,8 @@ namespace UnityEngine;
 
 public class Behaviour : Component
 {
-    [SerializeField]
-    internal bool m_enabled = true;
-    [System.NonSerialized]
-    internal bool m_enableCalled;
+    [SerializeField] internal bool m_enabled = true;
+    [System.NonSerialized] internal bool m_enableCalled;
 
     public bool enabled
     {

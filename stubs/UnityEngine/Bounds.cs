@@ -6,10 +6,8 @@ namespace UnityEngine;
 [Serializable]
 public struct Bounds
 {
-    [SerializeField]
-    private Vector3 m_center;
-    [SerializeField]
-    private Vector3 m_extents;
+    [SerializeField] private Vector3 m_center;
+    [SerializeField] private Vector3 m_extents;
 
     public Bounds(Vector3 center, Vector3 size)
     {

@@ -8,8 +8,7 @@ public sealed class Camera : Behaviour
 {
     internal static Camera s_current;
 
-    [System.NonSerialized]
-    private List<KeyValuePair<CameraEvent, CommandBuffer>> m_commandBuffers = new List<KeyValuePair<CameraEvent, CommandBuffer>>();
+    [System.NonSerialized] private List<KeyValuePair<CameraEvent, CommandBuffer>> m_commandBuffers = new List<KeyValuePair<CameraEvent, CommandBuffer>>();
 
     public static Camera main
     {

@@ -5,10 +5,8 @@ namespace UnityEngine;
 
 public class Component : Object
 {
-    [NonSerialized]
-    internal GameObject m_gameObject;
-    [NonSerialized]
-    internal bool m_awakened;
+    [NonSerialized] internal GameObject m_gameObject;
+    [NonSerialized] internal bool m_awakened;
 
     public GameObject gameObject => m_gameObject;
     public Transform transform => m_gameObject?.transform;

@@ -13,7 +13,7 @@ public sealed class Coroutine : YieldInstruction
     private readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
     private int m_yieldFrame;
     private double m_waitUntil;
-    private Coroutine m_waitCoroutine;
+    internal Coroutine m_waitCoroutine;
     private AsyncOperation m_waitOperation;
     internal bool m_waitEndOfFrame;
 
@@ -80,6 +80,7 @@ public sealed class Coroutine : YieldInstruction
                 if (m_stack.Count == 0)
                 {
                     m_done = true;
+                    CoroutineScheduler.ResumeWaiting(this);
                     return;
                 }
                 continue;

@@ -51,6 +51,17 @@ internal static class CoroutineScheduler
         }
     }
 
+    internal static void ResumeWaiting(Coroutine finished)
+    {
+        foreach (Coroutine coroutine in s_running.ToArray())
+        {
+            if (!coroutine.m_done && coroutine.m_waitCoroutine == finished)
+            {
+                coroutine.Advance();
+            }
+        }
+    }
+
     internal static void ResumeUpdate()
     {
         foreach (Coroutine coroutine in s_running.ToArray())

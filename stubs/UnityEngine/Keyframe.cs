@@ -6,14 +6,10 @@ namespace UnityEngine;
 [Serializable]
 public struct Keyframe
 {
-    [SerializeField]
-    private float m_time;
-    [SerializeField]
-    private float m_value;
-    [SerializeField]
-    private float m_inTangent;
-    [SerializeField]
-    private float m_outTangent;
+    [SerializeField] private float m_time;
+    [SerializeField] private float m_value;
+    [SerializeField] private float m_inTangent;
+    [SerializeField] private float m_outTangent;
 
     public Keyframe(float time, float value)
         : this(time, value, 0f, 0f)

@@ -9,8 +9,7 @@ public struct LayerMask
 {
     private static readonly List<string> s_names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI", null, null };
 
-    [SerializeField]
-    private int m_mask;
+    [SerializeField] private int m_mask;
 
     public int value { get { return m_mask; } set { m_mask = value; } }
     public static implicit operator int(LayerMask mask) => mask.m_mask;

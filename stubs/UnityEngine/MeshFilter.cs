@@ -3,10 +3,8 @@ namespace UnityEngine;
 
 public sealed class MeshFilter : Component
 {
-    [SerializeField]
-    private Mesh m_sharedMesh;
-    [System.NonSerialized]
-    private bool m_ownsMesh;
+    [SerializeField] private Mesh m_sharedMesh;
+    [System.NonSerialized] private bool m_ownsMesh;
 
     public Mesh sharedMesh { get { return m_sharedMesh; } set { m_sharedMesh = value; m_ownsMesh = false; } }
 

@@ -5,10 +5,8 @@ namespace UnityEngine;
 
 public class MonoBehaviour : Behaviour
 {
-    [System.NonSerialized]
-    internal bool m_started;
-    [System.NonSerialized]
-    internal bool m_startQueued;
+    [System.NonSerialized] internal bool m_started;
+    [System.NonSerialized] internal bool m_startQueued;
 
     public Coroutine StartCoroutine(IEnumerator routine) => CoroutineScheduler.Start(this, routine);
     public void StopCoroutine(IEnumerator routine) => CoroutineScheduler.Stop(this, routine);

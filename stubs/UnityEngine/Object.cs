@@ -72,10 +72,7 @@ public class Object
         }
     }
 
-    public static T Instantiate<T>(T original) where T : Object
-    {
-        return (T)ObjectCopier.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
-    }
+    public static T Instantiate<T>(T original) where T : Object => (T)ObjectCopier.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
 
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
     {

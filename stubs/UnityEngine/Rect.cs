@@ -6,14 +6,10 @@ namespace UnityEngine;
 [Serializable]
 public struct Rect : IEquatable<Rect>
 {
-    [SerializeField]
-    private float m_x;
-    [SerializeField]
-    private float m_y;
-    [SerializeField]
-    private float m_width;
-    [SerializeField]
-    private float m_height;
+    [SerializeField] private float m_x;
+    [SerializeField] private float m_y;
+    [SerializeField] private float m_width;
+    [SerializeField] private float m_height;
 
     public Rect(float x, float y, float width, float height)
     {

@@ -6,14 +6,10 @@ namespace UnityEngine;
 [Serializable]
 public class RectOffset
 {
-    [SerializeField]
-    private int m_left;
-    [SerializeField]
-    private int m_right;
-    [SerializeField]
-    private int m_top;
-    [SerializeField]
-    private int m_bottom;
+    [SerializeField] private int m_left;
+    [SerializeField] private int m_right;
+    [SerializeField] private int m_top;
+    [SerializeField] private int m_bottom;
 
     public RectOffset()
     {

@@ -9,10 +9,8 @@ public class EventSystem : UIBehaviour
     private static readonly List<EventSystem> s_systems = new List<EventSystem>();
     internal static bool s_pointerOver;
 
-    [System.NonSerialized]
-    private GameObject m_selected;
-    [System.NonSerialized]
-    private bool m_selecting;
+    [System.NonSerialized] private GameObject m_selected;
+    [System.NonSerialized] private bool m_selecting;
 
     public static EventSystem current => s_systems.Count > 0 ? s_systems[0] : null;
     public GameObject currentSelectedGameObject => m_selected;

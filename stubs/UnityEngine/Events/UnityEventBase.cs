@@ -7,8 +7,7 @@ namespace UnityEngine.Events;
 [Serializable]
 public abstract class UnityEventBase
 {
-    [NonSerialized]
-    internal List<Delegate> m_listeners = new List<Delegate>();
+    [NonSerialized] internal List<Delegate> m_listeners = new List<Delegate>();
 
     public int listenerCount => Listeners.Count;
 

@@ -6,14 +6,10 @@ namespace UnityEngine.UI;
 [Serializable]
 public class AnimationTriggers
 {
-    [SerializeField]
-    private string m_normalTrigger = "Normal";
-    [SerializeField]
-    private string m_highlightedTrigger = "Highlighted";
-    [SerializeField]
-    private string m_pressedTrigger = "Pressed";
-    [SerializeField]
-    private string m_disabledTrigger = "Disabled";
+    [SerializeField] private string m_normalTrigger = "Normal";
+    [SerializeField] private string m_highlightedTrigger = "Highlighted";
+    [SerializeField] private string m_pressedTrigger = "Pressed";
+    [SerializeField] private string m_disabledTrigger = "Disabled";
 
     public string normalTrigger { get { return m_normalTrigger; } set { m_normalTrigger = value; } }
     public string highlightedTrigger { get { return m_highlightedTrigger; } set { m_highlightedTrigger = value; } }

@@ -6,8 +6,7 @@ namespace UnityEngine.UI;
 [ExecuteInEditMode]
 public abstract class BaseMeshEffect : UIBehaviour
 {
-    [System.NonSerialized]
-    private Graphic m_graphic;
+    [System.NonSerialized] private Graphic m_graphic;
 
     protected BaseMeshEffect()
     {

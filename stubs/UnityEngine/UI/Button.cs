@@ -12,8 +12,7 @@ public class Button : Selectable
     {
     }
 
-    [SerializeField]
-    private ButtonClickedEvent m_onClick = new ButtonClickedEvent();
+    [SerializeField] private ButtonClickedEvent m_onClick = new ButtonClickedEvent();
 
     protected Button()
     {

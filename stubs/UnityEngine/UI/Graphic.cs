@@ -9,16 +9,11 @@ public abstract class Graphic : UIBehaviour
 {
     private static Material s_defaultGraphicMaterial;
 
-    [SerializeField]
-    private Material m_material;
-    [SerializeField]
-    private Color m_color = Color.white;
-    [SerializeField]
-    private bool m_raycastTarget = true;
-    [System.NonSerialized]
-    private bool m_verticesDirty = true;
-    [System.NonSerialized]
-    private List<UIVertex> m_vertices = new List<UIVertex>();
+    [SerializeField] private Material m_material;
+    [SerializeField] private Color m_color = Color.white;
+    [SerializeField] private bool m_raycastTarget = true;
+    [System.NonSerialized] private bool m_verticesDirty = true;
+    [System.NonSerialized] private List<UIVertex> m_vertices = new List<UIVertex>();
 
     protected Graphic()
     {

@@ -11,16 +11,11 @@ public class Image : MaskableGraphic
         Filled = 3,
     }
 
-    [SerializeField]
-    private Sprite m_sprite;
-    [System.NonSerialized]
-    private Sprite m_overrideSprite;
-    [SerializeField]
-    private Type m_type = Type.Simple;
-    [SerializeField]
-    private float m_fillAmount = 1f;
-    [SerializeField]
-    private bool m_preserveAspect;
+    [SerializeField] private Sprite m_sprite;
+    [System.NonSerialized] private Sprite m_overrideSprite;
+    [SerializeField] private Type m_type = Type.Simple;
+    [SerializeField] private float m_fillAmount = 1f;
+    [SerializeField] private bool m_preserveAspect;
 
     protected Image()
     {

@@ -8,12 +8,9 @@ namespace UnityEngine.UI;
 [RequireComponent(typeof(RectTransform))]
 public abstract class LayoutGroup : UIBehaviour
 {
-    [SerializeField]
-    private RectOffset m_padding = new RectOffset();
-    [SerializeField]
-    private TextAnchor m_childAlignment = TextAnchor.UpperLeft;
-    [System.NonSerialized]
-    private List<RectTransform> m_rectChildren = new List<RectTransform>();
+    [SerializeField] private RectOffset m_padding = new RectOffset();
+    [SerializeField] private TextAnchor m_childAlignment = TextAnchor.UpperLeft;
+    [System.NonSerialized] private List<RectTransform> m_rectChildren = new List<RectTransform>();
     private Vector2 m_totalMinSize;
     private Vector2 m_totalPreferredSize;
     private Vector2 m_totalFlexibleSize;

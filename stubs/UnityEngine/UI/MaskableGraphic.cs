@@ -3,8 +3,7 @@ namespace UnityEngine.UI;
 
 public abstract class MaskableGraphic : Graphic
 {
-    [SerializeField]
-    private bool m_maskable = true;
+    [SerializeField] private bool m_maskable = true;
 
     protected MaskableGraphic()
     {

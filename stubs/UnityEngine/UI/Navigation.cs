@@ -16,16 +16,11 @@ public struct Navigation : IEquatable<Navigation>
         Explicit = 4,
     }
 
-    [SerializeField]
-    private Mode m_mode;
-    [SerializeField]
-    private Selectable m_selectOnUp;
-    [SerializeField]
-    private Selectable m_selectOnDown;
-    [SerializeField]
-    private Selectable m_selectOnLeft;
-    [SerializeField]
-    private Selectable m_selectOnRight;
+    [SerializeField] private Mode m_mode;
+    [SerializeField] private Selectable m_selectOnUp;
+    [SerializeField] private Selectable m_selectOnDown;
+    [SerializeField] private Selectable m_selectOnLeft;
+    [SerializeField] private Selectable m_selectOnRight;
 
     public Mode mode { get { return m_mode; } set { m_mode = value; } }
     public Selectable selectOnUp { get { return m_selectOnUp; } set { m_selectOnUp = value; } }

@@ -3,10 +3,8 @@ namespace UnityEngine.UI;
 
 public class RawImage : MaskableGraphic
 {
-    [SerializeField]
-    private Texture m_texture;
-    [SerializeField]
-    private Rect m_uvRect = new Rect(0f, 0f, 1f, 1f);
+    [SerializeField] private Texture m_texture;
+    [SerializeField] private Rect m_uvRect = new Rect(0f, 0f, 1f, 1f);
 
     protected RawImage()
     {

@@ -8,14 +8,10 @@ public class Selectable : UIBehaviour
 {
     private static readonly List<Selectable> s_list = new List<Selectable>();
 
-    [SerializeField]
-    private Navigation m_navigation = Navigation.defaultNavigation;
-    [SerializeField]
-    private AnimationTriggers m_animationTriggers = new AnimationTriggers();
-    [SerializeField]
-    private bool m_interactable = true;
-    [System.NonSerialized]
-    private bool m_hasSelection;
+    [SerializeField] private Navigation m_navigation = Navigation.defaultNavigation;
+    [SerializeField] private AnimationTriggers m_animationTriggers = new AnimationTriggers();
+    [SerializeField] private bool m_interactable = true;
+    [System.NonSerialized] private bool m_hasSelection;
 
     protected Selectable()
     {

@@ -11,16 +11,11 @@ public class Slider : Selectable
     {
     }
 
-    [SerializeField]
-    private float m_minValue;
-    [SerializeField]
-    private float m_maxValue = 1f;
-    [SerializeField]
-    private bool m_wholeNumbers;
-    [SerializeField]
-    private float m_value;
-    [SerializeField]
-    private SliderEvent m_onValueChanged = new SliderEvent();
+    [SerializeField] private float m_minValue;
+    [SerializeField] private float m_maxValue = 1f;
+    [SerializeField] private bool m_wholeNumbers;
+    [SerializeField] private float m_value;
+    [SerializeField] private SliderEvent m_onValueChanged = new SliderEvent();
 
     protected Slider()
     {

@@ -3,12 +3,9 @@ namespace UnityEngine.UI;
 
 public class Text : MaskableGraphic
 {
-    [SerializeField]
-    private string m_text = "";
-    [SerializeField]
-    private int m_fontSize = 14;
-    [SerializeField]
-    private TextAnchor m_alignment = TextAnchor.UpperLeft;
+    [SerializeField] private string m_text = "";
+    [SerializeField] private int m_fontSize = 14;
+    [SerializeField] private TextAnchor m_alignment = TextAnchor.UpperLeft;
 
     protected Text()
     {

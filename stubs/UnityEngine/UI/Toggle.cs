@@ -16,8 +16,7 @@ public class Toggle : Selectable
 
     public ToggleEvent onValueChanged = new ToggleEvent();
 
-    [SerializeField]
-    private bool m_isOn;
+    [SerializeField] private bool m_isOn;
 
     protected Toggle()
     {
