@@ -75,24 +75,16 @@ public class Object
     public static T Instantiate<T>(T original) where T : Object => (T)ObjectCopier.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
 
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-    {
-        return (T)ObjectCopier.Instantiate(original, null, false, true, position, rotation);
-    }
+        => (T)ObjectCopier.Instantiate(original, null, false, true, position, rotation);
 
     public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-    {
-        return (T)ObjectCopier.Instantiate(original, parent, false, true, position, rotation);
-    }
+        => (T)ObjectCopier.Instantiate(original, parent, false, true, position, rotation);
 
     public static T Instantiate<T>(T original, Transform parent) where T : Object
-    {
-        return (T)ObjectCopier.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-    }
+        => (T)ObjectCopier.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
 
     public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-    {
-        return (T)ObjectCopier.Instantiate(original, parent, worldPositionStays, false, Vector3.zero, Quaternion.identity);
-    }
+        => (T)ObjectCopier.Instantiate(original, parent, worldPositionStays, false, Vector3.zero, Quaternion.identity);
 
     public static Object FindObjectOfType(Type type)
     {
@@ -136,13 +128,8 @@ public class Object
     internal virtual Object CloneAsset()
     {
         Object copy = (Object)MemberwiseClone();
-        copy.ResetIdentity();
+        copy.m_instanceId = --s_nextInstanceId;
+        copy.m_destroyed = false;
         return copy;
-    }
-
-    private void ResetIdentity()
-    {
-        m_instanceId = --s_nextInstanceId;
-        m_destroyed = false;
     }
 }
