@@ -9,10 +9,8 @@ public class EventSystem : UIBehaviour
     private static readonly List<EventSystem> s_systems = new List<EventSystem>();
     internal static bool s_pointerOver;
 
-    [System.NonSerialized]
-    private GameObject m_selected;
-    [System.NonSerialized]
-    private bool m_selecting;
+    [System.NonSerialized] private GameObject m_selected;
+    [System.NonSerialized] private bool m_selecting;
 
     public static EventSystem current
     {
