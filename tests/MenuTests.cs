@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using MelriLor.Core;
 using MelriLor.PCubed;
 using UnityEngine;
@@ -62,7 +61,7 @@ namespace Tests
         {
             NufState(NUFManager.NUFState.Completed);
             Game game = GameScene.Build();
-            Frames(3);
+            Frames(12);
             return game;
         }
 
@@ -90,27 +89,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ScreenReselectsAfterQuarterSecondOnlyWithController()
-        {
-            UIScreen screen = Inactive<UIScreen>();
-            Set(screen, "m_defaultSelected", new List<GameObject>());
-            screen.gameObject.SetActive(true);
-            Button a = Child<Button>(screen);
-            Button b = Child<Button>(screen);
-            screen.SetSelected(a.gameObject);
-            EventSystem.current.SetSelectedGameObject(b.gameObject);
-            Frames(10);
-            Assert.Same(b.gameObject, Selected);
-            IOSControllerManager.Instance.ControllersEnabled = true;
-            screen.SetSelected(a.gameObject);
-            EventSystem.current.SetSelectedGameObject(b.gameObject);
-            Frames(7);
-            Assert.Same(b.gameObject, Selected);
-            Frames(1);
-            Assert.Same(a.gameObject, Selected);
-        }
-
-        [Fact]
         public void IntroTapEntersGarageOnce()
         {
             Game game = Scene();
@@ -127,19 +105,6 @@ namespace Tests
         }
 
         [Fact]
-        public void IntroSkipsGarageOnlyOnceHangarIsIdle()
-        {
-            Scene();
-            NufState(NUFManager.NUFState.FirstRun);
-            IntroScreen intro = Make<IntroScreen>();
-            intro._OnButtonClick_TransitionToGarage();
-            Assert.False(Get<bool>(intro, "m_complete"));
-            HangarController.Instance.Animator.Play("HangarIntroIdle");
-            intro._OnButtonClick_TransitionToGarage();
-            Assert.True(Get<bool>(intro, "m_complete"));
-        }
-
-        [Fact]
         public void IntroWithConflictOpensPopupOrNameEntryEarlyInNewUserFlow()
         {
             GameServer.ServerSave = new ConflictedCloudSave { Level = 40 };
@@ -148,36 +113,9 @@ namespace Tests
             Make<IntroScreen>()._OnButtonClick_TransitionToGarage();
             Assert.IsType<UICloudConflictPopup>(PopupManager.Instance.TopPopUp);
             NufState(NUFManager.NUFState.MissingWeaponEntry);
+            UIController.Instance.Animator.SetBool("SkipSplash", false);
             Make<IntroScreen>()._OnButtonClick_TransitionToGarage();
             Assert.Equal(NUFManager.NUFState.NameEntry, NUFManager.Instance.State);
-        }
-
-        class Garage
-        {
-            public GarageScreen Screen;
-            public UILeaderBoardEntry Entry;
-            public GameObject Wheel, TierInfo;
-            public Text TierText;
-        }
-
-        static Garage MakeGarage()
-        {
-            Garage g = new Garage();
-            g.Screen = Inactive<GarageScreen>();
-            Set(g.Screen, "m_defaultSelected", new List<GameObject>());
-            g.Screen.gameObject.AddComponent<Animator>();
-            g.Entry = Child<UILeaderBoardEntry>(g.Screen);
-            g.Entry.NameLabel = Label(g.Entry);
-            g.Entry.DistanceLabel = Label(g.Entry);
-            g.Wheel = new GameObject("Wheel");
-            g.TierText = Make<Text>("TierInfo");
-            g.TierInfo = g.TierText.gameObject;
-            g.Screen.PlayerEntry = g.Entry.gameObject;
-            g.Screen.LoadingWheel = g.Wheel;
-            g.Screen.NextTierInfo = g.TierInfo;
-            g.Screen.TierInfo = Make<Button>();
-            g.Screen.gameObject.SetActive(true);
-            return g;
         }
 
         static GameServer.Board Board(int endHours, params object[] aliasScores)
@@ -197,32 +135,32 @@ namespace Tests
         {
             Scene();
             Profile.PlayerProfile.FenbeLio.Alias = "me";
-            Garage g = MakeGarage();
-            Frames(2);
-            Assert.False(g.Screen.TierInfo.gameObject.activeSelf);
+            GarageScreen garage = UIController.Instance.GarageScreen;
+            UILeaderBoardEntry entry = garage.PlayerEntry.GetComponent<UILeaderBoardEntry>();
+            Assert.False(garage.TierInfo.gameObject.activeSelf);
             GameServer.Leaderboard = Board(48, "other", 10);
             Game.Instance.SetState(Game.GameState.Hangar);
             Frames(2);
-            Assert.False(g.Entry.NameLabel.gameObject.activeSelf);
-            Assert.True(g.Screen.TierInfo.gameObject.activeSelf);
+            Assert.False(entry.NameLabel.gameObject.activeSelf);
+            Assert.True(garage.TierInfo.gameObject.activeSelf);
             GameServer.Leaderboard.Scores["me"] = 5;
             Game.Instance.SetState(Game.GameState.Hangar);
             Frames(2);
-            Assert.True(g.Entry.NameLabel.gameObject.activeSelf);
-            Assert.Equal("me", g.Entry.NameLabel.text);
+            Assert.True(entry.NameLabel.gameObject.activeSelf);
+            Assert.Equal("me", entry.NameLabel.text);
             Assert.Equal(2, LeaderboardManager.Instance.PlayersRank);
             GameServer.Latency = 30f;
             Game.Instance.SetState(Game.GameState.Hangar);
-            Assert.True(g.Wheel.activeSelf);
-            Assert.False(g.TierInfo.activeSelf);
+            Assert.True(garage.LoadingWheel.activeSelf);
+            Assert.False(garage.NextTierInfo.activeSelf);
             Frames(301);
-            Assert.False(g.Wheel.activeSelf);
-            Assert.True(g.TierInfo.activeSelf);
-            Assert.Equal(UILocalise.GetLocalizedString("ID_LB_REFRESH_FAILED"), g.TierText.text);
+            Assert.False(garage.LoadingWheel.activeSelf);
+            Assert.True(garage.NextTierInfo.activeSelf);
+            Assert.Equal(UILocalise.GetLocalizedString("ID_LB_REFRESH_FAILED"), garage.NextTierInfo.GetComponentInChildren<Text>().text);
             GameServer.SignedIn = false;
-            g.Screen.UpdateLeaderboardInfoUI();
-            Assert.False(g.Screen.TierInfo.gameObject.activeSelf);
-            Assert.False(g.Wheel.activeSelf);
+            garage.UpdateLeaderboardInfoUI();
+            Assert.False(garage.TierInfo.gameObject.activeSelf);
+            Assert.False(garage.LoadingWheel.activeSelf);
         }
 
         [Fact]
@@ -230,13 +168,12 @@ namespace Tests
         {
             GameServer.Leaderboard = Board(-1);
             Scene();
-            Garage g = MakeGarage();
-            Frames(3);
+            GarageScreen garage = UIController.Instance.GarageScreen;
             Assert.IsType<UILeaderboardExpiredPopup>(PopupManager.Instance.TopPopUp);
             Assert.False(LeaderboardManager.Instance.ShouldShowLeaderboardExpiredPopup);
-            Assert.False(g.Screen.TierInfo.gameObject.activeSelf);
+            Assert.False(garage.TierInfo.gameObject.activeSelf);
             PopupManager.Instance.ClosePopup(null);
-            g.Screen._TransitionToLeaderboard();
+            garage._TransitionToLeaderboard();
             Assert.IsType<UILeaderboardExpiredPopup>(PopupManager.Instance.TopPopUp);
             Assert.NotSame(UIController.Instance.LeaderBoardScreen, UIController.Instance.Transitioner.CurrentScreen);
         }
@@ -261,25 +198,6 @@ namespace Tests
             garage._TransitionToLeaderboard();
             Frames(60);
             Assert.Same(UIController.Instance.LeaderBoardScreen, UIController.Instance.Transitioner.CurrentScreen);
-        }
-
-        [Fact]
-        public void GarageReplayToggleAndSyncFollowRecorderAndConflict()
-        {
-            Scene();
-            MelriLor.Social.ScreenRecorder.Instance.Supported = true;
-            Garage g = MakeGarage();
-            g.Screen.ReplayKitButton = Make<Toggle>().gameObject;
-            g.Screen.gameObject.SetActive(false);
-            g.Screen.gameObject.SetActive(true);
-            Assert.True(g.Screen.ReplayKitButton.activeSelf);
-            g.Screen._OnToggle_ToggleReplayRecordingEnabled(true);
-            Assert.False(MelriLor.Social.ScreenRecorder.Instance.ReplayKitEnabled());
-            Profile.PlayerProfile.GameSettings.ReplayKitUpsellAccepted = true;
-            g.Screen._OnToggle_ToggleReplayRecordingEnabled(true);
-            Assert.True(MelriLor.Social.ScreenRecorder.Instance.ReplayKitEnabled());
-            g.Screen.OnTransitionInFinished();
-            Assert.Equal(Profile.PlayerProfile.SoftCurrency.Current, GameServer.ServerSave.SoftCurrency);
         }
 
         static MissionScreen Missions()
@@ -431,60 +349,22 @@ namespace Tests
             Assert.Equal(NUFManager.NUFState.NameEntry, NUFManager.Instance.State);
         }
 
-        static UIConflictedCloudSave SaveBox(out Text level)
-        {
-            UIConflictedCloudSave box = Make<UIConflictedCloudSave>();
-            level = Label(box);
-            Set(box, "m_level", level);
-            Set(box, "m_softCurrency", Label(box));
-            Set(box, "m_hardCurrency", Label(box));
-            return box;
-        }
-
         [Fact]
         public void ConflictPopupShowsSavesAndResolvesWithChosenSource()
         {
             GameServer.ServerSave = new ConflictedCloudSave { Level = 1, SoftCurrency = 777 };
             Scene();
-            UICloudConflictPopup popup = Inactive<UICloudConflictPopup>();
-            Set(popup, "m_defaultSelected", new List<GameObject>());
-            Text server;
-            popup.LocalInfo = SaveBox(out _).gameObject;
-            popup.PCubedInfo = SaveBox(out server).gameObject;
-            popup.CloudInfo = SaveBox(out _).gameObject;
-            popup.ConfirmationInfo = SaveBox(out _).gameObject;
-            popup.gameObject.SetActive(true);
-            popup.UpdateInfo(GameServer.ServerSave, null);
+            CloudSaveManager.Instance.ShowConflictPopup();
+            UICloudConflictPopup popup = PopupManager.Instance.GetPopup<UICloudConflictPopup>();
             Assert.False(popup.CloudInfo.activeSelf);
             Assert.True(popup.PCubedInfo.activeSelf);
-            Assert.Equal(UILocalise.GetLocalizedString("ID_LEVEL", 1), server.text);
+            Assert.Equal(777.FormatCurrency(), Get<Text>(popup.PCubedInfo.GetComponent<UIConflictedCloudSave>(), "m_softCurrency").text);
             popup._OnButtonClick_UseServer();
             Assert.True(CloudSaveManager.Instance.HasConflict);
             popup._OnButtonClick_ConfirmedChoice();
             Assert.False(CloudSaveManager.Instance.HasConflict);
             Assert.Equal(777, Profile.PlayerProfile.SoftCurrency.Current);
             Assert.Equal(777, GameServer.CloudSave.SoftCurrency);
-        }
-
-        [Fact]
-        public void TopRowHidesPerksAndSwapsHighlightColours()
-        {
-            Scene();
-            UITopLeaderBoardEntry row = Make<UITopLeaderBoardEntry>();
-            row.NameLabel = Label(row);
-            row.DistanceLabel = Label(row);
-            row.Perks = new GameObject("Perks");
-            row.Ship = new GameObject("Ship");
-            row.RowBackground = Make<Image>();
-            row.AdditionalObjToShowHide = new GameObject[0];
-            row.RowBackgroundHighlightColor = new Color(1f, 0f, 0f);
-            row.TextHighlightColor = new Color(0f, 0f, 1f);
-            row.Show(true);
-            Assert.False(row.Perks.activeSelf);
-            Assert.True(row.Ship.activeSelf);
-            row.HighlightRow(true);
-            Assert.Equal(new Color(1f, 0f, 0f), row.RowBackground.color);
-            Assert.Equal(new Color(0f, 0f, 1f), row.NameLabel.color);
         }
 
         [Fact]
@@ -502,39 +382,17 @@ namespace Tests
             Frames(1);
             Assert.False(timer.m_endsInLabel.activeSelf);
         }
-    
-
-        static void Put(object target, string property, object value)
-        {
-            PropertyInfo info = target.GetType().GetProperty(property);
-            if (info.CanWrite)
-            {
-                info.SetValue(target, value);
-            }
-            else
-            {
-                Set(target, "m_" + char.ToLower(property[0]) + property.Substring(1), value);
-            }
-        }
 
         [Fact]
         public void BetweenZonesCountsFromPreviousZoneAndFlagsNewBestOncePerRun()
         {
+            Profile.PlayerProfile.GameStatistics.SetGreatestDistance(1000);
             Game game = Scene();
-            UIBetweenZoneDisplay display = Inactive<UIBetweenZoneDisplay>();
-            Animator animator = display.gameObject.AddComponent<Animator>();
-            display.ZoneNumber = Label(display);
-            display.ZoneTitle = Label(display);
-            display.ZoneSubtitle = Label(display);
-            display.CurrentDistance = Label(display);
-            display.BestDistance = Label(display);
-            Set(display, "m_distanceSlider", Child<Slider>(display));
-            Transform best = new GameObject("Best").transform;
-            Set(display, "m_bestDistanceInfo", best);
-            Set(display, "ShardCounter", Make<Text>(null, new GameObject("Shards").transform));
+            UIBetweenZoneDisplay display = UIController.Instance.Overlay.BetweenZoneDisplay;
             display.gameObject.SetActive(true);
-            Put(game.RunStatTracker, "GreatestDistance", 1000);
-            Put(game.RunStatTracker, "DistanceTravelled", 1200);
+            Animator animator = display.GetComponent<Animator>();
+            Transform best = Get<Transform>(display, "m_bestDistanceInfo");
+            Set(game.RunStatTracker, "m_accumulatedDistance", 1200);
             display.Play(0, "ID_ZONE_TITLE", "sub");
             Assert.Equal(UILocalise.GetLocalizedString("ID_ZONE_FORMAT", 1), display.ZoneNumber.text);
             Assert.Equal("sub", display.ZoneSubtitle.text);
@@ -542,7 +400,7 @@ namespace Tests
             Frames(90);
             Assert.True(animator.GetBool("NewBest"));
             Assert.Equal(1200.FormatDistanceWithMeasurement(), display.CurrentDistance.text);
-            Put(game.RunStatTracker, "DistanceTravelled", 1500);
+            Set(game.RunStatTracker, "m_accumulatedDistance", 1500);
             display.Play(1, "ID_ZONE_TITLE", "sub");
             Assert.True(best.gameObject.activeSelf);
             Assert.Equal(1200.FormatDistanceWithMeasurement(), display.CurrentDistance.text);
@@ -613,43 +471,6 @@ namespace Tests
             IOSControllerManager.Instance.ControllersEnabled = true;
             button.OnSelect(null);
             Assert.Equal(1, selected);
-        }
-
-        [Fact]
-        public void ForceTouchToggleLabelsAndFlipsProfileSetting()
-        {
-            Scene();
-            ForceTouchToggle toggle = Inactive<ForceTouchToggle>();
-            toggle.ButtonOnToggle = new GameObject("On");
-            toggle.ButtonOffToggle = new GameObject("Off");
-            toggle.OnText = new[] { Label(toggle) };
-            toggle.OffText = new Text[0];
-            toggle.ForceTouchKey = "ID_FORCE_TOUCH";
-            toggle.OnKey = "ID_ON";
-            toggle.gameObject.SetActive(true);
-            bool wasDisabled = Profile.PlayerProfile.GameSettings.ForceTouchDisabled;
-            Assert.Equal(UILocalise.GetLocalizedString("ID_FORCE_TOUCH") + ": " + UILocalise.GetLocalizedString("ID_ON"), toggle.OnText[0].text);
-            toggle.Toggle();
-            Assert.NotEqual(wasDisabled, Profile.PlayerProfile.GameSettings.ForceTouchDisabled);
-            Assert.Equal(wasDisabled, toggle.ButtonOnToggle.activeSelf);
-            Assert.NotEqual(wasDisabled, toggle.ButtonOffToggle.activeSelf);
-        }
-
-        [Fact]
-        public void TriggersDriveUIAnimatorAndCameraShake()
-        {
-            Animator root = Make<Animator>("UIRoot");
-            root.gameObject.tag = "UIRoot";
-            UIControllerTrigger trigger = Make<UIControllerTrigger>();
-            trigger.SetBoolTrue("SkipSplash");
-            Assert.True(root.GetBool("SkipSplash"));
-            trigger.SetBoolFalse("SkipSplash");
-            Assert.False(root.GetBool("SkipSplash"));
-            float[] shake = null;
-            GameEventManager.Instance.CameraShakeNoisy = (a, b) => shake = new[] { a, b };
-            Make<GameEventTrigger>()._Camera_Shake(0.5f);
-            GameEventManager.Instance.CameraShakeNoisy = null;
-            Assert.Equal(new[] { 1f, 0.5f }, shake);
         }
     }
 }

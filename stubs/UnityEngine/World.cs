@@ -237,6 +237,14 @@ internal static class World
 
     internal static void Clear()
     {
+        // As Unity ends play: every object is disabled and destroyed (OnDisable, OnDestroy) before the world empties.
+        foreach (GameObject go in Objects.ToArray())
+        {
+            if (go.m_transform.m_parent == null)
+            {
+                DestroyGameObject(go);
+            }
+        }
         foreach (GameObject go in Objects)
         {
             go.m_destroyed = true;
