@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -11,8 +10,8 @@ public class SkinData
         Type = type;
         Ship = ship;
         Name = name;
-        PrizeIcon = Resource(prizeIcon);
-        TopLeaderboard = Resource(topLeaderboard);
+        PrizeIcon = new ResourcesObject(prizeIcon);
+        TopLeaderboard = new ResourcesObject(topLeaderboard);
         TopLeaderboardOffsetUV = topLeaderboardOffsetUV;
         DuplicateValue = duplicateValue;
     }
@@ -24,9 +23,4 @@ public class SkinData
     public ResourcesObject TopLeaderboard { get; private set; }
     public Vector2 TopLeaderboardOffsetUV { get; private set; }
     public int DuplicateValue { get; private set; }
-
-    private static ResourcesObject Resource(string path)
-    {
-        return (ResourcesObject)Activator.CreateInstance(typeof(ResourcesObject), path);
-    }
 }

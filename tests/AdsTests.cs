@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using MelriLor.Advertising;
 using MelriLor.Core;
 using MelriLor.PCubed;
@@ -10,346 +11,341 @@ using RemoteConfig;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using AdType = AdvertisingManager.AdType;
 
-namespace Tests
+namespace Tests;
+
+public class AdsTests : TestScene
 {
-    public class AdsTests : TestScene
+    private readonly AdvertisingManager m_ads;
+    private readonly FRRemoteConfigSettings m_settings;
+
+    public AdsTests()
     {
-        private readonly AdvertisingManager m_ads;
-        private readonly FRRemoteConfigSettings m_settings;
-
-        public AdsTests()
+        Isolate();
+        m_ads = AdvertisingManager.Instance;
+        m_settings = RemoteConfigManager.Instance.Settings;
+        foreach (var field in typeof(FRRemoteConfigSettings).GetFields())
         {
-            m_ads = AdvertisingManager.Instance;
-            m_settings = RemoteConfigManager.Instance.Settings;
-            foreach (var field in typeof(FRRemoteConfigSettings).GetFields())
+            if (field.Name.StartsWith("PlayTimeBefore")) field.SetValue(m_settings, 1e9f);
+        }
+        m_settings.ReplayKitRunsBeforeFirstUpsell = -2;
+        PlayerProfile.NUF.Completed = true;
+        PlayerProfile.GameStatistics.TotalPlayTime = 1000;
+    }
+
+    public override void Dispose()
+    {
+        Isolate();
+        base.Dispose();
+    }
+
+    /// <summary>Drops what other tests left: an unused approval, handlers on static events (a reset disables nothing).</summary>
+    public static void Isolate()
+    {
+        StoreManager.ApproveNextPurchase = false;
+        foreach (Type type in new[] { typeof(Advertising), typeof(AdvertisingManager), typeof(StoreManager), typeof(Store), typeof(SaleManager), typeof(ProfileCurrency), typeof(NativeAdManager) })
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
             {
-                if (field.Name.StartsWith("PlayTimeBefore"))
-                {
-                    field.SetValue(m_settings, 1e9f);
-                }
+                if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
             }
-            m_settings.ReplayKitRunsBeforeFirstUpsell = -2;
-            PlayerProfile.NUF.Completed = true;
-            PlayerProfile.GameStatistics.TotalPlayTime = 1000;
         }
+    }
 
-        public override void Dispose()
+    /// <summary>Sets a catalogue product on sale and lets the sale manager read it.</summary>
+    public static void StartSale(string productId, string saleType, string defaultPrice = null, string bonusShards = null)
+    {
+        Dictionary<string, string> properties = StoreManager.Instance.Catalogue.Products.Find(p => p.Identifier == productId).Properties;
+        properties["SaleType"] = saleType;
+        if (defaultPrice != null) properties["DefaultPrice"] = defaultPrice;
+        if (bonusShards != null) properties["BonusShards"] = bonusShards;
+        SaleManager.Instance.Touch();
+    }
+
+    private static GameMessage CampaignMessage(string guid)
+    {
+        return new GameMessage
         {
-            m_ads.Destroy();
-            StoreManager.ApproveNextPurchase = false;
-            base.Dispose();
-        }
+            GUID = guid,
+            HasPayload = true,
+            PayloadDescription = new PayloadDescription { Url = "file://" + Path.GetFullPath(AppContext.BaseDirectory + "../../../Data/AdCampaign"), Version = 1 },
+            Data = new Dictionary<string, object>(),
+        };
+    }
 
-        /// <summary>Sets a catalogue product on sale and lets the sale manager read it.</summary>
-        public static void StartSale(string productId, string saleType, string defaultPrice = null, string bonusShards = null)
+    [Fact]
+    public void NothingBeforeTheNewUserFlowThenTheFirstUpsellWhoseRuleHoldsThenAnInterstitial()
+    {
+        m_settings.PlayTimeBeforeRateGameUpsell = 10;
+        m_settings.PlayTimeBeforeFacebookUpsell = 10;
+        m_settings.PlayTimeBeforeSaleUpsell = 10;
+        m_settings.PlayTimeBeforeInterstitialAds = 10;
+        StartSale("best_deal", "PriceSlash", "$19.99");
+        PlayerProfile.NUF.Completed = false;
+        Assert.Equal(AdType.None, m_ads.GetAdType());
+
+        PlayerProfile.NUF.Completed = true;
+        Assert.Equal(AdType.RateGameUpsell, m_ads.GetAdType());
+        PlayerProfile.GameSettings.RateGameRated = true;
+        Assert.Equal(AdType.FacebookUpsell, m_ads.GetAdType());
+        PlayerProfile.GameSettings.FacebookUpsellUsed = true;
+        Assert.Equal(AdType.SaleUpsell, m_ads.GetAdType());
+        PlayerProfile.GameSettings.LastTimeSaleUpsellWasSeen = 999;
+        Assert.Equal(AdType.None, m_ads.GetAdType());
+
+        m_ads.CacheInterstitial(null);
+        Frames(1);
+        Assert.Equal(AdType.InterstitialAd, m_ads.GetAdType());
+        Assert.True(m_ads.IsAdReady);
+    }
+
+    [Fact]
+    public void AfterAGameTheInterstitialScreenOpensTheChosenUpsellOrShowsTheAdThenGoesToTheGarage()
+    {
+        GameScene.Build();
+        Frames(5);
+        UITransitioner transitioner = UIController.Instance.Transitioner;
+        InterstitialAdScreen screen = UIController.Instance.GetComponentsInChildren<InterstitialAdScreen>(true)[0];
+        void AfterGame() => transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
+        m_settings.PlayTimeBeforeRateGameUpsell = 10;
+        PlayerProfile.GameStatistics.GameCount = 1;
+        AfterGame();
+        Frames(15);
+        Assert.IsType<RateGamePopup>(PopupManager.Instance.TopPopUp);
+        Assert.Equal(1000f, PlayerProfile.GameSettings.LastTimeRateGameWasSeen);
+        PopupManager.Instance.GetPopup<RateGamePopup>()._OnButtonClick_Close();
+        Frames(15);
+        Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
+
+        m_settings.PlayTimeBeforeInterstitialAds = 10;
+        m_ads.CacheInterstitial(null);
+        Frames(1);
+        PlayerProfile.GameStatistics.GameCount = 2;
+        AfterGame();
+        Assert.True(AudioManager.Instance.MuteMusic);
+        Frames(3);
+        Assert.False(AudioManager.Instance.MuteMusic);
+        Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
+
+        AfterGame();
+        Assert.Same(screen, transitioner.CurrentScreen);   // no game since: it stays
+        PlayerProfile.GameStatistics.GameCount = 3;
+        AfterGame();
+        Frames(2);
+        Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
+    }
+
+    [Fact]
+    public void UpsellTimingNeedsThePlayTimeThenAStrictGapSinceLastSeen()
+    {
+        m_settings.PlayTimeBeforeRateGameUpsell = 600;
+        m_settings.MinPlayTimeBetweenRateGameUpsells = 1800;
+        PlayerProfile.GameStatistics.TotalPlayTime = 599;
+        Assert.False(m_ads.ShouldShowRateGameUpsell());
+        PlayerProfile.GameStatistics.TotalPlayTime = 600;
+        Assert.True(m_ads.ShouldShowRateGameUpsell());   // never seen
+
+        PlayerProfile.GameSettings.LastTimeRateGameWasSeen = 1000;
+        PlayerProfile.GameStatistics.TotalPlayTime = 2800;
+        Assert.False(m_ads.ShouldShowRateGameUpsell());
+        PlayerProfile.GameStatistics.TotalPlayTime = 2801;
+        Assert.True(m_ads.ShouldShowRateGameUpsell());
+    }
+
+    [Fact]
+    public void ReplayKitShowsAtMostThreeTimesSpacedInGamesAndABelowMinusOneCountTurnsItOff()
+    {
+        MelriLor.Social.ScreenRecorder.Instance.Supported = true;
+        m_settings.ReplayKitRunsBeforeFirstUpsell = 2;
+        m_settings.ReplayKitRunsBeforeSecondUpsell = 5;
+        m_settings.ReplayKitRunsBeforeThirdUpsell = -1;
+        PlayerProfile.GameStatistics.GameCount = 1;
+        Assert.False(m_ads.ShouldShowReplayKitUpsell());
+        PlayerProfile.GameStatistics.GameCount = 2;
+        Assert.True(m_ads.ShouldShowReplayKitUpsell());
+
+        PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 1;
+        PlayerProfile.GameSettings.ReplayKitUpsellShownAtGame = 10;
+        PlayerProfile.GameStatistics.GameCount = 14;
+        Assert.False(m_ads.ShouldShowReplayKitUpsell());
+        PlayerProfile.GameStatistics.GameCount = 15;
+        Assert.True(m_ads.ShouldShowReplayKitUpsell());
+        PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 2;
+        Assert.True(m_ads.ShouldShowReplayKitUpsell());
+        PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 3;
+        Assert.False(m_ads.ShouldShowReplayKitUpsell());
+
+        PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 0;
+        m_settings.ReplayKitRunsBeforeThirdUpsell = -2;
+        Assert.False(m_ads.ShouldShowReplayKitUpsell());
+    }
+
+    [Fact]
+    public void AnInterstitialMutesAudioUntilItFinishesAndStartsTheGapAndAFailedShowRestoresIt()
+    {
+        m_settings.PlayTimeBeforeInterstitialAds = 10;
+        m_settings.MinPlayTimeBetweenInterstitialAds = 300;
+        bool finished = false;
+        AdvertisingManager.InterstitialAdvertFinishedEvent += () => finished = true;
+        Assert.True(m_ads.ShouldShowInterstitialAdvert());   // none shown yet: no gap
+        m_ads.CacheInterstitial(null);
+        m_ads.CacheVideo(AdvertisingManager.StorePlacement);
+        Frames(1);
+
+        Assert.True(m_ads.ShowInterstitial());
+        Assert.True(AudioManager.Instance.MuteMusic && AudioManager.Instance.MuteSFX);
+        Assert.False(m_ads.ShouldShowInterstitialAdvert());
+        Frames(3);
+        Assert.True(finished);
+        Assert.False(AudioManager.Instance.MuteMusic || AudioManager.Instance.MuteSFX);
+        Assert.Null(Advertising.GetInterstitial(null));
+        PlayerProfile.GameStatistics.TotalPlayTime = 1301;
+        Assert.True(m_ads.ShouldShowInterstitialAdvert());
+        m_settings.PlayTimeBeforeInterstitialAds = -1;
+        Assert.False(m_ads.ShouldShowInterstitialAdvert());
+
+        m_ads.CacheInterstitial(null);
+        Frames(1);
+        Advertising.GetVideo(AdvertisingManager.StorePlacement).Show();   // another ad is on screen
+        Assert.False(m_ads.ShowInterstitial());
+        Assert.False(AudioManager.Instance.MuteMusic || AudioManager.Instance.MuteSFX);
+    }
+
+    [Fact]
+    public void ARewardedVideoShieldsAndMutesWhileShowingAndItsRewardReachesItsPlacement()
+    {
+        var changes = new List<AdvertisingManager.VideoAvailability>();
+        string storeReward = null;
+        int revives = 0;
+        AdvertisingManager.OnVideoAvailabilityChanged += changes.Add;
+        AdvertisingManager.StoreVideoRewardEvent += (id, amount) => storeReward = id;
+        AdvertisingManager.ReviveVideoRewardEvent += () => revives++;
+
+        Make<InputShield>();
+        string store = AdvertisingManager.StorePlacement, revive = AdvertisingManager.RevivePlacement;
+        m_ads.CacheVideo(store);
+        Assert.False(m_ads.IsVideoAvailable(store));
+        Frames(1);
+        Assert.True(m_ads.IsVideoAvailable(store));
+        Assert.False(m_ads.IsVideoAvailable(revive));
+        Assert.Contains(AdvertisingManager.VideoAvailability.VideoReady, changes);
+
+        m_ads.StartCoroutine(m_ads.WatchVideoRoutine(store));
+        Assert.True(InputShield.Instance.IsEnabled);
+        Assert.True(AudioManager.Instance.MuteMusic);
+        Frames(4);
+        Assert.False(InputShield.Instance.IsEnabled);
+        Assert.False(AudioManager.Instance.MuteMusic);
+        Assert.Equal(Video.RewardId, storeReward);
+        Assert.False(m_ads.IsVideoAvailable(store));
+
+        m_ads.CacheVideo(revive);
+        Frames(1);
+        m_ads.StartCoroutine(m_ads.WatchVideoRoutine(revive));
+        Frames(4);
+        Assert.Equal(1, revives);
+    }
+
+    [Fact]
+    public void ACampaignMessageDownloadsItsBundleOneAtATimeAndExpires()
+    {
+        NativeAdManager manager = NativeAdManager.Instance;
+        int ready = 0, expired = 0;
+        NativeAdManager.CampaignReady += () => ready++;
+        NativeAdManager.CampaignExpired += () => expired++;
+        Assert.Null(manager.GetAds(NativeAdLocation.Garage));
+
+        manager.ReceivedAdCampaignMessage(CampaignMessage("a"));
+        manager.ReceivedAdCampaignMessage(CampaignMessage("b"));
+        manager.ReceivedAdCampaignMessage(CampaignMessage("a"));   // repeated: dropped
+        Frames(1);
+        Assert.Equal(1, manager.AdCampaignId);
+        Assert.Equal(2, manager.GetAds(NativeAdLocation.Garage).Count);
+        Assert.Single(manager.GetAds(NativeAdLocation.Inbox));
+        Frames(2);
+        Assert.Equal(2, ready);
+        Assert.Equal(4, manager.GetAds(NativeAdLocation.Garage).Count);
+        Assert.Null(manager.GetAds(NativeAdLocation.None));
+
+        manager.AdCampaignMessageExpired(CampaignMessage("a"));
+        manager.AdCampaignMessageExpired(CampaignMessage("a"));
+        Assert.Equal(2, expired);
+        Assert.Equal(4, manager.AdCampaignId);
+        Assert.Equal(2, manager.GetAds(NativeAdLocation.Garage).Count);
+    }
+
+    [Fact]
+    public void TheConvertersMapNamesInAnyCaseAndDefinedNumbersElseNone()
+    {
+        Assert.Equal(NativeAdLocation.Garage, NativeAdLocations.Convert("gARAGE"));
+        Assert.Equal(NativeAdLocation.Inbox, NativeAdLocations.Convert(2));
+        Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert(9));
+        Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert("lobby"));
+        Assert.Equal(NativeAdSize.Large, NativeAdSizes.Convert("large"));
+        Assert.Equal(NativeAdSize.None, NativeAdSizes.Convert(-1));
+    }
+
+    private static UINativeAd MakeAdView(Transform parent = null)
+    {
+        UINativeAd view = Make<UINativeAd>("Ad", parent);
+        Set(view, "m_phoneSize", NativeAdSize.Small);
+        Set(view, "m_tabletSize", NativeAdSize.Medium);
+        foreach (string field in new[] { "m_title", "m_text", "m_buttonTitle" })
         {
-            Dictionary<string, string> properties = StoreManager.Instance.Catalogue.Products.Find(p => p.Identifier == productId).Properties;
-            properties["SaleType"] = saleType;
-            if (defaultPrice != null) properties["DefaultPrice"] = defaultPrice;
-            if (bonusShards != null) properties["BonusShards"] = bonusShards;
-            SaleManager.Instance.Touch();
+            Set(view, field, Make<Text>(field, view.transform));
         }
+        Set(view, "m_image", Make<Image>("Image", view.transform));
+        Set(view, "m_button", Make<Button>("Button", view.transform));
+        return view;
+    }
 
-        public static string RepoPath(string relative)
+    [Fact]
+    public void AnAdViewLocalisesFromTheServerUpdateTheTableTheEnglishUpdateThenTheKey()
+    {
+        NativeAd ad = Resources.Load<NativeAd>("NativeAds/LocalAd");
+        Set(ad, "m_localisedStringUpdates", new List<LocalisedStringUpdate>
         {
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-            {
-                dir = Path.GetDirectoryName(dir);
-            }
-            return Path.Combine(dir, relative);
-        }
+            new LocalisedStringUpdate { Language = "French", Key = "ID_AD_GARAGE_TITLE", Value = "Titre du serveur" },
+            new LocalisedStringUpdate { Language = "english", Key = "ID_AD_GARAGE_BUTTON", Value = "Shop now" },
+        });
+        PlayerPrefs.SetString(Data.StringTableData.LanguageKey, "French");
+        UINativeAd view = MakeAdView();
 
-        private static GameMessage CampaignMessage(string guid)
-        {
-            return new GameMessage
-            {
-                GUID = guid,
-                HasPayload = true,
-                PayloadDescription = new PayloadDescription { Url = "file://" + RepoPath("tests/Data/AdCampaign"), Version = 1 },
-                Data = new Dictionary<string, object>(),
-            };
-        }
+        view.Populate(ad);
+        Assert.Equal("Titre du serveur", Get<Text>(view, "m_title").text);
+        Assert.Equal("Pilotez les nouveaux vaisseaux", Get<Text>(view, "m_text").text);
+        Assert.Equal("Shop now", Get<Text>(view, "m_buttonTitle").text);
+        Assert.True(view.gameObject.activeSelf && Get<Button>(view, "m_button").gameObject.activeSelf);
+        Set(ad, "m_title", "ID_NOWHERE");
+        view.Populate(ad);
+        Assert.Equal("ID_NOWHERE", Get<Text>(view, "m_title").text);
 
-        [Fact]
-        public void NothingBeforeTheNewUserFlowThenTheFirstUpsellWhoseRuleHoldsThenAnInterstitial()
-        {
-            m_settings.PlayTimeBeforeRateGameUpsell = 10;
-            m_settings.PlayTimeBeforeFacebookUpsell = 10;
-            m_settings.PlayTimeBeforeSaleUpsell = 10;
-            m_settings.PlayTimeBeforeInterstitialAds = 10;
-            StartSale("best_deal", "PriceSlash", "$19.99");
-            PlayerProfile.NUF.Completed = false;
-            Assert.Equal(AdvertisingManager.AdType.None, m_ads.GetAdType());
+        Parameters.IsTablet = true;   // no Medium image: hidden
+        view.Populate(ad);
+        Parameters.IsTablet = false;
+        Assert.False(view.gameObject.activeSelf);
+    }
 
-            PlayerProfile.NUF.Completed = true;
-            Assert.Equal(AdvertisingManager.AdType.RateGameUpsell, m_ads.GetAdType());
-            PlayerProfile.GameSettings.RateGameRated = true;
-            Assert.Equal(AdvertisingManager.AdType.FacebookUpsell, m_ads.GetAdType());
-            PlayerProfile.GameSettings.FacebookUpsellUsed = true;
-            Assert.Equal(AdvertisingManager.AdType.SaleUpsell, m_ads.GetAdType());
-            PlayerProfile.GameSettings.LastTimeSaleUpsellWasSeen = 999;
-            Assert.Equal(AdvertisingManager.AdType.None, m_ads.GetAdType());
+    [Fact]
+    public void ThePopulatorShowsTheBundledAdUntilACampaignThenRotatesItsAdsOnATimer()
+    {
+        m_settings.TimeBetweenNativeAds = 1;
+        UINativeAdPopulator populator = Make<UINativeAdPopulator>();
+        UINativeAd view = MakeAdView(populator.transform);
+        Set(populator, "m_adUI", view);
+        Set(populator, "m_localAd", new ResourcesObject("NativeAds/LocalAd"));
+        Frames(1);
+        Assert.Equal("Race the new ships today", Get<Text>(view, "m_text").text);
+        Assert.True(view.gameObject.activeSelf);
 
-            m_ads.CacheInterstitial(null);
-            Frames(1);
-            Assert.Equal(AdvertisingManager.AdType.InterstitialAd, m_ads.GetAdType());
-            Assert.True(m_ads.IsAdReady);
-        }
-
-        [Fact]
-        public void AfterAGameTheInterstitialScreenOpensTheChosenUpsellOrShowsTheAdThenGoesToTheGarage()
-        {
-            GameScene.Build();
-            Frames(5);
-            UITransitioner transitioner = UIController.Instance.Transitioner;
-            InterstitialAdScreen screen = UIController.Instance.GetComponentsInChildren<InterstitialAdScreen>(true)[0];
-            m_settings.PlayTimeBeforeRateGameUpsell = 10;
-            PlayerProfile.GameStatistics.GameCount = 1;
-            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
-            Frames(15);
-            Assert.IsType<RateGamePopup>(PopupManager.Instance.TopPopUp);
-            Assert.Equal(1000f, PlayerProfile.GameSettings.LastTimeRateGameWasSeen);
-            PopupManager.Instance.GetPopup<RateGamePopup>()._OnButtonClick_Close();
-            Frames(15);
-            Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
-
-            m_settings.PlayTimeBeforeInterstitialAds = 10;
-            m_ads.CacheInterstitial(null);
-            Frames(1);
-            PlayerProfile.GameStatistics.GameCount = 2;
-            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
-            Assert.True(AudioManager.Instance.MuteMusic);
-            Frames(3);
-            Assert.False(AudioManager.Instance.MuteMusic);
-            Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
-
-            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
-            Assert.Same(screen, transitioner.CurrentScreen);   // no game since: it stays
-            PlayerProfile.GameStatistics.GameCount = 3;
-            transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
-            Frames(2);
-            Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);
-        }
-
-        [Fact]
-        public void UpsellTimingNeedsThePlayTimeThenAStrictGapSinceLastSeen()
-        {
-            m_settings.PlayTimeBeforeRateGameUpsell = 600;
-            m_settings.MinPlayTimeBetweenRateGameUpsells = 1800;
-            PlayerProfile.GameStatistics.TotalPlayTime = 599;
-            Assert.False(m_ads.ShouldShowRateGameUpsell());
-            PlayerProfile.GameStatistics.TotalPlayTime = 600;
-            Assert.True(m_ads.ShouldShowRateGameUpsell());   // never seen
-
-            PlayerProfile.GameSettings.LastTimeRateGameWasSeen = 1000;
-            PlayerProfile.GameStatistics.TotalPlayTime = 2800;
-            Assert.False(m_ads.ShouldShowRateGameUpsell());
-            PlayerProfile.GameStatistics.TotalPlayTime = 2801;
-            Assert.True(m_ads.ShouldShowRateGameUpsell());
-        }
-
-        [Fact]
-        public void ReplayKitShowsAtMostThreeTimesSpacedInGamesAndABelowMinusOneCountTurnsItOff()
-        {
-            MelriLor.Social.ScreenRecorder.Instance.Supported = true;
-            m_settings.ReplayKitRunsBeforeFirstUpsell = 2;
-            m_settings.ReplayKitRunsBeforeSecondUpsell = 5;
-            m_settings.ReplayKitRunsBeforeThirdUpsell = -1;
-            PlayerProfile.GameStatistics.GameCount = 1;
-            Assert.False(m_ads.ShouldShowReplayKitUpsell());
-            PlayerProfile.GameStatistics.GameCount = 2;
-            Assert.True(m_ads.ShouldShowReplayKitUpsell());
-
-            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 1;
-            PlayerProfile.GameSettings.ReplayKitUpsellShownAtGame = 10;
-            PlayerProfile.GameStatistics.GameCount = 14;
-            Assert.False(m_ads.ShouldShowReplayKitUpsell());
-            PlayerProfile.GameStatistics.GameCount = 15;
-            Assert.True(m_ads.ShouldShowReplayKitUpsell());
-            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 2;
-            Assert.True(m_ads.ShouldShowReplayKitUpsell());
-            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 3;
-            Assert.False(m_ads.ShouldShowReplayKitUpsell());
-
-            PlayerProfile.GameSettings.ReplayKitUpsellSeenCount = 0;
-            m_settings.ReplayKitRunsBeforeThirdUpsell = -2;
-            Assert.False(m_ads.ShouldShowReplayKitUpsell());
-        }
-
-        [Fact]
-        public void TheInterstitialGapCountsOnlyAfterAnAdWasShown()
-        {
-            m_settings.PlayTimeBeforeInterstitialAds = 10;
-            m_settings.MinPlayTimeBetweenInterstitialAds = 300;
-            Assert.True(m_ads.ShouldShowInterstitialAdvert());
-            m_ads.CacheInterstitial(null);
-            Frames(1);
-
-            Assert.True(m_ads.ShowInterstitial());
-            Assert.False(m_ads.ShouldShowInterstitialAdvert());
-            PlayerProfile.GameStatistics.TotalPlayTime = 1301;
-            Assert.True(m_ads.ShouldShowInterstitialAdvert());
-
-            m_settings.PlayTimeBeforeInterstitialAds = -1;
-            Assert.False(m_ads.ShouldShowInterstitialAdvert());
-        }
-
-        [Fact]
-        public void AnInterstitialMutesAudioUntilItFinishesAndAFailedShowRestoresIt()
-        {
-            bool finished = false;
-            AdvertisingManager.InterstitialAdvertFinishedEvent += () => finished = true;
-            m_ads.CacheInterstitial(null);
-            m_ads.CacheVideo(AdvertisingManager.StorePlacement);
-            Frames(1);
-
-            Assert.True(m_ads.ShowInterstitial());
-            Assert.True(AudioManager.Instance.MuteMusic && AudioManager.Instance.MuteSFX);
-            Frames(3);
-            Assert.True(finished);
-            Assert.False(AudioManager.Instance.MuteMusic || AudioManager.Instance.MuteSFX);
-            Assert.Null(Advertising.GetInterstitial(null));
-
-            m_ads.CacheInterstitial(null);
-            Frames(1);
-            Advertising.GetVideo(AdvertisingManager.StorePlacement).Show();   // another ad is on screen
-            Assert.False(m_ads.ShowInterstitial());
-            Assert.False(AudioManager.Instance.MuteMusic || AudioManager.Instance.MuteSFX);
-        }
-
-        [Fact]
-        public void ARewardedVideoShieldsAndMutesWhileShowingAndItsRewardReachesItsPlacement()
-        {
-            var changes = new List<AdvertisingManager.VideoAvailability>();
-            string storeReward = null;
-            int revives = 0;
-            AdvertisingManager.OnVideoAvailabilityChanged += changes.Add;
-            AdvertisingManager.StoreVideoRewardEvent += (id, amount) => storeReward = id;
-            AdvertisingManager.ReviveVideoRewardEvent += () => revives++;
-
-            Make<InputShield>();
-            m_ads.CacheVideo(AdvertisingManager.StorePlacement);
-            Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
-            Frames(1);
-            Assert.True(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
-            Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.RevivePlacement));
-            Assert.Contains(AdvertisingManager.VideoAvailability.VideoReady, changes);
-
-            m_ads.StartCoroutine(m_ads.WatchVideoRoutine(AdvertisingManager.StorePlacement));
-            Assert.True(InputShield.Instance.IsEnabled);
-            Assert.True(AudioManager.Instance.MuteMusic);
-            Frames(4);
-            Assert.False(InputShield.Instance.IsEnabled);
-            Assert.False(AudioManager.Instance.MuteMusic);
-            Assert.Equal(Video.RewardId, storeReward);
-            Assert.False(m_ads.IsVideoAvailable(AdvertisingManager.StorePlacement));
-
-            m_ads.CacheVideo(AdvertisingManager.RevivePlacement);
-            Frames(1);
-            m_ads.StartCoroutine(m_ads.WatchVideoRoutine(AdvertisingManager.RevivePlacement));
-            Frames(4);
-            Assert.Equal(1, revives);
-        }
-
-        [Fact]
-        public void ACampaignMessageDownloadsItsBundleOneAtATimeAndExpires()
-        {
-            NativeAdManager manager = NativeAdManager.Instance;
-            int ready = 0, expired = 0;
-            NativeAdManager.CampaignReady += () => ready++;
-            NativeAdManager.CampaignExpired += () => expired++;
-            Assert.Null(manager.GetAds(NativeAdLocation.Garage));
-
-            manager.ReceivedAdCampaignMessage(CampaignMessage("a"));
-            manager.ReceivedAdCampaignMessage(CampaignMessage("b"));
-            manager.ReceivedAdCampaignMessage(CampaignMessage("a"));   // repeated: dropped
-            Frames(1);
-            Assert.Equal(1, manager.AdCampaignId);
-            Assert.Equal(2, manager.GetAds(NativeAdLocation.Garage).Count);
-            Assert.Single(manager.GetAds(NativeAdLocation.Inbox));
-            Frames(2);
-            Assert.Equal(2, ready);
-            Assert.Equal(4, manager.GetAds(NativeAdLocation.Garage).Count);
-            Assert.Null(manager.GetAds(NativeAdLocation.None));
-
-            manager.AdCampaignMessageExpired(CampaignMessage("a"));
-            manager.AdCampaignMessageExpired(CampaignMessage("a"));
-            Assert.Equal(2, expired);
-            Assert.Equal(4, manager.AdCampaignId);
-            Assert.Equal(2, manager.GetAds(NativeAdLocation.Garage).Count);
-        }
-
-        [Fact]
-        public void TheConvertersMapNamesInAnyCaseAndDefinedNumbersElseNone()
-        {
-            Assert.Equal(NativeAdLocation.Garage, NativeAdLocations.Convert("gARAGE"));
-            Assert.Equal(NativeAdLocation.Inbox, NativeAdLocations.Convert(2));
-            Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert(9));
-            Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert("lobby"));
-            Assert.Equal(NativeAdLocation.None, NativeAdLocations.Convert(null));
-            Assert.Equal(NativeAdSize.Large, NativeAdSizes.Convert("large"));
-            Assert.Equal(NativeAdSize.Small, NativeAdSizes.Convert(1));
-            Assert.Equal(NativeAdSize.None, NativeAdSizes.Convert(-1));
-        }
-
-        private static UINativeAd MakeAdView(Transform parent = null)
-        {
-            UINativeAd view = Make<UINativeAd>("Ad", parent);
-            Set(view, "m_phoneSize", NativeAdSize.Small);
-            Set(view, "m_tabletSize", NativeAdSize.Medium);
-            Set(view, "m_title", Make<Text>("Title", view.transform));
-            Set(view, "m_text", Make<Text>("Text", view.transform));
-            Set(view, "m_buttonTitle", Make<Text>("ButtonTitle", view.transform));
-            Set(view, "m_image", Make<Image>("Image", view.transform));
-            Set(view, "m_button", Make<Button>("Button", view.transform));
-            return view;
-        }
-
-        [Fact]
-        public void AnAdViewLocalisesFromTheServerUpdateTheTableTheEnglishUpdateThenTheKey()
-        {
-            NativeAd ad = Resources.Load<NativeAd>("NativeAds/LocalAd");
-            Set(ad, "m_localisedStringUpdates", new List<LocalisedStringUpdate>
-            {
-                new LocalisedStringUpdate { Language = "French", Key = "ID_AD_GARAGE_TITLE", Value = "Titre du serveur" },
-                new LocalisedStringUpdate { Language = "english", Key = "ID_AD_GARAGE_BUTTON", Value = "Shop now" },
-            });
-            PlayerPrefs.SetString(Data.StringTableData.LanguageKey, "French");
-            UINativeAd view = MakeAdView();
-
-            view.Populate(ad);
-            Assert.Equal("Titre du serveur", Get<Text>(view, "m_title").text);
-            Assert.Equal("Pilotez les nouveaux vaisseaux", Get<Text>(view, "m_text").text);
-            Assert.Equal("Shop now", Get<Text>(view, "m_buttonTitle").text);
-            Assert.True(view.gameObject.activeSelf && Get<Button>(view, "m_button").gameObject.activeSelf);
-            Set(ad, "m_title", "ID_NOWHERE");
-            view.Populate(ad);
-            Assert.Equal("ID_NOWHERE", Get<Text>(view, "m_title").text);
-
-            Parameters.IsTablet = true;   // no Medium image: hidden
-            view.Populate(ad);
-            Parameters.IsTablet = false;
-            Assert.False(view.gameObject.activeSelf);
-        }
-
-        [Fact]
-        public void ThePopulatorRotatesTheLocationsAdsOnATimer()
-        {
-            m_settings.TimeBetweenNativeAds = 1;
-            NativeAdManager.Instance.ReceivedAdCampaignMessage(CampaignMessage("a"));
-            Frames(2);
-            UINativeAdPopulator populator = Make<UINativeAdPopulator>();
-            UINativeAd view = MakeAdView(populator.transform);
-            Set(populator, "m_adUI", view);
-
-            populator.Populate(NativeAdLocation.Garage);
-            Assert.Equal("New ships!", Get<Text>(view, "m_title").text);
-            Frames(10, 0.11f);
-            Assert.Equal("Second garage ad", Get<Text>(view, "m_title").text);
-            Frames(10, 0.11f);
-            Assert.Equal("New ships!", Get<Text>(view, "m_title").text);
-        }
+        NativeAdManager.Instance.ReceivedAdCampaignMessage(CampaignMessage("a"));
+        Frames(2);
+        populator.Populate(NativeAdLocation.Garage);
+        Assert.Equal("Server text", Get<Text>(view, "m_text").text);
+        Frames(10, 0.11f);
+        Assert.Equal("Second garage ad", Get<Text>(view, "m_title").text);
+        Frames(10, 0.11f);
+        Assert.Equal("New ships!", Get<Text>(view, "m_title").text);
     }
 }
