@@ -6,11 +6,6 @@ using Profile;
 /// </summary>
 public class RunStatTracker : MonoBehaviour
 {
-    /// <summary>
-    /// Where PlayerProfile.GameStatistics.SetGreatestDistance stores the greatest distance.
-    /// </summary>
-    private const string GreatestDistanceKey = "Statistics.GreatestDistance";
-
     [SerializeField] private Ship m_ship = null;
 
     private int m_accumulatedDistance;
@@ -33,7 +28,7 @@ public class RunStatTracker : MonoBehaviour
 
     void Awake()
     {
-        GreatestDistance = PlayerPrefs.GetInt(GreatestDistanceKey, 0);
+        GreatestDistance = PlayerProfile.GameStatistics.GreatestDistance;
     }
 
     void Update()
@@ -54,7 +49,7 @@ public class RunStatTracker : MonoBehaviour
         m_attemptDistance = 0;
         ZoneReached = 0;
         BestDistanceThisPlayThrough = 0;
-        GreatestDistance = PlayerPrefs.GetInt(GreatestDistanceKey, 0);
+        GreatestDistance = PlayerProfile.GameStatistics.GreatestDistance;
     }
 
     /// <summary>
@@ -73,7 +68,7 @@ public class RunStatTracker : MonoBehaviour
         m_attemptDistance = (int)m_ship.Distance;
         PlayerProfile.GameStatistics.GameCount++;
         BestDistanceThisPlayThrough = Mathf.Max(BestDistanceThisPlayThrough, DistanceTravelled);
-        if (BestDistanceThisPlayThrough > PlayerPrefs.GetInt(GreatestDistanceKey, 0))
+        if (BestDistanceThisPlayThrough > PlayerProfile.GameStatistics.GreatestDistance)
         {
             PlayerProfile.GameStatistics.SetGreatestDistance(BestDistanceThisPlayThrough);
         }

@@ -17,11 +17,17 @@ public class UITransitioner : MonoBehaviour
 
     public void Transition(UITransitioner.TransitionType type, UIScreen from, UIScreen to)
     {
+        // An interrupted transition ends at once; the shield stays up for the new one.
         if (IsTransitioning)
         {
-            FinishTransition();
+            FinishTransition(false);
         }
 
+        // Without a from-screen, the current one goes out.
+        if (from == null && CurrentScreen != to)
+        {
+            from = CurrentScreen;
+        }
         if (from != null)
         {
             from.OnBeginTransitionOut();
@@ -34,7 +40,7 @@ public class UITransitioner : MonoBehaviour
         m_timeLeft = type == TransitionType.Immediate ? 0f : m_transitionTime;
         if (m_timeLeft <= 0f)
         {
-            FinishTransition();
+            FinishTransition(true);
         }
     }
 
@@ -45,12 +51,12 @@ public class UITransitioner : MonoBehaviour
             m_timeLeft -= Time.unscaledDeltaTime;
             if (m_timeLeft <= 0f)
             {
-                FinishTransition();
+                FinishTransition(true);
             }
         }
     }
 
-    private void FinishTransition()
+    private void FinishTransition(bool dropShield)
     {
         UIScreen from = m_from;
         UIScreen to = m_to;
@@ -64,7 +70,7 @@ public class UITransitioner : MonoBehaviour
         to.OnTransitionInFinished();
 
         // Screens raise the shield before a transition; it drops once the new screen is in.
-        if (InputShield.Instance != null)
+        if (dropShield && InputShield.Instance != null)
         {
             InputShield.Instance.Disable();
         }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using MelriLor.Analytics;
 using Profile;
 using UnityEngine;
@@ -19,8 +21,21 @@ namespace Tests
         {
             Analytics.SentEvents.Clear();
             GameServer.Reset();
+            ClearServices();
             m_game = GameScene.Build();
             Frames(5);
+        }
+
+        public override void Dispose()
+        {
+            ClearServices();
+            base.Dispose();
+        }
+
+        /// <summary>As in a fresh process, no cloud service is left from another test.</summary>
+        private static void ClearServices()
+        {
+            typeof(MelriLor.Core.CoreObjectManager).GetField("s_serviceManager", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         }
 
         private static UIScreen Current { get { return UIController.Instance.Transitioner.CurrentScreen; } }
@@ -32,6 +47,17 @@ namespace Tests
                 Frames(1);
             }
             Assert.True(done());
+        }
+
+        /// <summary>What step 1 of the flow sets up in the garage.</summary>
+        private string Garage()
+        {
+            Component[] runObjects = { m_game.RunCamera, m_game.LevelGenerator, m_game.Pursuer, m_game.MarkerManager, UIController.Instance.RunScreen, UIController.Instance.ResultsScreen };
+            return string.Join("|", m_game.State, Current.GetType().Name, UIController.Instance.GarageScreen.gameObject.activeSelf,
+                Get<int>(AudioManager.Instance.MusicGroup, "m_subTrack"), Get<bool>(m_game.LightingSelector, "m_isInHangar"),
+                string.Join(",", Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>().OrderBy(k => k)),
+                HangarController.Instance.Camera.gameObject.activeSelf, HangarController.Instance.Animator.GetCurrentAnimatorStateInfo(0).IsName("Hangar"),
+                runObjects.Count(c => c.gameObject.activeSelf), m_game.Ship.transform.position);
         }
 
         private void StartRun()
@@ -62,14 +88,14 @@ namespace Tests
         [Fact]
         public void AGarageRunCrashesToTheResultsAndFromTheThirdGameToTheRetryPopup()
         {
-            Assert.Equal(Game.GameState.Hangar, m_game.State);
-            Assert.IsType<GarageScreen>(Current);
-            Assert.False(m_game.RunCamera.gameObject.activeSelf || m_game.LevelGenerator.gameObject.activeSelf || m_game.MarkerManager.gameObject.activeSelf);
+            string garage = Garage();
+            Assert.Equal("Hangar|GarageScreen|True|1|True|SFX/UI/HarddriveLoop,SFX/UI/IndustrialMachineLoop|True|True|0|" + Vector3.zero, garage);
             Assert.Contains(Analytics.SentEvents, e => e.Name == "GameStart");
 
             HangarController.Instance.StartRun();
             Assert.Equal(Game.GameState.InitialisingRun, m_game.State);
             Assert.IsType<RunScreen>(Current);
+            Assert.False(UIController.Instance.GarageScreen.gameObject.activeSelf);
             Assert.True(m_game.RunCamera.gameObject.activeSelf && m_game.LevelGenerator.gameObject.activeSelf && m_game.Pursuer.gameObject.activeSelf);
             AnalyticEvent start = Analytics.SentEvents.Last(e => e.Name == "Game Start");
             Assert.Equal(1, start.Values["RunNumber"]);
@@ -90,9 +116,7 @@ namespace Tests
             Assert.IsType<ResultsScreen>(Current);
 
             BackToGarage();
-            Assert.Equal(Game.GameState.Hangar, m_game.State);
-            Assert.IsType<GarageScreen>(Current);
-            Assert.False(m_game.RunCamera.gameObject.activeSelf);
+            Assert.Equal(garage, Garage());
 
             StartRun();
             Crash(2);
@@ -124,10 +148,13 @@ namespace Tests
         {
             bool retryRaised = false;
             GameEventManager.Instance.RunRetry += () => retryRaised = true;
+            List<string> log = new List<string>();
+            EngineHost.LogMessage += log.Add;
             StartRun();
+            FramesUntil(() => m_game.LevelGenerator.CurrentSection == 2, 1200);
+            Assert.DoesNotContain(log, m => m.StartsWith("Error"));
             Crash(2);
             RetryScreen retry = Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
-            int section = m_game.LevelGenerator.CurrentSection;
             int distance = m_game.RunStatTracker.DistanceTravelled;
             PlayerProfile.HardCurrency.Increase(7, ProfileCurrency.ChangeType.Awarded, true);
 
@@ -136,7 +163,7 @@ namespace Tests
             Assert.Equal(2, PlayerProfile.HardCurrency.Current);
             Assert.True(m_game.RunStatTracker.IsRetry);
             Assert.True(retryRaised);
-            Assert.Equal(section - 1, m_game.LevelGenerator.SectionsToSkip);
+            Assert.Equal(1, m_game.LevelGenerator.SectionsToSkip);
             Assert.False(Get<bool>(LevelLoadController.Instance, "m_isLoading"));
             FramesUntil(() => m_game.State == Game.GameState.Run);
             Frames(10);

@@ -16,6 +16,11 @@ namespace Profile
             set { PlayerPrefs.SetFloat("Statistics.TotalPlayTime", value); }
         }
 
+        public int GreatestDistance
+        {
+            get { return PlayerPrefs.GetInt("Statistics.GreatestDistance", 0); }
+        }
+
         public void SetGreatestDistance(int distance)
         {
             PlayerPrefs.SetInt("Statistics.GreatestDistance", distance);
