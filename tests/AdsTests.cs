@@ -25,31 +25,28 @@ public class AdsTests : TestScene
         Isolate();
         m_ads = AdvertisingManager.Instance;
         m_settings = RemoteConfigManager.Instance.Settings;
-        foreach (var field in typeof(FRRemoteConfigSettings).GetFields())
-        {
-            if (field.Name.StartsWith("PlayTimeBefore")) field.SetValue(m_settings, 1e9f);
-        }
-        m_settings.ReplayKitRunsBeforeFirstUpsell = -2;
+        PlayTimesBeforeUpsells(1e9f);
         PlayerProfile.NUF.Completed = true;
         PlayerProfile.GameStatistics.TotalPlayTime = 1000;
     }
 
-    public override void Dispose()
+    private void PlayTimesBeforeUpsells(float seconds)
     {
-        Isolate();
-        base.Dispose();
+        foreach (FieldInfo field in typeof(FRRemoteConfigSettings).GetFields())
+        {
+            if (field.Name.StartsWith("PlayTimeBefore")) field.SetValue(m_settings, seconds);
+        }
     }
 
-    /// <summary>Drops what other tests left: an unused approval, handlers on static events (a reset disables nothing).</summary>
+    /// <summary>
+    /// Drops the ad stand-in's handlers from earlier tests' AdvertisingManagers: they unsubscribe only in their
+    /// plain Destroy(), which nothing calls, so a reset leaves them and each reward would arrive once per test.
+    /// </summary>
     public static void Isolate()
     {
-        StoreManager.ApproveNextPurchase = false;
-        foreach (Type type in new[] { typeof(Advertising), typeof(AdvertisingManager), typeof(StoreManager), typeof(Store), typeof(SaleManager), typeof(ProfileCurrency), typeof(NativeAdManager) })
+        foreach (FieldInfo field in typeof(Advertising).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
         {
-            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-            {
-                if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
-            }
+            if (typeof(Delegate).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
         }
     }
 
@@ -75,26 +72,39 @@ public class AdsTests : TestScene
     }
 
     [Fact]
-    public void NothingBeforeTheNewUserFlowThenTheFirstUpsellWhoseRuleHoldsThenAnInterstitial()
+    public void NothingBeforeTheNewUserFlowThenTheUpsellsInOrderThenAnInterstitialAndOnTVOnlyTheStoreUpsells()
     {
-        m_settings.PlayTimeBeforeRateGameUpsell = 10;
-        m_settings.PlayTimeBeforeFacebookUpsell = 10;
-        m_settings.PlayTimeBeforeSaleUpsell = 10;
-        m_settings.PlayTimeBeforeInterstitialAds = 10;
+        GameScene.Build();   // the offers' popups and their cards
+        Frames(5);
+        PlayTimesBeforeUpsells(10);
+        m_settings.ReplayKitRunsBeforeFirstUpsell = 0;
+        MelriLor.Social.ScreenRecorder.Instance.Supported = true;
         StartSale("best_deal", "PriceSlash", "$19.99");
         PlayerProfile.NUF.Completed = false;
         Assert.Equal(AdType.None, m_ads.GetAdType());
-
         PlayerProfile.NUF.Completed = true;
-        Assert.Equal(AdType.RateGameUpsell, m_ads.GetAdType());
-        PlayerProfile.GameSettings.RateGameRated = true;
-        Assert.Equal(AdType.FacebookUpsell, m_ads.GetAdType());
-        PlayerProfile.GameSettings.FacebookUpsellUsed = true;
+        TVDetector.IsTV = true;
         Assert.Equal(AdType.SaleUpsell, m_ads.GetAdType());
-        PlayerProfile.GameSettings.LastTimeSaleUpsellWasSeen = 999;
-        Assert.Equal(AdType.None, m_ads.GetAdType());
+        TVDetector.IsTV = false;
 
-        m_ads.CacheInterstitial(null);
+        ProfileGameSettings settings = PlayerProfile.GameSettings;
+        foreach ((AdType type, Action done) in new (AdType, Action)[]
+        {
+            (AdType.RateGameUpsell, () => settings.RateGameRated = true),
+            (AdType.FacebookUpsell, () => settings.FacebookUpsellUsed = true),
+            (AdType.SaleUpsell, () => StartSale("best_deal", "Bonus", null, "30")),
+            (AdType.SaleGiftUpsell, () => settings.LastTimeSaleGiftUpsellWasSeen = 999),
+            (AdType.OneTimeOfferUpsell, () => settings.HasPurchasedFirstTimeOffer = true),
+            (AdType.AcceleratorUpsell, () => settings.HasPurchasedDoubler = true),
+            (AdType.PushNotificationUpsell, () => settings.PushUpsellIncentiveReceived = true),
+            (AdType.ReplayKitUpsell, () => settings.ReplayKitUpsellAccepted = true),
+            (AdType.None, () => m_ads.CacheInterstitial(null)),
+        })
+        {
+            Assert.Equal(type, m_ads.GetAdType());
+            Assert.Equal(type != AdType.None, m_ads.IsAdReady);
+            done();
+        }
         Frames(1);
         Assert.Equal(AdType.InterstitialAd, m_ads.GetAdType());
         Assert.True(m_ads.IsAdReady);
@@ -186,12 +196,14 @@ public class AdsTests : TestScene
     {
         m_settings.PlayTimeBeforeInterstitialAds = 10;
         m_settings.MinPlayTimeBetweenInterstitialAds = 300;
-        bool finished = false;
+        bool ready = false, finished = false;
+        AdvertisingManager.InterstitialAdvertReadyEvent += () => ready = true;
         AdvertisingManager.InterstitialAdvertFinishedEvent += () => finished = true;
         Assert.True(m_ads.ShouldShowInterstitialAdvert());   // none shown yet: no gap
         m_ads.CacheInterstitial(null);
         m_ads.CacheVideo(AdvertisingManager.StorePlacement);
         Frames(1);
+        Assert.True(ready);
 
         Assert.True(m_ads.ShowInterstitial());
         Assert.True(AudioManager.Instance.MuteMusic && AudioManager.Instance.MuteSFX);
@@ -286,66 +298,63 @@ public class AdsTests : TestScene
         Assert.Equal(NativeAdSize.None, NativeAdSizes.Convert(-1));
     }
 
-    private static UINativeAd MakeAdView(Transform parent = null)
+    /// <summary>The game scene in the garage, and the garage's native ad view.</summary>
+    private static UINativeAd GarageAdView()
     {
-        UINativeAd view = Make<UINativeAd>("Ad", parent);
-        Set(view, "m_phoneSize", NativeAdSize.Small);
-        Set(view, "m_tabletSize", NativeAdSize.Medium);
-        foreach (string field in new[] { "m_title", "m_text", "m_buttonTitle" })
-        {
-            Set(view, field, Make<Text>(field, view.transform));
-        }
-        Set(view, "m_image", Make<Image>("Image", view.transform));
-        Set(view, "m_button", Make<Button>("Button", view.transform));
-        return view;
+        GameScene.Build();
+        Frames(5);
+        return UIController.Instance.GarageScreen.GetComponentInChildren<UINativeAd>(true);
     }
 
     [Fact]
-    public void AnAdViewLocalisesFromTheServerUpdateTheTableTheEnglishUpdateThenTheKey()
+    public void AnAdViewLocalisesFromTheServerUpdateTheTableTheEnglishUpdateThenTheKeyAndItsButtonFollowsTheLink()
     {
+        PlayerPrefs.SetString(Data.StringTableData.LanguageKey, "French");
+        UINativeAd view = GarageAdView();
         NativeAd ad = Resources.Load<NativeAd>("NativeAds/LocalAd");
         Set(ad, "m_localisedStringUpdates", new List<LocalisedStringUpdate>
         {
             new LocalisedStringUpdate { Language = "French", Key = "ID_AD_GARAGE_TITLE", Value = "Titre du serveur" },
             new LocalisedStringUpdate { Language = "english", Key = "ID_AD_GARAGE_BUTTON", Value = "Shop now" },
         });
-        PlayerPrefs.SetString(Data.StringTableData.LanguageKey, "French");
-        UINativeAd view = MakeAdView();
 
         view.Populate(ad);
         Assert.Equal("Titre du serveur", Get<Text>(view, "m_title").text);
         Assert.Equal("Pilotez les nouveaux vaisseaux", Get<Text>(view, "m_text").text);
         Assert.Equal("Shop now", Get<Text>(view, "m_buttonTitle").text);
         Assert.True(view.gameObject.activeSelf && Get<Button>(view, "m_button").gameObject.activeSelf);
+        view._OnClick();   // game://store
+        Assert.IsType<StorePopup>(PopupManager.Instance.TopPopUp);
         Set(ad, "m_title", "ID_NOWHERE");
         view.Populate(ad);
         Assert.Equal("ID_NOWHERE", Get<Text>(view, "m_title").text);
 
         Parameters.IsTablet = true;   // no Medium image: hidden
+        Set(view, "m_tabletSize", NativeAdSize.Medium);
         view.Populate(ad);
         Parameters.IsTablet = false;
         Assert.False(view.gameObject.activeSelf);
     }
 
     [Fact]
-    public void ThePopulatorShowsTheBundledAdUntilACampaignThenRotatesItsAdsOnATimer()
+    public void TheGarageShowsTheBundledAdUntilACampaignArrivesThenRotatesItsAdsUntilItExpires()
     {
         m_settings.TimeBetweenNativeAds = 1;
-        UINativeAdPopulator populator = Make<UINativeAdPopulator>();
-        UINativeAd view = MakeAdView(populator.transform);
-        Set(populator, "m_adUI", view);
-        Set(populator, "m_localAd", new ResourcesObject("NativeAds/LocalAd"));
-        Frames(1);
-        Assert.Equal("Race the new ships today", Get<Text>(view, "m_text").text);
-        Assert.True(view.gameObject.activeSelf);
+        UINativeAd view = GarageAdView();
+        Text title = Get<Text>(view, "m_title"), text = Get<Text>(view, "m_text");
+        Assert.Equal("Race the new ships today", text.text);
+        Assert.True(view.gameObject.activeInHierarchy);
 
         NativeAdManager.Instance.ReceivedAdCampaignMessage(CampaignMessage("a"));
-        Frames(2);
-        populator.Populate(NativeAdLocation.Garage);
-        Assert.Equal("Server text", Get<Text>(view, "m_text").text);
+        Frames(1);
+        Assert.Equal("Server text", text.text);
         Frames(10, 0.11f);
-        Assert.Equal("Second garage ad", Get<Text>(view, "m_title").text);
+        Assert.Equal("Second garage ad", title.text);
         Frames(10, 0.11f);
-        Assert.Equal("New ships!", Get<Text>(view, "m_title").text);
+        Assert.Equal("New ships!", title.text);
+
+        NativeAdManager.Instance.AdCampaignMessageExpired(CampaignMessage("a"));
+        Frames(1);
+        Assert.Equal("Race the new ships today", text.text);
     }
 }

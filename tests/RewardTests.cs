@@ -20,7 +20,6 @@ public class RewardTests : TestScene
 
     public override void Dispose()
     {
-        AdsTests.Isolate();
         RewardService.Rewards.Clear();
         GameServer.Reset();
         base.Dispose();

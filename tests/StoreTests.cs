@@ -17,7 +17,7 @@ public class StoreTests : TestScene
 
     public override void Dispose()
     {
-        AdsTests.Isolate();
+        StoreManager.ApproveNextPurchase = false;
         base.Dispose();
     }
 
@@ -82,26 +82,30 @@ public class StoreTests : TestScene
     }
 
     [Fact]
-    public void AnUnpaidPurchaseClearsTheOverlayAndShieldAndAnApprovedOneThanksAndExpiresTheOffer()
+    public void AnUnpaidPurchaseClearsTheOverlayAndShieldAndAnApprovedOneThanksAndExpiresTheOfferOrTheDoubler()
     {
         StorePopup store = OpenStore();
-        FRStoreProduct offer;
-        Assert.True(Store.Instance.TryGetProduct("first_time_offer", out offer));
+        UIStoreProduct offer = Get<UIStoreProduct>(store, "m_firstTimeOffer"), doubler = Get<UIStoreProduct>(store, "m_doubler");
         int coins = PlayerProfile.SoftCurrency.Current;
 
-        store.PurchaseProduct(offer);
+        offer.OnButtonPressed();
         Assert.False(Active(store, "m_loadingOverlay"));
         Assert.False(InputShield.Instance.IsEnabled);
         Assert.False(PlayerProfile.GameSettings.HasPurchasedFirstTimeOffer);
         Assert.Equal(coins, PlayerProfile.SoftCurrency.Current);
 
         StoreManager.ApproveNextPurchase = true;
-        store.PurchaseProduct(offer);
+        offer.OnButtonPressed();
         Assert.True(PlayerProfile.GameSettings.HasPurchasedFirstTimeOffer);
         Assert.Equal(coins + 20000, PlayerProfile.SoftCurrency.Current);
         Assert.IsType<UIThankYouPopUp>(PopupManager.Instance.TopPopUp);
         Assert.False(Active(store, "m_firstTimeOffer"));
         Assert.True(Active(store, "m_bestDeal"));
+        Assert.False(PlayerProfile.GameSettings.HasPurchasedDoubler);
+        StoreManager.ApproveNextPurchase = true;
+        doubler.OnButtonPressed();
+        Assert.True(PlayerProfile.GameSettings.HasPurchasedDoubler);
+        Assert.False(Get<Button>(doubler, "m_purchaseButton").interactable);
 
         Assert.Equal("kit_falcon_gold", store.GetSkinProduct(Skin(SkinType.FalconGold)).Product.Identifier);
         Assert.Null(store.GetSkinProduct(Skin(SkinType.RavenNeon)));
@@ -111,12 +115,10 @@ public class StoreTests : TestScene
     public void BuyingOfflineShowsTheOfflineMessageAndBuysNothing()
     {
         StorePopup store = OpenStore();
-        FRStoreProduct offer;
-        Store.Instance.TryGetProduct("first_time_offer", out offer);
         GameServer.Online = false;
         StoreManager.ApproveNextPurchase = true;
 
-        store.PurchaseProduct(offer);
+        Get<UIStoreProduct>(store, "m_firstTimeOffer").OnButtonPressed();
         Assert.False(PlayerProfile.GameSettings.HasPurchasedFirstTimeOffer);
         Assert.False(Active(store, "m_loadingOverlay"));
         Assert.IsType<ErrorPopup>(PopupManager.Instance.TopPopUp);
