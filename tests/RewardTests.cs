@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -23,22 +24,15 @@ public class RewardTests : TestScene
         AdsTests.Isolate();
         RewardService.Rewards.Clear();
         GameServer.Reset();
+        LevelUpManager.ExperienceMultiplier = 1f;
         base.Dispose();
     }
 
-    static T Build<T>(Transform parent, Action<T> setup, bool activate = true) where T : Component
+    static T Build<T>(Action<T> setup, bool activate = true) where T : Component
     {
         GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
-        if (parent != null)
-        {
-            go.transform.SetParent(parent, false);
-        }
         T component = go.AddComponent<T>();
-        if (component is UIScreen)
-        {
-            Set(component, "m_defaultSelected", new List<GameObject>());
-        }
         setup(component);
         go.SetActive(activate);
         return component;
@@ -49,42 +43,17 @@ public class RewardTests : TestScene
         return Get<Text>(target, field).text;
     }
 
-    static GarageCurrencyDisplay MakeDisplay(Transform parent)
+    /// <summary>The start's scene, in the garage.</summary>
+    static GarageCurrencyDisplay Scene()
     {
-        return Build<GarageCurrencyDisplay>(parent, d =>
-        {
-            foreach (string name in new[] { "coin", "gem", "artifact" })
-            {
-                Set(d, "m_" + name + "AmountLabel", Make<Text>(name, d.transform));
-            }
-            foreach (string name in new[] { "coin", "shard", "artifact" })
-            {
-                Set(d, "m_" + name + "Animator", Make<Animator>(name + "Animator", d.transform));
-                Set(d, "m_" + name + "Smoother", Make<NumberSmoother>(name + "Smoother", d.transform));
-                Set(d, "m_" + name + "Particles", Make<ParticleSystem>(name + "Particles", d.transform));
-            }
-        });
+        GameScene.Build();
+        Frames(5);
+        return UIController.Instance.HUD.GarageCurrencyDisplay;
     }
 
-    static GarageCurrencyDisplay MakeUI()
+    static IEnumerable<string> Sounds()
     {
-        UIController ui = Make<UIController>("UI");
-        GarageHUD hud = Build<GarageHUD>(ui.transform, h => { }, false);
-        GarageCurrencyDisplay display = MakeDisplay(ui.transform);
-        Set(hud, "m_currencyDisplay", display);
-        Set(ui, "m_hud", hud);
-        Build<LoadingPopup>(ui.transform, p => { }, false);
-        Build<ErrorPopup>(ui.transform, p => Texts(p, "m_errorCodeLabel", "m_messageLabel"), false);
-        Build<UILeaderboardRewardPopup>(ui.transform, p => Texts(p, "m_rankLabel", "m_scoreLabel", "m_tierLabel", "m_rewardsLabel"), false);
-        return display;
-    }
-
-    static void Texts(Component target, params string[] fields)
-    {
-        foreach (string field in fields)
-        {
-            Set(target, field, Make<Text>(field, target.transform));
-        }
+        return Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>();
     }
 
     static void Raise(Type type, string evt, params object[] args)
@@ -159,7 +128,7 @@ public class RewardTests : TestScene
     [Fact]
     public void ResetToLevelGrantsTheEarlierRewardsAgainLeavingOutCurrencies()
     {
-        GarageCurrencyDisplay display = MakeUI();
+        GarageCurrencyDisplay display = Scene();
         Make<LevelUpManager>().ResetToLevel(5);
 
         Assert.Equal(0, PlayerProfile.HardCurrency.Current);
@@ -173,13 +142,9 @@ public class RewardTests : TestScene
     [Fact]
     public void ExperienceBarShowsTheProfileAndFillsAcrossLevelUps()
     {
-        LevelUpManager levels = Make<LevelUpManager>();
-        ExperienceBar bar = Build<ExperienceBar>(null, b =>
-        {
-            Set(b, "m_slider", Make<Slider>("bar", b.transform));
-            Set(b, "m_whiteSlider", Make<Slider>("white", b.transform));
-            Set(b, "m_levelLabel", Make<Text>("level", b.transform));
-        });
+        Scene();
+        LevelUpManager levels = LevelUpManager.Instance;
+        ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;
         PlayerProfile.Experience.IncreaseLevel(1);
         PlayerProfile.Experience.Experience = 30;
         bar.Reset();
@@ -188,6 +153,7 @@ public class RewardTests : TestScene
         bar.InitialiseAnimation(2, 30, 370, 2, 1f);
         levels.AddExperience(370);
         bar.Play();
+        Assert.Contains(FRAudioLibrary.Instance.ExperienceCounting, Sounds());
         HashSet<int> shown = new HashSet<int>();
         bool whiteAhead = true;
         for (int i = 0; i < 120; i++)
@@ -210,9 +176,10 @@ public class RewardTests : TestScene
     [Fact]
     public void ClaimedLeaderboardRewardsAreGrantedSavedAndShown()
     {
-        GarageCurrencyDisplay display = MakeUI();
+        GarageCurrencyDisplay display = Scene();
         Claimable("prize", "{\"softCurrency\":100,\"hardCurrency\":5,\"tokens\":2,\"perkType\":\"CoinMagnet\",\"perkAmount\":3}",
-            "{\"powerUpType\":\"Shield\",\"powerUpLevel\":2,\"perkSlot\":2,\"ships\":\"Raven\",\"shipSkins\":\"RavenNeon\"}");
+            "{\"powerUpType\":\"Shield\",\"powerUpLevel\":2,\"perkSlot\":2,\"ships\":\"Raven\",\"shipSkins\":\"RavenNeon\"}", "{\"shipSkins\":\"FalconGold\"}");
+        SkinRewardUtilities.GetSkinReward("FalconGold").Unlocked = true;
         GameMessage message = Message("prize");
         GameServer.Messages.Add(message);
 
@@ -220,7 +187,8 @@ public class RewardTests : TestScene
         Assert.IsType<LoadingPopup>(PopupManager.Instance.TopPopUp);
         Frames(2);
 
-        Assert.Equal((100, 5, 2), (PlayerProfile.SoftCurrency.Current, PlayerProfile.HardCurrency.Current, PlayerProfile.Tokens.Current));
+        Assert.Equal((100, 5 + 50, 2), (PlayerProfile.SoftCurrency.Current, PlayerProfile.HardCurrency.Current, PlayerProfile.Tokens.Current));
+        Assert.Equal("50", Label(PopupManager.Instance.GetPopup<DuplicateSkinPopup>(), "m_valueLabel"));
         Assert.Equal(3, PlayerPrefs.GetInt("Perk.CoinMagnet", 0));
         Assert.Equal(2, PlayerPrefs.GetInt("PowerUp.Shield", 0));
         Assert.Equal(2, PlayerPrefs.GetInt("PerkSlots", 0));
@@ -242,7 +210,7 @@ public class RewardTests : TestScene
     [Fact]
     public void AClaimWithAnErrorOrAnUnparsableItemShowsTheErrorAndGrantsNothing()
     {
-        MakeUI();
+        Scene();
         Claimable("broken", "{\"softCurrency\":100}", "not json");
 
         RewardHandler.Instance.ClaimLeaderboardRewards("unknown", Message("unknown"));
@@ -261,7 +229,7 @@ public class RewardTests : TestScene
     [Fact]
     public void ASecondClaimWhileOneIsPendingIsRefused()
     {
-        MakeUI();
+        Scene();
         Claimable("first", "{\"tokens\":1}");
         Claimable("second", "{\"tokens\":1}");
         RewardHandler.Instance.ClaimLeaderboardRewards("first", Message("first"));
@@ -296,7 +264,7 @@ public class RewardTests : TestScene
     [Fact]
     public void CurrencyDisplayFollowsTheProfileAndCountsRewardsUp()
     {
-        GarageCurrencyDisplay display = MakeDisplay(null);
+        GarageCurrencyDisplay display = Scene();
         PlayerProfile.SoftCurrency.Increase(150, ProfileCurrency.ChangeType.Awarded);
         Frames(1);
         Assert.Equal("150", Label(display, "m_coinAmountLabel"));
@@ -306,6 +274,7 @@ public class RewardTests : TestScene
         NumberSmoother smoother = Get<NumberSmoother>(display, "m_coinSmoother");
         Assert.Equal((150f, 200f), (smoother.Current, smoother.Target));
         Assert.Equal(0.3f, smoother.Duration, 4);
+        Assert.True(Get<Animator>(display, "m_coinAnimator").GetBool("Play"));
         Assert.Equal(150.FormatCurrency(), Label(display, "m_coinAmountLabel"));
         Frames(4, 0.05f);
         int shown = int.Parse(Label(display, "m_coinAmountLabel"));
@@ -317,7 +286,7 @@ public class RewardTests : TestScene
     [Fact]
     public void DuplicateSkinValueIsTakenOffTheGemsShownAndCounted()
     {
-        GarageCurrencyDisplay display = MakeDisplay(null);
+        GarageCurrencyDisplay display = Scene();
         ShipManager.Instance.AwardSkins("FalconGold", 0, "test", false);
         ShipManager.Instance.AwardSkins("FalconGold", 0, "test", false);
         Assert.Equal((50, 50), (PlayerProfile.HardCurrency.Current, ShipManager.Instance.DuplicateSkinValue));
@@ -336,16 +305,12 @@ public class RewardTests : TestScene
     [Fact]
     public void VideoAndOfferwallRewardsCreditGemsAndCountUpInTheGarage()
     {
-        GarageCurrencyDisplay display = MakeUI();
-        Game game = Build<Game>(null, g => Set(g, "m_state", Game.GameState.Hangar), false);
-        typeof(Game).GetField("s_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, game);
-        CurrencyRewardManager.Instance.ToString();
-        Frames(1);
-
+        GarageCurrencyDisplay display = Scene();
+        int video = RemoteConfigManager.Instance.Settings.VideoAdRewardValue;
         Raise(typeof(AdvertisingManager), "StoreVideoRewardEvent", "gems", 999);
-        Assert.Equal(RemoteConfigManager.Instance.Settings.VideoAdRewardValue, PlayerProfile.HardCurrency.Current);
         Raise(typeof(MelriLor.Advertising.Advertising), "OfferwallAdCredited", 7, 7);
-        Assert.Equal(RemoteConfigManager.Instance.Settings.VideoAdRewardValue + 7, PlayerProfile.HardCurrency.Current);
+        Assert.Equal(video + 7, PlayerProfile.HardCurrency.Current);
+        Assert.Equal(video + 7f, Get<NumberSmoother>(display, "m_shardSmoother").Target);
         Frames(30);
         Assert.Equal(PlayerProfile.HardCurrency.Current.ToString(), Label(display, "m_gemAmountLabel"));
     }
@@ -354,8 +319,8 @@ public class RewardTests : TestScene
     [Fact]
     public void ConvertButtonConvertsHardToSoftOnlyWhenAffordable()
     {
-        GarageCurrencyDisplay display = MakeUI();
-        UICurrencyConvertButton button = Build<UICurrencyConvertButton>(null, b =>
+        GarageCurrencyDisplay display = Scene();
+        UICurrencyConvertButton button = Build<UICurrencyConvertButton>(b =>
         {
             b.HardText = Make<Text>("hard", b.transform);
             b.SoftText = Make<Text>("soft", b.transform);
@@ -365,6 +330,7 @@ public class RewardTests : TestScene
         PlayerProfile.HardCurrency.Increase(5, ProfileCurrency.ChangeType.Awarded);
         button._OnButtonClick_Convert();
         Assert.Equal((5, 0), (PlayerProfile.HardCurrency.Current, PlayerProfile.SoftCurrency.Current));
+        Assert.Contains(FRAudioLibrary.Instance.CantAfford, Sounds());
 
         PlayerProfile.HardCurrency.Increase(20, ProfileCurrency.ChangeType.Awarded);
         button._OnButtonClick_Convert();
@@ -379,7 +345,7 @@ public class RewardTests : TestScene
     public void ResultsShowTheNextLevelsLastRewardReusingPooledIcons()
     {
         LevelUpManager levels = Make<LevelUpManager>();
-        UIRewardIcon prefab = Build<UIRewardIcon>(null, i =>
+        UIRewardIcon prefab = Build<UIRewardIcon>(i =>
         {
             i.Icon = Make<Image>("icon", i.transform);
             i.GlowIcon = Make<Image>("glow", i.transform);
@@ -411,7 +377,7 @@ public class RewardTests : TestScene
     [Fact]
     public void RewardTierRowShowsWhatTheTierGivesAndHidesTheRest()
     {
-        UIRewardTier row = Build<UIRewardTier>(null, r =>
+        UIRewardTier row = Build<UIRewardTier>(r =>
         {
             r.CurrentTier = new GameObject("current");
             r.RankingRange = Make<Text>("ranks", r.transform);
@@ -432,10 +398,11 @@ public class RewardTests : TestScene
         Assert.Equal((true, false, true, false), (row.SoftCurrency.gameObject.activeSelf, row.HardCurrency.gameObject.activeSelf,
             row.Tokens.activeSelf, row.Perks.activeSelf));
         Assert.True(row.SkinIcon.gameObject.activeSelf);
-        Assert.NotNull(row.SkinIcon.Icon.sprite);
+        ResourcesObject prize = SkinRewardUtilities.GetSkinReward("RavenNeon").PrizeIcon;
+        Assert.Same(row.SkinIcon.Icon.sprite, Get<Sprite>(prize, "m_asset"));
         Assert.Equal(UILocalise.GetLocalizedString("Neon Raven"), row.SkinIcon.Description.text);
 
         row.UnloadResources();
-        Assert.Null(Get<Skin>(row.SkinIcon, "m_skin"));
+        Assert.Null(Get<UnityEngine.Object>(prize, "m_asset"));
     }
 }
