@@ -79,8 +79,11 @@ namespace Tests
         {
             AudioManager audio = AudioManager.Instance;
             audio.PlayManagedSFX("SFX/UI/HarddriveLoop", true);
+            AudioPlayingEvent first = Channels()[0].Event;
+            Frames(60);
             audio.PlayManagedSFX("SFX/UI/HarddriveLoop", true);
             AudioManager.AudioChannel loop = Channels().Single(c => c.Event != null);
+            Assert.Same(first, loop.Event);
             Assert.True(loop.Source.loop);
 
             audio.MuteSFX = true;

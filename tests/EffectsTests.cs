@@ -70,10 +70,16 @@ namespace Tests
             selector.LightingChanged += preset => changes.Add(preset.name);
             LightingPreset dawn = Resources.Load<LightingPreset>("Lighting/Dawn");
 
+            Camera camera = Make<Camera>("Main Camera");
+            camera.gameObject.tag = "MainCamera";
+            ChromaticaStudio grading = camera.gameObject.AddComponent<ChromaticaStudio>();
+
             selector.SetHangarLighting();
             Assert.Equal(dawn.HangarFogDensity, RenderSettings.fogDensity);
+            Assert.Equal("Hangar", grading.LookupTexture.name);
             selector.SetRunLighting();
             Assert.Equal(dawn.RunFogDensity, RenderSettings.fogDensity);
+            Assert.Equal("Dawn", grading.LookupTexture.name);
             Assert.Equal(dawn.AmbientLight, RenderSettings.ambientLight);
 
             selector.DecrementLighting();
@@ -161,6 +167,7 @@ namespace Tests
             grading.Shader = Shader.Find("Hidden/Chromatica Studio");
             grading.Mode = LUTMode.Dual;
             grading.Blend = 0.5f;
+            grading.DepthCurve = AnimationCurve.Linear(0f, 0f, 1f, 1f);
             Set(grading, "m_UpdateCurveOnStartup", true);
             Call(grading, "OnRenderImage", null, null);
             Assert.Equal(0.5f, grading.Material.GetFloat("_Blend"));
@@ -183,7 +190,8 @@ namespace Tests
                 QualitySettings.activeColorSpace = colorSpace;
             }
             Assert.Same(grading.LookupTexture, grading.Material.GetTexture("_LookupTexDepth"));
-            Assert.Equal(256, grading.Material.GetTexture("_DepthCurve").width);
+            Color[] curve = ((Texture2D)grading.Material.GetTexture("_DepthCurve")).GetPixels();
+            Assert.Equal(new[] { 0f, 1f }, new[] { curve[0].r, curve[255].r });
             Assert.Equal(1 + 3 + 6, Graphics.LastBlit.Pass);
             grading.Mode = LUTMode.Standard;
             Call(grading, "OnRenderImage", null, null);
@@ -222,7 +230,7 @@ namespace Tests
         {
             PPUIHorizontalLayoutGroup group = Make<PPUIHorizontalLayoutGroup>();
             Set(group, "m_spacing", 5f);
-            Set(group, "m_padding", 2f);
+            group.padding = new RectOffset(2, 2, 2, 2);
             List<RectTransform> children = new[] { 10f, 20f, 30f }.Select(width =>
             {
                 RectTransform child = Make<Image>("Child", group.transform).rectTransform;
@@ -238,6 +246,7 @@ namespace Tests
 
             Assert.Equal(new[] { 7f, 27f, 57f }, children.Select(c => c.anchoredPosition.x));
             Assert.All(children, c => Assert.Equal(-6f, c.anchoredPosition.y));
+            Assert.Equal(new Vector2(74f, 12f), Get<Vector2>(group, "m_totalPreferredSize"));
         }
 
         [Fact]
@@ -332,9 +341,16 @@ namespace Tests
         }
 
         [Fact]
-        public void ExpansionFileCheckLoadsTheGameWhenNotOnAndroid()
+        public void ExpansionFileCheckLoadsTheGameWhenNotOnAndroidOrWithTheFile()
         {
             MakeDownloader(false, false);
+            Frames(2);
+            Assert.NotNull(GameObject.Find("Game"));
+            EngineHost.Reset();
+
+            Directory.CreateDirectory(m_obbFolder);
+            File.WriteAllText(Path.Combine(m_obbFolder, "main.obb"), "expansion");
+            MakeDownloader(true, true);
             Frames(2);
             Assert.NotNull(GameObject.Find("Game"));
         }
@@ -354,6 +370,14 @@ namespace Tests
             Assert.Equal("No file", noFile.InfoTitle.text);
             Assert.True(noFile.DownloadButton.activeSelf);
             Assert.Same(noFile.DownloadButton, EventSystem.current.currentSelectedGameObject);
+
+            // A file that cannot be opened shows the error and the button again.
+            Set(noFile, "obbPath", Path.Combine(m_obbFolder, "broken.obb"));
+            noFile.OnDownloadPressed();
+            Frames(3);
+            Assert.StartsWith("Couldn't open", noFile.InfoText.text);
+            Assert.True(noFile.InfoPanel.activeSelf);
+            Set(noFile, "obbPath", null);
 
             string source = m_obbFolder + "-source";
             File.WriteAllText(source, "expansion");

@@ -15,16 +15,13 @@ namespace Audio
         public AudioPlayingEvent(AudioEvent audioEvent)
         {
             Event = audioEvent;
-            IsMusic = audioEvent.IsMusic;
-            Volume = 1f;
-            Pitch = 1f;
         }
 
         public AudioEvent Event { get; private set; }
-        public bool IsMusic { get; private set; }
-        public float Volume { get; set; }
-        public float Pitch { get; set; }
-        public float Pan { get; set; }
+        public bool IsMusic { get { return Event.IsMusic; } }
+        public float Volume { get; } = 1f;
+        public float Pitch { get; } = 1f;
+        public float Pan { get; }
         public AudioEvent.EventSample PlayingSample { get; private set; }
 
         public void SetPlayingSample(AudioEvent.EventSample sample)
