@@ -23,6 +23,7 @@ public class AdsTests : TestScene
     public AdsTests()
     {
         Isolate();
+        GameServer.Reset();   // online
         m_ads = AdvertisingManager.Instance;
         m_settings = RemoteConfigManager.Instance.Settings;
         PlayTimesBeforeUpsells(1e9f);

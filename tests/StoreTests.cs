@@ -18,6 +18,7 @@ public class StoreTests : TestScene
     public override void Dispose()
     {
         StoreManager.ApproveNextPurchase = false;
+        GameServer.Reset();
         base.Dispose();
     }
 
