@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using MelriLor.Core;
 using MelriLor.PCubed;
+using MelriLor.Social;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -56,6 +57,11 @@ namespace Tests
             PlayerPrefs.SetInt("NUF.State", (int)state);
         }
 
+        static bool Played(string sfx)
+        {
+            return Get<System.Collections.IDictionary>(AudioManager.Instance, "m_managed").Contains(sfx);
+        }
+
         /// <summary>The game scene as the host builds it, run into the garage.</summary>
         static Game Scene()
         {
@@ -66,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ScreenSelectsQueuedOnceThenPreviousThenFirstActiveDefault()
+        public void ScreenSelectsQueuedOnceThenPreviousThenFirstActiveDefaultAndReselects()
         {
             UIScreen screen = Inactive<UIScreen>();
             Button hidden = Child<Button>(screen);
@@ -76,6 +82,9 @@ namespace Tests
             Set(screen, "m_defaultSelected", new List<GameObject> { hidden.gameObject, plain.gameObject, first.gameObject });
             screen.gameObject.SetActive(true);
             Assert.Same(first.gameObject, Selected);
+            EventSystem.current.SetSelectedGameObject(null);
+            Frames(10);
+            Assert.Null(Selected);
             Button previous = Child<Button>(screen);
             screen.PreviousSelection = previous.gameObject;
             Assert.Same(previous.gameObject, screen.GetDefaultSelected());
@@ -86,6 +95,13 @@ namespace Tests
             Assert.Same(previous.gameObject, screen.GetDefaultSelected());
             previous.gameObject.SetActive(false);
             Assert.Same(first.gameObject, screen.GetDefaultSelected());
+            IOSControllerManager.Instance.ControllersEnabled = true;
+            screen.SetSelected(first.gameObject);
+            EventSystem.current.SetSelectedGameObject(null);
+            Frames(7);
+            Assert.Null(Selected);
+            Frames(1);
+            Assert.Same(first.gameObject, Selected);
         }
 
         [Fact]
@@ -99,9 +115,17 @@ namespace Tests
             Assert.Equal(Game.GameState.Hangar, game.State);
             Assert.Same(UIController.Instance.GarageScreen, UIController.Instance.Transitioner.CurrentScreen);
             Assert.True(UIController.Instance.Animator.GetBool("SkipSplash"));
+            Assert.True(Played(FRAudioLibrary.Instance.StartButtonPress));
             game.SetState(Game.GameState.Intro);
             intro._OnButtonClick_TransitionToGarage();
             Assert.Equal(Game.GameState.Intro, game.State);
+            NufState(NUFManager.NUFState.FirstRun);
+            IntroScreen skip = Make<IntroScreen>();
+            skip._OnButtonClick_TransitionToGarage();
+            Assert.Equal(Game.GameState.Intro, game.State);
+            HangarController.Instance.Animator.Play("HangarIntroIdle");
+            skip._OnButtonClick_TransitionToGarage();
+            Assert.Equal(Game.GameState.InitialisingRun, game.State);
         }
 
         [Fact]
@@ -111,6 +135,9 @@ namespace Tests
             Scene();
             Assert.True(CloudSaveManager.Instance.HasConflict);
             Make<IntroScreen>()._OnButtonClick_TransitionToGarage();
+            Assert.IsType<UICloudConflictPopup>(PopupManager.Instance.TopPopUp);
+            PopupManager.Instance.ClosePopup(null);
+            Make<UISplashScreen>()._OnButtonClick_TransitionToGarage();
             Assert.IsType<UICloudConflictPopup>(PopupManager.Instance.TopPopUp);
             NufState(NUFManager.NUFState.MissingWeaponEntry);
             UIController.Instance.Animator.SetBool("SkipSplash", false);
@@ -179,11 +206,26 @@ namespace Tests
         }
 
         [Fact]
-        public void GarageTransitionsRaiseShieldAndNeedOnlineForLeaderboard()
+        public void GarageReplayToggleSyncClickSoundAndTransitions()
         {
             GameServer.Leaderboard = Board(48);
             Scene();
             GarageScreen garage = UIController.Instance.GarageScreen;
+            ScreenRecorder.Instance.Supported = true;
+            Toggle toggle = Make<Toggle>();
+            toggle.isOn = true;
+            garage.ReplayKitButton = toggle.gameObject;
+            garage._OnToggle_ToggleReplayRecordingEnabled(true);
+            Assert.IsType<ReplayKitUpsellPopup>(PopupManager.Instance.TopPopUp);
+            Assert.False(toggle.isOn);
+            Profile.PlayerProfile.GameSettings.ReplayKitUpsellAccepted = true;
+            garage._OnToggle_ToggleReplayRecordingEnabled(true);
+            Assert.True(ScreenRecorder.Instance.ReplayKitEnabled());
+            Profile.PlayerProfile.GameStatistics.GameCount++;
+            garage.OnTransitionInFinished();
+            Assert.Equal(1, GameServer.CloudSave.GameCount);
+            garage.TierInfo.onClick.Invoke();
+            Assert.True(Played(UIScreen.ButtonSFX));
             garage._TransitionToSettings();
             Assert.True(InputShield.Instance.IsEnabled);
             Frames(60);
@@ -287,13 +329,18 @@ namespace Tests
         }
 
         [Fact]
-        public void InboxReselectsNextEntryByIndexRules()
+        public void InboxReselectsNextEntryByIndexRulesAndGoesBack()
         {
+            Scene();
+            InboxScreen screen = Inactive<InboxScreen>();
+            Set(screen, "m_defaultSelected", new List<GameObject>());
             InboxPopulator inbox;
             MailReselector reselector = Inbox(3, out inbox);
-            List<UIInboxEntry> entries = new List<UIInboxEntry>(inbox.Entries);
+            inbox.transform.SetParent(screen.transform, false);
+            screen.gameObject.SetActive(true);
+            List<UIInboxEntry> entries = inbox.Entries;
             reselector.SetLastSelectedChild(entries[2]);
-            reselector.ReselectNextMessage();
+            screen.OnTransitionInFinished();
             Assert.Same(entries[1].CollectButton.gameObject, Selected);
             reselector.SetLastSelectedChild(entries[1]);
             reselector.ReselectNextMessage();
@@ -301,30 +348,15 @@ namespace Tests
             reselector.SetLastSelectedChild(entries[0]);
             reselector.ReselectNextMessage();
             Assert.Same(entries[0].CollectButton.gameObject, Selected);
+            screen._OnButtonClick_TransitionBack();
+            Assert.False(reselector.ValidChild);
+            Frames(60);
+            Assert.Same(UIController.Instance.GarageScreen, UIController.Instance.Transitioner.CurrentScreen);
             EventSystem.current.SetSelectedGameObject(null);
             MailReselector single = Inbox(1, out inbox);
             single.SetLastSelectedChild(inbox.Entries[0]);
             single.ReselectNextMessage();
             Assert.Null(Selected);
-        }
-
-        [Fact]
-        public void InboxScreenRestoresSelectionAndGoesBack()
-        {
-            Scene();
-            InboxScreen screen = Inactive<InboxScreen>();
-            Set(screen, "m_defaultSelected", new List<GameObject>());
-            InboxPopulator inbox;
-            MailReselector reselector = Inbox(2, out inbox);
-            inbox.transform.SetParent(screen.transform, false);
-            screen.gameObject.SetActive(true);
-            reselector.SetLastSelectedChild(inbox.Entries[1]);
-            screen.OnTransitionInFinished();
-            Assert.Same(inbox.Entries[0].CollectButton.gameObject, Selected);
-            screen._OnButtonClick_TransitionBack();
-            Assert.False(reselector.ValidChild);
-            Frames(60);
-            Assert.Same(UIController.Instance.GarageScreen, UIController.Instance.Transitioner.CurrentScreen);
         }
 
         [Fact]
@@ -368,9 +400,28 @@ namespace Tests
         }
 
         [Fact]
-        public void TournamentTimerCountsDownAndHidesWhenOffline()
+        public void TopRowShowsTopTierSkinElseShipsFirstAndTimerCountsDown()
         {
             GameServer.Leaderboard = Board(51);
+            List<GameReward> prizes = GameServer.Leaderboard.Tiers[0].GameRewards;
+            prizes.Add(new GameReward(RewardType.ShipSkins, "FalconGold"));
+            Scene();
+            UITopLeaderBoardEntry row = Make<UITopLeaderBoardEntry>();
+            row.NameLabel = row.DistanceLabel = Label(row);
+            row.Perks = Label(row).gameObject;
+            row.Ship = Label(row).gameObject;
+            row.RowBackground = Make<Image>();
+            row.ShipImage = Make<RawImage>();
+            row.AdditionalObjToShowHide = new GameObject[0];
+            row.Show(true);
+            Assert.Equal(0.2f, row.ShipImage.uvRect.y);
+            Assert.False(row.Perks.activeSelf);
+            prizes.Clear();
+            row.Show(true);
+            Assert.Equal(0f, row.ShipImage.uvRect.y);
+            row.TextHighlightColor = Color.red;
+            row.HighlightRow(true);
+            Assert.Equal(Color.red, row.NameLabel.color);
             UITournamentTimer timer = Inactive<UITournamentTimer>();
             timer.m_timeLabel = Label(timer);
             timer.m_endsInLabel = new GameObject("EndsIn");
@@ -471,6 +522,31 @@ namespace Tests
             IOSControllerManager.Instance.ControllersEnabled = true;
             button.OnSelect(null);
             Assert.Equal(1, selected);
+        }
+
+        [Fact]
+        public void ForceTouchToggleAndTriggers()
+        {
+            Scene();
+            ForceTouchToggle toggle = Inactive<ForceTouchToggle>();
+            toggle.ButtonOnToggle = Label(toggle).gameObject;
+            toggle.ButtonOffToggle = Label(toggle).gameObject;
+            toggle.OnText = new[] { Label(toggle) };
+            toggle.OffText = new Text[0];
+            toggle.ForceTouchKey = toggle.OnKey = "On";
+            toggle.gameObject.SetActive(true);
+            Assert.Equal("On: On", toggle.OnText[0].text);
+            toggle.Toggle();
+            Assert.True(Profile.PlayerProfile.GameSettings.ForceTouchDisabled);
+            Assert.False(toggle.ButtonOnToggle.activeSelf);
+            Assert.False(Get<GameObject>(UIController.Instance.RunScreen, "m_forceTouchBar").activeSelf);
+            Make<UIControllerTrigger>().SetBoolTrue("SkipSplash");
+            Assert.True(UIController.Instance.Animator.GetBool("SkipSplash"));
+            float[] shake = null;
+            GameEventManager.Instance.CameraShakeNoisy = (a, b) => shake = new[] { a, b };
+            Make<GameEventTrigger>()._Camera_Shake(0.5f);
+            GameEventManager.Instance.CameraShakeNoisy = null;
+            Assert.Equal(new[] { 1f, 0.5f }, shake);
         }
     }
 }

@@ -7,6 +7,7 @@ namespace MelriLor.FenbeLio.Services
     {
         public ConflictedCloudSave PCubedConflict { get; private set; }
         public ConflictedCloudSave CloudConflict { get; private set; }
+        private ConflictedCloudSave m_lastSynced;
 
         public bool HasConflict
         {
@@ -14,7 +15,8 @@ namespace MelriLor.FenbeLio.Services
         }
 
         /// <summary>
-        /// A server or cloud save that differs from this device's is a conflict; with none, this device's save is uploaded.
+        /// A server or cloud save changed elsewhere since the last sync and unlike this device's is a conflict; with none,
+        /// this device's save is uploaded.
         /// </summary>
         public void Synchronise()
         {
@@ -24,8 +26,8 @@ namespace MelriLor.FenbeLio.Services
             }
 
             ConflictedCloudSave local = CloudSaveHelper.GenerateClientConflictInfo();
-            PCubedConflict = Differs(GameServer.ServerSave, local) ? GameServer.ServerSave : null;
-            CloudConflict = Differs(GameServer.CloudSave, local) ? GameServer.CloudSave : null;
+            PCubedConflict = ChangedElsewhere(GameServer.ServerSave, local) ? GameServer.ServerSave : null;
+            CloudConflict = ChangedElsewhere(GameServer.CloudSave, local) ? GameServer.CloudSave : null;
             if (!HasConflict)
             {
                 Upload(local);
@@ -41,12 +43,13 @@ namespace MelriLor.FenbeLio.Services
             {
                 GameServer.ServerSave = save;
                 GameServer.CloudSave = save;
+                m_lastSynced = save;
             }
         }
 
-        private static bool Differs(ConflictedCloudSave remote, ConflictedCloudSave local)
+        private bool ChangedElsewhere(ConflictedCloudSave remote, ConflictedCloudSave local)
         {
-            return remote != null && (remote.Level != local.Level || remote.SoftCurrency != local.SoftCurrency
+            return remote != null && remote != m_lastSynced && (remote.Level != local.Level || remote.SoftCurrency != local.SoftCurrency
                 || remote.HardCurrency != local.HardCurrency || remote.GameCount != local.GameCount);
         }
     }
