@@ -79,8 +79,6 @@ public class Ship : MonoBehaviour
         m_state = state;
         Distance = 0f;
         transform.localPosition = Vector3.zero;
-        m_input.IsScreenDown = false;
-        m_input.IsModuleDown = false;
     }
 
     void Update()

@@ -1,8 +1,10 @@
+using UnityEngine;
+
 /// <summary>
-/// What the player holds down, as the run screen's touch areas and controllers report it.
+/// What the player presses this frame: the screen (a touch or click) and the module (the second button).
 /// </summary>
 public class ShipInput
 {
-    public bool IsScreenDown { get; set; }
-    public bool IsModuleDown { get; set; }
+    public bool IsScreenDown { get { return Input.GetMouseButtonDown(0); } }
+    public bool IsModuleDown { get { return Input.GetMouseButtonDown(1); } }
 }

@@ -86,7 +86,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AGarageRunCrashesToTheResultsAndFromTheThirdGameToTheRetryPopup()
+        public void AGarageRunCrashesToTheResultsAndFromTheSecondGameToTheRetryPopup()
         {
             string garage = Garage();
             Assert.Equal("Hangar|GarageScreen|True|1|True|SFX/UI/HarddriveLoop,SFX/UI/IndustrialMachineLoop|True|True|0|" + Vector3.zero, garage);
@@ -96,7 +96,8 @@ namespace Tests
             Assert.Equal(Game.GameState.InitialisingRun, m_game.State);
             Assert.IsType<RunScreen>(Current);
             Assert.False(UIController.Instance.GarageScreen.gameObject.activeSelf);
-            Assert.True(m_game.RunCamera.gameObject.activeSelf && m_game.LevelGenerator.gameObject.activeSelf && m_game.Pursuer.gameObject.activeSelf);
+            Assert.True(m_game.RunCamera.gameObject.activeSelf && m_game.LevelGenerator.gameObject.activeSelf && m_game.Pursuer.gameObject.activeSelf && m_game.MarkerManager.gameObject.activeSelf);
+            Assert.True(Get<bool>(LevelLoadController.Instance, "m_isLoading") && !Get<bool>(m_game.LightingSelector, "m_isInHangar"));
             AnalyticEvent start = Analytics.SentEvents.Last(e => e.Name == "Game Start");
             Assert.Equal(1, start.Values["RunNumber"]);
             Assert.Equal("standard", start.Values["GameMode"]);
@@ -109,6 +110,7 @@ namespace Tests
 
             m_game.SetState(Game.GameState.Crash);
             Assert.Equal(1, PlayerProfile.GameStatistics.GameCount);
+            Assert.Equal(3, Get<int>(AudioManager.Instance.MusicGroup, "m_subTrack"));
             Assert.False(Get<bool>(m_game.Pursuer, "m_isFiring"));
             Assert.False(UIController.Instance.Overlay.transform.GetChild(0).gameObject.activeSelf);
             Assert.True(Get<Animator>(m_game.RunCamera, "m_animator").GetCurrentAnimatorStateInfo(0).IsName("DeathCamera"));
@@ -119,7 +121,8 @@ namespace Tests
             Assert.Equal(garage, Garage());
 
             StartRun();
-            Crash(2);
+            Crash(1);
+            Assert.Equal(2, PlayerProfile.GameStatistics.GameCount);
             Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
         }
 
@@ -133,14 +136,19 @@ namespace Tests
             Frames(6);
             Assert.IsType<ResultsScreen>(Current);
 
-            BackToGarage();
-            StartRun();
-            PlayerProfile.GameStatistics.GameCount = 0;
-            m_game.SetState(Game.GameState.Crash);
-            Frames(2);
-            m_game.Ship.Input.IsModuleDown = true;
-            Frames(1);
-            Assert.IsType<ResultsScreen>(Current);
+            foreach (KeyCode press in new[] { KeyCode.Mouse0, KeyCode.Mouse1 })
+            {
+                BackToGarage();
+                StartRun();
+                PlayerProfile.GameStatistics.GameCount = 0;
+                m_game.SetState(Game.GameState.Crash);
+                Frames(2);
+                Assert.IsType<RunScreen>(Current);
+                EngineHost.SetKey(press, true);
+                Frames(1);
+                EngineHost.SetKey(press, false);
+                Assert.IsType<ResultsScreen>(Current);
+            }
         }
 
         [Fact]
