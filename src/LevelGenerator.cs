@@ -140,6 +140,12 @@ public class LevelGenerator : MonoBehaviour
         TileWrapper wrapper = GetComponentInChildren<TileWrapper>();
         int columns = wrapper != null ? wrapper.ColumnOffset : 0;
         float z = m_tileManager.ActivatePending();
+        TileSet active = m_tileManager.ActiveSet;
+        for (int i = 0; i < active.Width * active.Length; i++)
+        {
+            // The wrapper goes back to column 0 below, so the new active set drops its wrap shifts.
+            active.GetTile(i % active.Width, i / active.Width).Reset();
+        }
         Vector3 shift = new Vector3(-columns * Tile.SIZE, 0f, -z);
         ship.position = ship.position + shift;
         if (wrapper != null)

@@ -46,10 +46,6 @@ namespace Tests
             }
             m_game = GameScene.Build();
             Frames(2);
-            if (Object.FindObjectOfType<CoinManager>() == null)
-            {
-                Make<CoinManager>();
-            }
             m_level = m_game.LevelGenerator;
             GameEventManager.Instance.ActivatePending += set => m_setsLoaded++;
         }
@@ -81,6 +77,13 @@ namespace Tests
                 Frames(1);
             }
             Assert.Equal(loaded + 1, m_setsLoaded);
+        }
+
+        /// <summary>The ship's collider entering the scene's wrap trigger of that side.</summary>
+        private void Wrap(TileWrapTrigger.WrapSide side)
+        {
+            TileWrapTrigger trigger = m_level.GetComponentsInChildren<TileWrapTrigger>().First(t => t.m_side == side);
+            EngineHost.SendTrigger(trigger.GetComponent<Collider>(), m_game.Ship.GetComponentInChildren<Collider>());
         }
 
         private TileManager Tiles
@@ -145,6 +148,7 @@ namespace Tests
                     Assert.Equal(Enumerable.Range(0, grounds.Length).Select(i => i * 2000f), grounds.Select(g => g.localPosition.z));
                 }
             }
+            Assert.True(covered > 0);
             Assert.Equal(2 * rows - covered, loaded.Count);
             GameObject rocks = Get<GameObject>(m_level, "m_doodadParent").transform.GetChild(0).gameObject;
             Assert.Equal(6, rocks.transform.childCount);
@@ -221,34 +225,46 @@ namespace Tests
             GameEventManager.Instance.SectionReached += s => sectionReached = s;
             Transform ship = Ship.Instance.transform;
             int freeRow = Tiles.ActiveSet.FreeRow;
-            GameObject pendingRoot = Pending.Root;
-            Assert.Equal(2000f * freeRow, pendingRoot.transform.position.z);
+            TileSet active = Tiles.ActiveSet, pending = Pending;
+            Assert.Equal(2000f * freeRow, pending.Root.transform.position.z);
 
             ship.position = new Vector3(1000f, 0f, 2500f);
             Vector3 offset;
             Assert.Same(Tiles.ActiveSet.GetTile(2, 1), Tiles.GetCurrentTile(out offset));
             Assert.Equal(new Vector3(-1000f, 0f, 500f), offset);
-            ship.position = new Vector3(0f, 0f, 2000f * freeRow - 500f);
-            Assert.Same(Pending.GetTile(1, 0), Tiles.GetCurrentTile(out offset));
+            Wrap(TileWrapTrigger.WrapSide.RIGHT);
+            ship.position = new Vector3(2000f, 0f, 2000f * freeRow - 500f);
+            Assert.Same(pending.GetTile(2, 0), Tiles.GetCurrentTile(out offset));
 
             Frames(1);
             Assert.Equal(2, m_level.CurrentSection);
             Assert.Equal(2, sectionReached);
-            Assert.Equal(-500f, ship.position.z);
-            Assert.Same(pendingRoot, Tiles.ActiveSet.Root);
-            Assert.Equal(0f, pendingRoot.transform.position.z);
+            Assert.Equal(new Vector3(0f, 0f, -500f), ship.position);
+            Assert.Same(pending, Tiles.ActiveSet);
+            Assert.Same(active, Pending);
+            Assert.False(active.GetTile(0, 0).m_loaded);
+            Assert.Equal(0f, pending.Root.transform.position.z);
             WaitForSet();
-            Assert.Equal(m_level.ActiveSetMetaData.Rows, Tiles.ActiveSet.FreeRow);
-            Assert.Equal(2000f * Tiles.ActiveSet.FreeRow, Pending.Root.transform.position.z);
+            Assert.Equal(m_level.ActiveSetMetaData.Rows, pending.FreeRow);
+            Assert.Equal(2000f * pending.FreeRow, Pending.Root.transform.position.z);
+            Assert.Equal(new[] { -2000f, 0f, 2000f, 4000f }, Enumerable.Range(0, 4).Select(x => pending.GetTile(x, 0).m_root.transform.position.x));
         }
 
         [Fact]
-        public void ARetryStartsAtTheSectionAfterTheSkippedOnes()
+        public void ARetryStartsAtTheSectionReached()
         {
             BuildScene();
-            StartLevel(2);
-            Assert.Equal(3, m_level.CurrentSection);
-            Assert.Equal("Canyon", m_level.ActiveSetMetaData.name);
+            HangarController.Instance.StartRun();
+            WaitForSet();
+            Ship.Instance.transform.position = new Vector3(0f, 0f, 2000f * Tiles.ActiveSet.FreeRow);
+            Frames(1);
+            WaitForSet();
+            m_game.RunStatTracker.IncrementRetryCounter(false);
+            LevelLoadController.Instance.StartRetry();
+            WaitForSet();
+            Assert.Equal(1, m_level.SectionsToSkip);
+            Assert.Equal(2, m_level.CurrentSection);
+            Assert.Equal("Glacier", m_level.ActiveSetMetaData.name);
             Assert.True(m_level.HasLoadedFirstSection);
             m_level.SectionsToSkip = 0;
             m_level.Reset();
@@ -261,36 +277,30 @@ namespace Tests
         {
             BuildScene();
             StartLevel(0);
-            TileWrapper wrapper = Make<TileWrapper>("Wrapper", m_level.transform);
-            Func<TileWrapTrigger.WrapSide, Collider> trigger = side =>
-            {
-                TileWrapTrigger t = Make<TileWrapTrigger>(side.ToString(), wrapper.transform);
-                t.m_side = side;
-                return t.gameObject.AddComponent<Collider>();
-            };
-            Collider left = trigger(TileWrapTrigger.WrapSide.LEFT), right = trigger(TileWrapTrigger.WrapSide.RIGHT);
-            Collider ship = Make<Collider>("ShipCollider");
-            ship.gameObject.tag = "PlayerCollider";
-            ship.gameObject.layer = LayerMask.NameToLayer("Ship");
+            TileWrapper wrapper = m_level.GetComponentInChildren<TileWrapper>();
+            Collider ship = m_game.Ship.GetComponentInChildren<Collider>();
+            HashSet<TileSet> shifted = new HashSet<TileSet>();
+            GameEventManager.Instance.TileShift += (tile, column, direction) => shifted.Add(tile.m_tileSet);
             Func<int, float> columnX = x => Tiles.ActiveSet.GetTile(x, 0).m_root.transform.position.x;
             float[] start = Enumerable.Range(0, 4).Select(columnX).ToArray();
 
-            EngineHost.SendTrigger(right, ship);
+            Wrap(TileWrapTrigger.WrapSide.RIGHT);
             Assert.Equal(1, wrapper.ColumnOffset);
             Assert.Equal(2000f, wrapper.transform.position.x);
             Assert.Equal(new[] { start[0] + 8000f, start[1], start[2], start[3] }, Enumerable.Range(0, 4).Select(columnX));
-            EngineHost.SendTrigger(left, ship);
-            EngineHost.SendTrigger(left, ship);
+            Assert.Equal(new HashSet<TileSet> { Tiles.ActiveSet, Pending }, shifted);
+            Wrap(TileWrapTrigger.WrapSide.LEFT);
+            Wrap(TileWrapTrigger.WrapSide.LEFT);
             Assert.Equal(-1, wrapper.ColumnOffset);
             Assert.Equal(new[] { start[0], start[1], start[2], start[3] - 8000f }, Enumerable.Range(0, 4).Select(columnX));
 
             List<string> log = new List<string>();
             EngineHost.LogMessage += log.Add;
             ship.gameObject.layer = 0;
-            EngineHost.SendTrigger(left, ship);
+            Wrap(TileWrapTrigger.WrapSide.LEFT);
             ship.gameObject.tag = "Untagged";
             ship.gameObject.layer = LayerMask.NameToLayer("Ship");
-            EngineHost.SendTrigger(left, ship);
+            Wrap(TileWrapTrigger.WrapSide.LEFT);
             Assert.Equal(-1, wrapper.ColumnOffset);
             Assert.Single(log, m => m.Contains("is not on the ShipTriggerRegion Layer"));
         }
