@@ -1,13 +1,17 @@
+using Profile;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// End of a run: shows the distance and the best, and leads back to the garage.
+/// End of a run: shows the distance and the best, turns the distance into experience that fills the HUD's bar
+/// along with the next level's reward, and leads back to the garage.
 /// </summary>
 public class ResultsScreen : UIScreen
 {
     [SerializeField] private Text m_distanceText = null;
     [SerializeField] private Text m_bestDistanceText = null;
+    [SerializeField] private UIResultsRewardGroup m_nextLevelRewards = null;
+    [SerializeField] private float m_experienceDuration = 2f;
 
     public override void OnBeginTransitionIn()
     {
@@ -16,6 +20,16 @@ public class ResultsScreen : UIScreen
         RunStatTracker stats = Game.Instance.RunStatTracker;
         m_distanceText.text = Utilities.FormatDistanceWithMeasurement(stats.DistanceTravelled);
         m_bestDistanceText.text = Utilities.FormatDistanceWithMeasurement(Mathf.Max(stats.GreatestDistance, stats.BestDistanceThisPlayThrough));
+
+        int startLevel = PlayerProfile.Experience.CurrentLevel;
+        int startExperience = PlayerProfile.Experience.Experience;
+        int earned = LevelUpManager.ConvertDistanceToExperience(stats.DistanceTravelled);
+        LevelUpManager.Instance.AddExperience(earned);
+        PlayerProfile.Save();
+        ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;
+        bar.InitialiseAnimation(startLevel, startExperience, earned, PlayerProfile.Experience.CurrentLevel - startLevel, m_experienceDuration);
+        bar.Play();
+        m_nextLevelRewards.Initialise(LevelUpManager.Instance.GetRewardsFromLevel(PlayerProfile.Experience.CurrentLevel + 1));
 
         if (GameEventManager.Instance.EnteredResultsScreen != null)
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The run's camera: follows the ship, and plays the death camera on a crash.
+/// The run's camera: follows the ship, shakes when asked, and plays the death camera on a crash.
 /// </summary>
 public class RunCamera : MonoBehaviour
 {
@@ -9,6 +9,24 @@ public class RunCamera : MonoBehaviour
     [SerializeField] private Vector3 m_offset = new Vector3(0f, 40f, -120f);
 
     private bool m_followShip;
+    private float m_shakeTime;
+    private float m_shakeIntensity;
+
+    void Awake()
+    {
+        GameEventManager.Instance.CameraShakeNoisy += OnCameraShakeNoisy;
+    }
+
+    void OnDestroy()
+    {
+        GameEventManager.Instance.CameraShakeNoisy -= OnCameraShakeNoisy;
+    }
+
+    private void OnCameraShakeNoisy(float duration, float intensity)
+    {
+        m_shakeTime = duration;
+        m_shakeIntensity = intensity;
+    }
 
     public void Reset()
     {
@@ -28,6 +46,11 @@ public class RunCamera : MonoBehaviour
         if (m_followShip)
         {
             transform.position = Game.Instance.Ship.transform.position + m_offset;
+        }
+        if (m_shakeTime > 0f)
+        {
+            m_shakeTime -= Time.deltaTime;
+            transform.position += new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0f) * m_shakeIntensity;
         }
     }
 }

@@ -542,11 +542,9 @@ namespace Tests
             Assert.False(Get<GameObject>(UIController.Instance.RunScreen, "m_forceTouchBar").activeSelf);
             Make<UIControllerTrigger>().SetBoolTrue("SkipSplash");
             Assert.True(UIController.Instance.Animator.GetBool("SkipSplash"));
-            float[] shake = null;
-            GameEventManager.Instance.CameraShakeNoisy = (a, b) => shake = new[] { a, b };
             Make<GameEventTrigger>()._Camera_Shake(0.5f);
-            GameEventManager.Instance.CameraShakeNoisy = null;
-            Assert.Equal(new[] { 1f, 0.5f }, shake);
+            RunCamera camera = Game.Instance.RunCamera;
+            Assert.Equal((1f, 0.5f), (Get<float>(camera, "m_shakeTime"), Get<float>(camera, "m_shakeIntensity")));
         }
     }
 }

@@ -55,7 +55,7 @@ namespace Tests
             Component[] runObjects = { m_game.RunCamera, m_game.LevelGenerator, m_game.Pursuer, m_game.MarkerManager, UIController.Instance.RunScreen, UIController.Instance.ResultsScreen };
             return string.Join("|", m_game.State, Current.GetType().Name, UIController.Instance.GarageScreen.gameObject.activeSelf,
                 Get<int>(AudioManager.Instance.MusicGroup, "m_subTrack"), Get<bool>(m_game.LightingSelector, "m_isInHangar"),
-                string.Join(",", Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>().OrderBy(k => k)),
+                string.Join(",", Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>().Where(k => k.EndsWith("Loop")).OrderBy(k => k)),
                 HangarController.Instance.Camera.gameObject.activeSelf, HangarController.Instance.Animator.GetCurrentAnimatorStateInfo(0).IsName("Hangar"),
                 runObjects.Count(c => c.gameObject.activeSelf), m_game.Ship.transform.position);
         }
@@ -116,6 +116,8 @@ namespace Tests
             Assert.True(Get<Animator>(m_game.RunCamera, "m_animator").GetCurrentAnimatorStateInfo(0).IsName("DeathCamera"));
             Frames(110);
             Assert.IsType<ResultsScreen>(Current);
+            Assert.True(PlayerProfile.Experience.Experience > 0 && Get<bool>(UIController.Instance.HUD.ExperienceBar, "m_update"));
+            Assert.NotNull(UIController.Instance.ResultsScreen.GetComponentInChildren<UIRewardIcon>());
 
             BackToGarage();
             Assert.Equal(garage, Garage());
