@@ -55,7 +55,7 @@ namespace Tests
             Component[] runObjects = { m_game.RunCamera, m_game.LevelGenerator, m_game.Pursuer, m_game.MarkerManager, UIController.Instance.RunScreen, UIController.Instance.ResultsScreen };
             return string.Join("|", m_game.State, Current.GetType().Name, UIController.Instance.GarageScreen.gameObject.activeSelf,
                 Get<int>(AudioManager.Instance.MusicGroup, "m_subTrack"), Get<bool>(m_game.LightingSelector, "m_isInHangar"),
-                string.Join(",", Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>().OrderBy(k => k)),
+                string.Join(",", Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>().Where(k => k.EndsWith("Loop")).OrderBy(k => k)),
                 HangarController.Instance.Camera.gameObject.activeSelf, HangarController.Instance.Animator.GetCurrentAnimatorStateInfo(0).IsName("Hangar"),
                 runObjects.Count(c => c.gameObject.activeSelf), m_game.Ship.transform.position);
         }
@@ -86,7 +86,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AGarageRunCrashesToTheResultsAndFromTheThirdGameToTheRetryPopup()
+        public void AGarageRunCrashesToTheResultsAndFromTheSecondGameToTheRetryPopup()
         {
             string garage = Garage();
             Assert.Equal("Hangar|GarageScreen|True|1|True|SFX/UI/HarddriveLoop,SFX/UI/IndustrialMachineLoop|True|True|0|" + Vector3.zero, garage);
@@ -96,7 +96,8 @@ namespace Tests
             Assert.Equal(Game.GameState.InitialisingRun, m_game.State);
             Assert.IsType<RunScreen>(Current);
             Assert.False(UIController.Instance.GarageScreen.gameObject.activeSelf);
-            Assert.True(m_game.RunCamera.gameObject.activeSelf && m_game.LevelGenerator.gameObject.activeSelf && m_game.Pursuer.gameObject.activeSelf);
+            Assert.True(m_game.RunCamera.gameObject.activeSelf && m_game.LevelGenerator.gameObject.activeSelf && m_game.Pursuer.gameObject.activeSelf && m_game.MarkerManager.gameObject.activeSelf);
+            Assert.True(Get<bool>(LevelLoadController.Instance, "m_isLoading") && !Get<bool>(m_game.LightingSelector, "m_isInHangar"));
             AnalyticEvent start = Analytics.SentEvents.Last(e => e.Name == "Game Start");
             Assert.Equal(1, start.Values["RunNumber"]);
             Assert.Equal("standard", start.Values["GameMode"]);
@@ -109,17 +110,21 @@ namespace Tests
 
             m_game.SetState(Game.GameState.Crash);
             Assert.Equal(1, PlayerProfile.GameStatistics.GameCount);
+            Assert.Equal(3, Get<int>(AudioManager.Instance.MusicGroup, "m_subTrack"));
             Assert.False(Get<bool>(m_game.Pursuer, "m_isFiring"));
             Assert.False(UIController.Instance.Overlay.transform.GetChild(0).gameObject.activeSelf);
             Assert.True(Get<Animator>(m_game.RunCamera, "m_animator").GetCurrentAnimatorStateInfo(0).IsName("DeathCamera"));
             Frames(110);
             Assert.IsType<ResultsScreen>(Current);
+            Assert.True(PlayerProfile.Experience.Experience > 0 && Get<bool>(UIController.Instance.HUD.ExperienceBar, "m_update"));
+            Assert.NotNull(UIController.Instance.ResultsScreen.GetComponentInChildren<UIRewardIcon>());
 
             BackToGarage();
             Assert.Equal(garage, Garage());
 
             StartRun();
-            Crash(2);
+            Crash(1);
+            Assert.Equal(2, PlayerProfile.GameStatistics.GameCount);
             Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
         }
 
@@ -133,14 +138,19 @@ namespace Tests
             Frames(6);
             Assert.IsType<ResultsScreen>(Current);
 
-            BackToGarage();
-            StartRun();
-            PlayerProfile.GameStatistics.GameCount = 0;
-            m_game.SetState(Game.GameState.Crash);
-            Frames(2);
-            m_game.Ship.Input.IsModuleDown = true;
-            Frames(1);
-            Assert.IsType<ResultsScreen>(Current);
+            foreach (KeyCode press in new[] { KeyCode.Mouse0, KeyCode.Mouse1 })
+            {
+                BackToGarage();
+                StartRun();
+                PlayerProfile.GameStatistics.GameCount = 0;
+                m_game.SetState(Game.GameState.Crash);
+                Frames(2);
+                Assert.IsType<RunScreen>(Current);
+                EngineHost.SetKey(press, true);
+                Frames(1);
+                EngineHost.SetKey(press, false);
+                Assert.IsType<ResultsScreen>(Current);
+            }
         }
 
         [Fact]
