@@ -148,7 +148,7 @@ using System.Collections;
 		/// </summary>
 		void OnVideoRewardReceived(string placementId, string rewardId, int rewardAmount)
 		{
-			MelriLor.Core.Log.Debug("AdvertisingManager | OnVideoRewardReceived | placementId: {0}, rewardId: {1}, rewardAmount: {2}", string.Empty, placementId, rewardId, rewardAmount);
+			MelriLor.Core.Log.Debug("AdvertisingManager | OnVideoRewardReceived | placementId: {0}, rewardId: {1}, rewardAmount: {2}", placementId, rewardId, rewardAmount);
 			if (placementId == StorePlacement)
 			{
 				if (StoreVideoRewardEvent != null)
@@ -677,7 +677,7 @@ using System.Collections;
             }
 
             bool result = Advertising.IsVideoAvailable(placementId);
-            MelriLor.Core.Log.Debug("MD | AdvertisingManager - IsVideoAvailable(): {0}", string.Empty, result);
+            MelriLor.Core.Log.Debug("MD | AdvertisingManager - IsVideoAvailable(): {0}", result);
 
             return result;
         }
