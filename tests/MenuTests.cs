@@ -26,14 +26,10 @@ namespace Tests
         }
 
         /// <summary>A component on an inactive object, so its fields are set before OnEnable, as a scene loads them.</summary>
-        static T Inactive<T>(string name = null, Transform parent = null) where T : Component
+        static T Inactive<T>() where T : Component
         {
-            GameObject go = new GameObject(name ?? typeof(T).Name);
+            GameObject go = new GameObject(typeof(T).Name);
             go.SetActive(false);
-            if (parent != null)
-            {
-                go.transform.SetParent(parent, false);
-            }
             return go.AddComponent<T>();
         }
 
@@ -242,23 +238,6 @@ namespace Tests
             Assert.Same(UIController.Instance.LeaderBoardScreen, UIController.Instance.Transitioner.CurrentScreen);
         }
 
-        static MissionScreen Missions()
-        {
-            MissionScreen screen = Inactive<MissionScreen>();
-            Set(screen, "m_defaultSelected", new List<GameObject>());
-            Child<ButtonGroupReselector>(screen);
-            screen.MissionGroup = Inactive<UIDailyMissionGroup>(null, screen.transform);
-            Set(screen.MissionGroup, "m_descriptions", new[] { Label(screen), Label(screen), Label(screen) });
-            Set(screen.MissionGroup, "m_progress", new[] { Label(screen), Label(screen), Label(screen) });
-            Set(screen.MissionGroup, "m_collectButtons", new[] { Child<Button>(screen), Child<Button>(screen), Child<Button>(screen) });
-            screen.MissionGroup.gameObject.SetActive(true);
-            screen.LoyaltyPopulator = Child<UILoyaltyRewardPopulator>(screen);
-            Set(screen.LoyaltyPopulator, "m_dayLabel", Label(screen));
-            Set(screen.LoyaltyPopulator, "m_rewardLabel", Label(screen));
-            screen.gameObject.SetActive(true);
-            return screen;
-        }
-
         static void CompleteAll()
         {
             for (int i = 0; i < DailyMissionManager.MissionsPerDay; i++)
@@ -267,26 +246,37 @@ namespace Tests
             }
         }
 
+        /// <summary>Runs one of the garage's transitions and returns the screen it lands on.</summary>
+        static UIScreen Open(Action transition)
+        {
+            transition();
+            Frames(60);
+            return UIController.Instance.Transitioner.CurrentScreen;
+        }
+
         [Fact]
         public void MissionsGrantLoyaltyRewardOnceWhenAllCollected()
         {
             Scene();
-            MissionScreen screen = Missions();
-            screen.OnTransitionInFinished();
-            Assert.False(DailyMissionManager.Instance.IsResetQueued);
-            Assert.Equal(3, DailyMissionManager.Instance.Missions.Count);
-            CompleteAll();
+            GarageScreen garage = UIController.Instance.GarageScreen;
+            MissionScreen screen = UIController.Instance.MissionScreen;
+            Assert.Same(screen, Open(garage._TransitionToNext));
             DailyMissionManager manager = DailyMissionManager.Instance;
+            Assert.False(manager.IsResetQueued);
+            Assert.Equal(3, manager.Missions.Count);
+            CompleteAll();
             Set(manager, "m_missions", null);
             for (int i = 0; i < 3; i++)
             {
                 manager.CollectMission(i);
             }
             int coins = Profile.PlayerProfile.SoftCurrency.Current;
-            screen.OnTransitionInFinished();
+            Assert.Same(garage, Open(screen.TransitionBack));
+            Assert.Same(screen, Open(garage._TransitionToNext));
             Assert.True(manager.HasCollectedDailyReward);
             Assert.Equal(coins + 250, Profile.PlayerProfile.SoftCurrency.Current);
             Assert.IsType<UIDailyMissionRewardPopUp>(PopupManager.Instance.TopPopUp);
+            Assert.Same(UIController.Instance.SkinsScreen, Open(screen.TransitionForward));
             screen.OnTransitionInFinished();
             Assert.Equal(coins + 250, Profile.PlayerProfile.SoftCurrency.Current);
         }
@@ -297,8 +287,7 @@ namespace Tests
             Scene();
             PlayerPrefs.SetInt("DailyMissions.Day", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays - 1);
             CompleteAll();
-            MissionScreen screen = Missions();
-            screen.OnTransitionInFinished();
+            Open(UIController.Instance.GarageScreen._TransitionToNext);
             DailyMissionManager manager = DailyMissionManager.Instance;
             Assert.False(manager.IsResetQueued);
             Assert.False(manager.HasCompletedDailyMissions);
@@ -306,39 +295,16 @@ namespace Tests
             Assert.Equal(1, manager.RewardIndex);
         }
 
-        static MailReselector Inbox(int count, out InboxPopulator inbox)
-        {
-            inbox = Inactive<InboxPopulator>();
-            FenbeLio().Messages.Clear();
-            UIInboxEntry prefab = Inactive<UIInboxEntry>();
-            prefab.CollectButton = Child<Button>(prefab);
-            Set(inbox, "m_entryPrefab", prefab);
-            for (int i = 0; i < count; i++)
-            {
-                FenbeLio().Messages.Add(new GameMessage());
-            }
-            inbox.gameObject.SetActive(true);
-            MailReselector reselector = inbox.gameObject.AddComponent<MailReselector>();
-            reselector.Inbox = inbox;
-            return reselector;
-        }
-
-        static MelriLor.FenbeLio.FenbeLioMessageReceiver FenbeLio()
-        {
-            return MelriLor.FenbeLio.FenbeLioMessageReceiver.Instance;
-        }
-
         [Fact]
         public void InboxReselectsNextEntryByIndexRulesAndGoesBack()
         {
+            GameServer.Messages.AddRange(new[] { new GameMessage(), new GameMessage(), new GameMessage() });
             Scene();
-            InboxScreen screen = Inactive<InboxScreen>();
-            Set(screen, "m_defaultSelected", new List<GameObject>());
-            InboxPopulator inbox;
-            MailReselector reselector = Inbox(3, out inbox);
-            inbox.transform.SetParent(screen.transform, false);
-            screen.gameObject.SetActive(true);
-            List<UIInboxEntry> entries = inbox.Entries;
+            InboxScreen screen = UIController.Instance.InboxScreen;
+            Assert.Same(screen, Open(UIController.Instance.GarageScreen._TransitionToInbox));
+            MailReselector reselector = screen.GetComponentInChildren<MailReselector>();
+            List<UIInboxEntry> entries = reselector.Inbox.Entries;
+            Assert.Equal(3, entries.Count);
             reselector.SetLastSelectedChild(entries[2]);
             screen.OnTransitionInFinished();
             Assert.Same(entries[1].CollectButton.gameObject, Selected);
@@ -348,15 +314,16 @@ namespace Tests
             reselector.SetLastSelectedChild(entries[0]);
             reselector.ReselectNextMessage();
             Assert.Same(entries[0].CollectButton.gameObject, Selected);
+            reselector.Inbox.Remove(entries[2]);
+            reselector.Inbox.Remove(entries[1]);
+            EventSystem.current.SetSelectedGameObject(null);
+            reselector.SetLastSelectedChild(entries[0]);
+            reselector.ReselectNextMessage();
+            Assert.Null(Selected);
             screen._OnButtonClick_TransitionBack();
             Assert.False(reselector.ValidChild);
             Frames(60);
             Assert.Same(UIController.Instance.GarageScreen, UIController.Instance.Transitioner.CurrentScreen);
-            EventSystem.current.SetSelectedGameObject(null);
-            MailReselector single = Inbox(1, out inbox);
-            single.SetLastSelectedChild(inbox.Entries[0]);
-            single.ReselectNextMessage();
-            Assert.Null(Selected);
         }
 
         [Fact]
