@@ -258,6 +258,7 @@ namespace Tests
         public void MissionsGrantLoyaltyRewardOnceWhenAllCollected()
         {
             Scene();
+            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DailyMissionManager)));
             GarageScreen garage = UIController.Instance.GarageScreen;
             MissionScreen screen = UIController.Instance.MissionScreen;
             Assert.Same(screen, Open(garage._TransitionToNext));
