@@ -240,6 +240,7 @@ public class ExperienceBar : MonoBehaviour
         
         m_waitingForAnim            = false;
         m_update                    = false;
+        Singleton<AudioManager>.Instance.StopManagedSFX(Singleton<FRAudioLibrary>.Instance.ExperienceCounting, false);
     }
 
     void IncrementExperienceBars()

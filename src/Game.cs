@@ -226,6 +226,7 @@ public class Game : MonoBehaviour
 		m_relativeOrigin.Reset();
 		
 		m_lightingSelector.SetHangarLighting();
+		m_lightingSelector.ApplyLUTSettingsOnCamera(m_hangar.Camera);
 		
 		m_pursuer.Reset();
 		
@@ -291,6 +292,7 @@ public class Game : MonoBehaviour
 		m_ship.SetPreRunState();
 		
 		m_lightingSelector.SetRunLighting();
+		m_lightingSelector.ApplyLUTSettingsOnCamera(m_runCamera.GetComponent<Camera>());
 		
 		Singleton<AdvertisingManager>.Instance.OnStartLevel();
 		Singleton<PerkManager>.Instance.ApplyPerkEffects();

@@ -63,24 +63,22 @@ namespace Tests
         }
 
         [Fact]
-        public void LightingStartsWithTheFirstPresetAndAppliesHangarRunAndDebugCycling()
+        public void LightingStartsWithTheFirstPresetAndGradesTheRunAndHangarCamerasAndDebugCycles()
         {
-            LightingSelector selector = MakeSelector();
+            Game game = GameScene.Build();
+            Frames(1);
+            LightingSelector selector = game.LightingSelector;
             List<string> changes = new List<string>();
             selector.LightingChanged += preset => changes.Add(preset.name);
             LightingPreset dawn = Resources.Load<LightingPreset>("Lighting/Dawn");
 
-            Camera camera = Make<Camera>("Main Camera");
-            camera.gameObject.tag = "MainCamera";
-            ChromaticaStudio grading = camera.gameObject.AddComponent<ChromaticaStudio>();
-
-            selector.SetHangarLighting();
-            Assert.Equal(dawn.HangarFogDensity, RenderSettings.fogDensity);
-            Assert.Equal("Hangar", grading.LookupTexture.name);
-            selector.SetRunLighting();
+            HangarController.Instance.StartRun();
             Assert.Equal(dawn.RunFogDensity, RenderSettings.fogDensity);
-            Assert.Equal("Dawn", grading.LookupTexture.name);
+            Assert.Equal("Dawn", game.RunCamera.GetComponent<ChromaticaStudio>().LookupTexture.name);
             Assert.Equal(dawn.AmbientLight, RenderSettings.ambientLight);
+            game.SetState(Game.GameState.Hangar);
+            Assert.Equal(dawn.HangarFogDensity, RenderSettings.fogDensity);
+            Assert.Equal("Hangar", HangarController.Instance.Camera.GetComponent<ChromaticaStudio>().LookupTexture.name);
 
             selector.DecrementLighting();
             selector.IncrementLighting();

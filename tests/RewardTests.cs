@@ -162,6 +162,7 @@ public class RewardTests : TestScene
             whiteAhead &= bar.WhiteValue >= bar.SliderValue || bar.SliderValue == 0;
         }
         Assert.Equal(new HashSet<int> { 2, 3, 4 }, shown);
+        Assert.DoesNotContain(FRAudioLibrary.Instance.ExperienceCounting, Sounds());
         Assert.True(whiteAhead);
         Assert.Equal(4, bar.LevelValue);
         Assert.Equal(50f / 250f, bar.SliderValue, 3);
