@@ -12,7 +12,6 @@ public class GhostManager : MonoBehaviour
 
     private readonly List<Vector3> m_recording = new List<Vector3>();
     private readonly List<List<Vector3>> m_savedReplays = new List<List<Vector3>>();
-    private readonly List<List<Vector3>> m_uploadedReplays = new List<List<Vector3>>();
     private bool m_isRecording;
     private float m_timeToSample;
 
@@ -71,8 +70,8 @@ public class GhostManager : MonoBehaviour
         Log.Debug("GhostManager | saved replay of " + replay.Count + " samples");
         if (upload)
         {
-            m_uploadedReplays.Add(replay);
-            Log.Debug("GhostManager | replay uploaded");
+            GameServer.Request(this, () => { GameServer.Replays.Add(replay); return replay; }, uploaded =>
+                Log.Debug(uploaded != null ? "GhostManager | replay uploaded" : "GhostManager | replay upload failed"));
         }
     }
 }

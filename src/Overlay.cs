@@ -16,11 +16,13 @@ public class Overlay : MonoBehaviour
     void OnEnable()
     {
         GameEventManager.Instance.CoinPickedUp += OnCoinPickedUp;
+        GameEventManager.Instance.SectionReached += OnSectionReached;
     }
 
     void OnDisable()
     {
         GameEventManager.Instance.CoinPickedUp -= OnCoinPickedUp;
+        GameEventManager.Instance.SectionReached -= OnSectionReached;
     }
 
     public void ShowAllOverlay()
@@ -43,6 +45,18 @@ public class Overlay : MonoBehaviour
     {
         m_coins += amount;
         m_coinCounter.text = m_coins.ToString();
+    }
+
+    /// <summary>
+    /// While shown (in a run), the display plays the zone reached. Sections count from 1 and the display's zones
+    /// from 0; the zone's title is its set's name.
+    /// </summary>
+    private void OnSectionReached(int section)
+    {
+        if (m_betweenZoneDisplay.gameObject.activeInHierarchy)
+        {
+            m_betweenZoneDisplay.Play(section - 1, Game.Instance.LevelGenerator.ActiveSetMetaData.name, string.Empty);
+        }
     }
 
     private void SetElementsActive(bool active)

@@ -37,7 +37,8 @@ public class PopupManager : MelriLor.Core.Singleton<PopupManager>
     }
 
     /// <summary>
-    /// Opens the popup of type T on top; closeCurrent first closes the popup on top at once.
+    /// Opens the popup of type T on top; closeCurrent first closes the popup on top at once, else it is hidden
+    /// and shown again when the popups over it close.
     /// </summary>
     public void OpenPopup<T>(bool closeCurrent) where T : UIPopup
     {
@@ -49,10 +50,13 @@ public class PopupManager : MelriLor.Core.Singleton<PopupManager>
         }
 
         FinishTransition();
-        if (closeCurrent && TopPopUp != null && TopPopUp != popup)
+        if (TopPopUp != null && TopPopUp != popup)
         {
             UIPopup current = TopPopUp;
-            m_openPopups.Remove(current);
+            if (closeCurrent)
+            {
+                m_openPopups.Remove(current);
+            }
             current.OnBeginTransitionOut();
             current.OnTransitionOutFinished();
         }
@@ -176,6 +180,11 @@ public class PopupManager : MelriLor.Core.Singleton<PopupManager>
         }
 
         popup.OnTransitionOutFinished();
+        if (TopPopUp != null && !TopPopUp.gameObject.activeSelf)
+        {
+            TopPopUp.OnBeginTransitionIn();
+            TopPopUp.OnTransitionInFinished();
+        }
         if (m_nextScreen != null)
         {
             UIController.Instance.Transitioner.Transition(UITransitioner.TransitionType.Immediate, CurrentUIScreen, m_nextScreen);

@@ -23,7 +23,7 @@ public class ResultsScreen : UIScreen
 
         int startLevel = PlayerProfile.Experience.CurrentLevel;
         int startExperience = PlayerProfile.Experience.Experience;
-        int earned = LevelUpManager.ConvertDistanceToExperience(stats.DistanceTravelled);
+        int earned = stats.ExperienceEarned;
         LevelUpManager.Instance.AddExperience(earned);
         PlayerProfile.Save();
         ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;

@@ -26,6 +26,11 @@ public class RunStatTracker : MonoBehaviour
 
     public int ZoneReached { get; private set; }
 
+    /// <summary>
+    /// The playthrough's distance as experience, converted at the crash while the run's perks still apply.
+    /// </summary>
+    public int ExperienceEarned { get; private set; }
+
     void Awake()
     {
         GreatestDistance = PlayerProfile.GameStatistics.GreatestDistance;
@@ -61,13 +66,15 @@ public class RunStatTracker : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the game and records the playthrough's best, storing it when it beats the stored greatest.
+    /// Counts the game, converts the distance to experience and records the playthrough's best, storing it when it
+    /// beats the stored greatest.
     /// </summary>
     public void OnShipCrashed()
     {
         m_attemptDistance = (int)m_ship.Distance;
         PlayerProfile.GameStatistics.GameCount++;
         BestDistanceThisPlayThrough = Mathf.Max(BestDistanceThisPlayThrough, DistanceTravelled);
+        ExperienceEarned = LevelUpManager.ConvertDistanceToExperience(DistanceTravelled);
         if (BestDistanceThisPlayThrough > PlayerProfile.GameStatistics.GreatestDistance)
         {
             PlayerProfile.GameStatistics.SetGreatestDistance(BestDistanceThisPlayThrough);

@@ -70,7 +70,7 @@ namespace Tests
         private void Crash(int gameCount)
         {
             PlayerProfile.GameStatistics.GameCount = gameCount;
-            m_game.SetState(Game.GameState.Crash);
+            EngineHost.SendCollision(GameObject.FindGameObjectWithTag("PlayerCollider").GetComponent<Collider>(), new Collision());
             Frames(120);
         }
 
@@ -92,6 +92,7 @@ namespace Tests
             Assert.Equal("Hangar|GarageScreen|True|1|True|SFX/UI/HarddriveLoop,SFX/UI/IndustrialMachineLoop|True|True|0|" + Vector3.zero, garage);
             Assert.Contains(Analytics.SentEvents, e => e.Name == "GameStart");
 
+            PerkManager.Instance.AwardPerk("ExperienceBoost", 1);
             HangarController.Instance.StartRun();
             Assert.Equal(Game.GameState.InitialisingRun, m_game.State);
             Assert.IsType<RunScreen>(Current);
@@ -116,7 +117,7 @@ namespace Tests
             Assert.True(Get<Animator>(m_game.RunCamera, "m_animator").GetCurrentAnimatorStateInfo(0).IsName("DeathCamera"));
             Frames(110);
             Assert.IsType<ResultsScreen>(Current);
-            Assert.True(PlayerProfile.Experience.Experience > 0 && Get<bool>(UIController.Instance.HUD.ExperienceBar, "m_update"));
+            Assert.True(PlayerProfile.Experience.Experience == Mathf.CeilToInt(m_game.RunStatTracker.DistanceTravelled / 100 * 1.25f) && Get<bool>(UIController.Instance.HUD.ExperienceBar, "m_update"));
             Assert.NotNull(UIController.Instance.ResultsScreen.GetComponentInChildren<UIRewardIcon>());
 
             BackToGarage();
@@ -162,6 +163,7 @@ namespace Tests
             EngineHost.LogMessage += log.Add;
             StartRun();
             FramesUntil(() => m_game.LevelGenerator.CurrentSection == 2, 1200);
+            Assert.Equal("ZONE 2", UIController.Instance.Overlay.BetweenZoneDisplay.ZoneNumber.text);
             Assert.DoesNotContain(log, m => m.StartsWith("Error"));
             Crash(2);
             RetryScreen retry = Assert.IsType<RetryScreen>(PopupManager.Instance.TopPopUp);
@@ -201,6 +203,10 @@ namespace Tests
             Assert.False(m_game.RunStatTracker.IsRetry);
             Assert.Equal(Game.GameState.Crash, m_game.State);
             Assert.Equal(0, PlayerProfile.HardCurrency.Current);
+            BackToGarage();
+            StartRun();
+            Crash(3);
+            Assert.False(Get<Animator>(retry, "m_animator").GetBool("Fast"));
         }
 
         [Fact]
@@ -230,7 +236,7 @@ namespace Tests
         {
             GhostManager ghosts = Make<GhostManager>("GhostManager");
             Set(m_game, "m_ghostManager", ghosts);
-            List<List<Vector3>> uploaded = Get<List<List<Vector3>>>(ghosts, "m_uploadedReplays");
+            List<List<Vector3>> uploaded = GameServer.Replays;
 
             PlayerProfile.GameStatistics.SetGreatestDistance(100000);
             StartRun();

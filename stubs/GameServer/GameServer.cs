@@ -1,4 +1,5 @@
-// Stands in for the game's servers (PCubed and FenbeLio): cloud save, messages, leaderboards, tournaments, Facebook sign-in.
+// Stands in for the game's servers (PCubed and FenbeLio): cloud save, messages, leaderboards, tournaments, ghost replays,
+// Facebook sign-in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +21,7 @@ public static class GameServer
     public static ConflictedCloudSave CloudSave;
     public static List<GameMessage> Messages = new List<GameMessage>();
     public static Board Leaderboard;
+    public static List<List<Vector3>> Replays = new List<List<Vector3>>();
 
     /// <summary>The current tournament: its end, the scores by alias, and the prize tiers.</summary>
     public class Board
@@ -41,6 +43,7 @@ public static class GameServer
         CloudSave = null;
         Messages = new List<GameMessage>();
         Leaderboard = null;
+        Replays = new List<List<Vector3>>();
     }
 
     public static void Request<T>(MonoBehaviour caller, Func<T> answer, Action<T> onAnswer) where T : class

@@ -5,4 +5,5 @@ public class Collider : Component
 {
     public bool enabled { get; set; } = true;
     public bool isTrigger { get; set; }
+    public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 }

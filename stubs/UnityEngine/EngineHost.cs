@@ -103,7 +103,18 @@ public static class EngineHost
     public static void SendTrigger(Collider target, Collider other) => SendTrigger(target, other, "OnTriggerEnter");
     public static void SendTrigger(Collider target, Collider other, string message) => SendToObject(target.gameObject, message, other);
     public static void SendCollision(Collider target, Collision collision) => SendCollision(target, collision, "OnCollisionEnter");
-    public static void SendCollision(Collider target, Collision collision, string message) => SendToObject(target.gameObject, message, collision);
+
+    /// <summary>As Unity does, the collider's object gets the message, and so does the object of its attached Rigidbody.</summary>
+    public static void SendCollision(Collider target, Collision collision, string message)
+    {
+        SendToObject(target.gameObject, message, collision);
+        Rigidbody body = target.attachedRigidbody;
+        if (body != null && body.gameObject != target.gameObject)
+        {
+            SendToObject(body.gameObject, message, collision);
+        }
+    }
+
     public static void SendMessageToAll(string message) => World.ForEachScript(script => Messages.Send(script, message));
     public static void SendMessageToAll(string message, object arg) => World.ForEachScript(script => Messages.Send(script, message, arg));
 
