@@ -26,6 +26,7 @@ public class DuplicateSkinPopup : UIPopup
         base.OnTransitionOutFinished();
         m_skinReward.UnloadResources();
         ShipManager.Instance.DuplicateSkinValue = 0;
+        UIController.Instance.HUD.GarageCurrencyDisplay.DeductDuplicateSkinValue = false;
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// End of a run: shows the distance and the best, turns the distance into experience that fills the HUD's bar
-/// along with the next level's reward, and leads back to the garage.
+/// along with the next level's reward, and leads back to the garage through the interstitial screen.
 /// </summary>
 public class ResultsScreen : UIScreen
 {
@@ -41,6 +41,6 @@ public class ResultsScreen : UIScreen
     {
         HangarController.Instance.EnterHangar();
         Game.Instance.SetState(Game.GameState.Hangar);
-        UIController.Transitioner.Transition(UITransitioner.TransitionType.Immediate, this, UIController.GarageScreen);
+        UIController.Transitioner.Transition(UITransitioner.TransitionType.Immediate, this, UIController.InterstitialAdScreen);
     }
 }

@@ -201,10 +201,12 @@ public class RewardHandler : Singleton<RewardHandler>
 					Skin skin = SkinRewardUtilities.GetSkinReward( reward.DataString );
 					if(skin != null && skin.Unlocked)
 					{
-						// The duplicate popup is only populated here; the skin is still awarded
-						// below either way.
+						// The duplicate popup is populated here and opens after the reward popup; until
+						// it has been seen, the HUD leaves out its gems. The skin is still awarded below
+						// either way.
 						DuplicateSkinPopup popup = PopupManager.Instance.GetPopup<DuplicateSkinPopup>();
 						popup.Populate(skin);
+						UIController.Instance.HUD.GarageCurrencyDisplay.DeductDuplicateSkinValue = true;
 					}
 				}
 

@@ -12,6 +12,7 @@ public class RunStatTracker : MonoBehaviour
     private int m_attemptDistance;
     private int m_retryCount;
     private int m_videoRetryCount;
+    private float m_playTime;
 
     public bool IsRetry { get; private set; }
 
@@ -37,6 +38,7 @@ public class RunStatTracker : MonoBehaviour
         {
             m_attemptDistance = (int)m_ship.Distance;
             ZoneReached = Mathf.Max(ZoneReached, Game.Instance.LevelGenerator.CurrentSection);
+            m_playTime += Time.deltaTime;
         }
     }
 
@@ -61,12 +63,14 @@ public class RunStatTracker : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts the game and records the playthrough's best, storing it when it beats the stored greatest.
+    /// Counts the game and its play time and records the playthrough's best, storing it when it beats the stored greatest.
     /// </summary>
     public void OnShipCrashed()
     {
         m_attemptDistance = (int)m_ship.Distance;
         PlayerProfile.GameStatistics.GameCount++;
+        PlayerProfile.GameStatistics.TotalPlayTime += m_playTime;
+        m_playTime = 0f;
         BestDistanceThisPlayThrough = Mathf.Max(BestDistanceThisPlayThrough, DistanceTravelled);
         if (BestDistanceThisPlayThrough > PlayerProfile.GameStatistics.GreatestDistance)
         {

@@ -94,13 +94,14 @@ public class Store : MelriLor.Core.Singleton<Store>
     }
 
     /// <summary>
-    /// Credits the coins and shards (with any bonus-sale shards) of a paid product.
+    /// Credits the coins, shards (with any bonus-sale shards) and artifacts of a paid product.
     /// </summary>
     private void OnPurchaseSucceeded(Transaction transaction)
     {
         FRStoreProduct product = new FRStoreProduct(transaction.Product);
         Credit(PlayerProfile.SoftCurrency, product.Coins);
         Credit(PlayerProfile.HardCurrency, product.Shards + (product.IsBonusGiftSale ? product.BonusShards : 0));
+        Credit(PlayerProfile.Tokens, product.Artifacts);
         PlayerProfile.Save();
 
         if (PurchaseSucceededEvent != null)

@@ -34,6 +34,7 @@ public class UIController : MonoBehaviour
     [SerializeField] private SkinsScreen m_skinsScreen = null;
     [SerializeField] private LeaderBoardScreen m_leaderBoardScreen = null;
     [SerializeField] private PrizeTierScreen m_prizeTierScreen = null;
+    [SerializeField] private InterstitialAdScreen m_interstitialAdScreen = null;
 
     public Animator Animator { get { return m_animator; } }
     public UITransitioner Transitioner { get { return m_transitioner; } }
@@ -48,6 +49,7 @@ public class UIController : MonoBehaviour
     public SkinsScreen SkinsScreen { get { return m_skinsScreen; } }
     public LeaderBoardScreen LeaderBoardScreen { get { return m_leaderBoardScreen; } }
     public PrizeTierScreen PrizeTierScreen { get { return m_prizeTierScreen; } }
+    public InterstitialAdScreen InterstitialAdScreen { get { return m_interstitialAdScreen; } }
 
     void Awake()
     {

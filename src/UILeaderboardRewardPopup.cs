@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shows a tournament's result (rank, score, tier) and the rewards won. Closing it counts the currencies up on the
-/// garage display.
+/// garage display, then opens the duplicate-skin popup when a duplicate skin's gems are still to be shown.
 /// </summary>
 public class UILeaderboardRewardPopup : UIPopup
 {
@@ -58,6 +58,15 @@ public class UILeaderboardRewardPopup : UIPopup
         display.DelayUpdateUntilAnimationStarts = false;
         display.ActivateRewards(m_rewards);
         m_rewards = new List<GameReward>();
+    }
+
+    public override void OnTransitionOutFinished()
+    {
+        base.OnTransitionOutFinished();
+        if (ShipManager.Instance.DuplicateSkinValue > 0)
+        {
+            PopupManager.Instance.OpenPopup<DuplicateSkinPopup>(false);
+        }
     }
 
     /// <summary>

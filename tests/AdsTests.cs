@@ -114,17 +114,23 @@ public class AdsTests : TestScene
     [Fact]
     public void AfterAGameTheInterstitialScreenOpensTheChosenUpsellOrShowsTheAdThenGoesToTheGarage()
     {
-        GameScene.Build();
+        Game game = GameScene.Build();
         Frames(5);
         UITransitioner transitioner = UIController.Instance.Transitioner;
-        InterstitialAdScreen screen = UIController.Instance.GetComponentsInChildren<InterstitialAdScreen>(true)[0];
+        InterstitialAdScreen screen = UIController.Instance.InterstitialAdScreen;
         void AfterGame() => transitioner.Transition(UITransitioner.TransitionType.Immediate, transitioner.CurrentScreen, screen);
-        m_settings.PlayTimeBeforeRateGameUpsell = 10;
-        PlayerProfile.GameStatistics.GameCount = 1;
-        AfterGame();
+        m_settings.PlayTimeBeforeRateGameUpsell = 1001;   // due once a run adds a second
+        HangarController.Instance.StartRun();
+        Frames(90);
+        game.SetState(Game.GameState.Crash);
+        Frames(120);
+        float played = PlayerProfile.GameStatistics.TotalPlayTime;
+        Assert.InRange(played, 1001f, 1003f);
+        UIController.Instance.ResultsScreen._OnButtonClick_Continue();
+        Assert.Same(screen, transitioner.CurrentScreen);
         Frames(15);
         Assert.IsType<RateGamePopup>(PopupManager.Instance.TopPopUp);
-        Assert.Equal(1000f, PlayerProfile.GameSettings.LastTimeRateGameWasSeen);
+        Assert.Equal(played, PlayerProfile.GameSettings.LastTimeRateGameWasSeen);
         PopupManager.Instance.GetPopup<RateGamePopup>()._OnButtonClick_Close();
         Frames(15);
         Assert.Same(UIController.Instance.GarageScreen, transitioner.CurrentScreen);

@@ -204,6 +204,10 @@ public class RewardTests : TestScene
         PopupManager.Instance.ClosePopup<UILeaderboardRewardPopup>();
         Frames(30);
         Assert.Equal("100", Label(display, "m_coinAmountLabel"));
+        Assert.Equal("5", Label(display, "m_gemAmountLabel"));   // the duplicate's 50 not yet seen
+        Assert.IsType<DuplicateSkinPopup>(PopupManager.Instance.TopPopUp)._OnButtonClick_Close();
+        Frames(30);
+        Assert.Equal("55", Label(display, "m_gemAmountLabel"));
     }
 
     [Fact]
@@ -307,7 +311,8 @@ public class RewardTests : TestScene
         GarageCurrencyDisplay display = Scene();
         int video = RemoteConfigManager.Instance.Settings.VideoAdRewardValue;
         Raise(typeof(AdvertisingManager), "StoreVideoRewardEvent", "gems", 999);
-        Raise(typeof(MelriLor.Advertising.Advertising), "OfferwallAdCredited", 7, 7);
+        MelriLor.Advertising.Advertising.ShowOfferwall("store");
+        MelriLor.Advertising.Advertising.CreditOfferwall(7);
         Assert.Equal(video + 7, PlayerProfile.HardCurrency.Current);
         Assert.Equal(video + 7f, Get<NumberSmoother>(display, "m_shardSmoother").Target);
         Frames(30);
@@ -318,12 +323,8 @@ public class RewardTests : TestScene
     [Fact]
     public void ConvertButtonConvertsHardToSoftOnlyWhenAffordable()
     {
-        GarageCurrencyDisplay display = Scene();
-        UICurrencyConvertButton button = Build<UICurrencyConvertButton>(b =>
-        {
-            b.HardText = Make<Text>("hard", b.transform);
-            b.SoftText = Make<Text>("soft", b.transform);
-        });
+        UICurrencyConvertButton button = StoreTests.OpenStore().GetComponentInChildren<UICurrencyConvertButton>();
+        GarageCurrencyDisplay display = UIController.Instance.HUD.GarageCurrencyDisplay;
         Assert.Equal((10.FormatCurrency(), 1000.FormatCurrency()), (button.HardText.text, button.SoftText.text));
 
         PlayerProfile.HardCurrency.Increase(5, ProfileCurrency.ChangeType.Awarded);

@@ -22,25 +22,6 @@ public class StoreTests : TestScene
         base.Dispose();
     }
 
-    private static UIStoreProduct Card(string productId)
-    {
-        GameObject go = new GameObject(productId);
-        go.SetActive(false);
-        UIStoreProduct card = go.AddComponent<UIStoreProduct>();
-        card.ProductID = productId;
-        Set(card, "m_purchaseButton", Make<Button>("Buy", go.transform));
-        foreach (string field in new[] { "NoSaleParent", "SlashedPricesParent", "BonusShardParent", "BestDeal", "BestValue" })
-        {
-            Set(card, field, new GameObject(field));
-        }
-        foreach (string field in new[] { "NonSalePriceLabel", "DiscountLabel", "DiscountedPriceLabel", "BonusQuantityLabel" })
-        {
-            Set(card, field, Make<Text>(field, go.transform));
-        }
-        go.SetActive(true);
-        return card;
-    }
-
     private static SkinData Skin(SkinType type)
     {
         return new SkinData(type, "Falcon", "", null, null, new Vector2(0, 0), 0);
@@ -98,7 +79,7 @@ public class StoreTests : TestScene
         StoreManager.ApproveNextPurchase = true;
         offer.OnButtonPressed();
         Assert.True(PlayerProfile.GameSettings.HasPurchasedFirstTimeOffer);
-        Assert.Equal(coins + 20000, PlayerProfile.SoftCurrency.Current);
+        Assert.Equal((coins + 20000, 1), (PlayerProfile.SoftCurrency.Current, PlayerProfile.Tokens.Current));
         Assert.IsType<UIThankYouPopUp>(PopupManager.Instance.TopPopUp);
         Assert.False(Active(store, "m_firstTimeOffer"));
         Assert.True(Active(store, "m_bestDeal"));
@@ -128,33 +109,29 @@ public class StoreTests : TestScene
     [Fact]
     public void EachKindOfSaleHasItsCardLayoutAndPanels()
     {
-        UIStoreProduct card = Card("best_deal");
-        card.Refresh();
-        Assert.True(card.NoSaleParent.activeSelf && card.BestValue.activeSelf);
-
         AdsTests.StartSale("best_deal", "PriceSlash", "$19.99");
-        card.Refresh();
+        StorePopup store = OpenStore();
+        UIStoreProduct card = Get<UIStoreProduct>(store, "m_bestDeal"), doubler = Get<UIStoreProduct>(store, "m_doubler");
         Assert.True(card.SlashedPricesParent.activeSelf && card.BestDeal.activeSelf);
         Assert.False(card.NoSaleParent.activeSelf);
-        Assert.Equal("50%", card.DiscountLabel.text);
-        Assert.Equal("$9.99", card.DiscountedPriceLabel.text);
+        Assert.Equal(("50%", "$9.99", "$19.99"), (card.DiscountLabel.text, card.DiscountedPriceLabel.text, card.DefaultSalePriceLabel.text));
+        Assert.True(doubler.NoSaleParent.activeSelf && doubler.BestValue.activeSelf);
+        Assert.Equal("$4.99", doubler.NonSalePriceLabel.text);
 
         AdsTests.StartSale("best_deal", "Bonus", null, "0");
         card.Refresh();
         Assert.True(card.NoSaleParent.activeSelf);
         AdsTests.StartSale("best_deal", "Bonus", null, "30");
-        card.Refresh();
+        Store.Instance.UpdateStore();
         Assert.True(card.BonusShardParent.activeSelf);
         Assert.Equal("30", card.BonusQuantityLabel.text);
-
-        StorePopup store = OpenStore();
         Assert.True(Active(store, "m_saleParent") && Active(store, "m_bonusParent"));
         Assert.False(Active(store, "m_noSaleParent") || Active(store, "m_priceSlashParent"));
-        Assert.True(Active(store, "m_bestDeal"));
 
         AdsTests.StartSale("doubler", "PriceSlash", "$9.99");
+        doubler.Refresh();
+        Assert.True(doubler.SlashedPricesParent.activeSelf);
         PlayerProfile.GameSettings.HasPurchasedDoubler = true;
-        UIStoreProduct doubler = Card("doubler");
         doubler.Refresh();
         Assert.True(doubler.NoSaleParent.activeSelf);
     }

@@ -16,6 +16,7 @@ namespace MelriLor.Advertising
         private static readonly Dictionary<string, Interstitial> s_interstitials = new Dictionary<string, Interstitial>();
         private static readonly Dictionary<string, Video> s_videos = new Dictionary<string, Video>();
         private static int s_offerwallFrames = -1;
+        private static int s_offerwallCredits;
         private static Runner s_runner;
 
         /// <summary>
@@ -34,6 +35,21 @@ namespace MelriLor.Advertising
             if (IsOfferwallAvailable())
             {
                 s_offerwallFrames = 1;
+            }
+        }
+
+        /// <summary>
+        /// Host side: an offer completed on the shown offerwall, credited as the network would.
+        /// </summary>
+        public static void CreditOfferwall(int credits)
+        {
+            if (s_offerwallFrames >= 0)
+            {
+                s_offerwallCredits += credits;
+                if (OfferwallAdCredited != null)
+                {
+                    OfferwallAdCredited(credits, s_offerwallCredits);
+                }
             }
         }
 
@@ -145,6 +161,7 @@ namespace MelriLor.Advertising
                 s_interstitials.Clear();
                 s_videos.Clear();
                 s_offerwallFrames = -1;
+                s_offerwallCredits = 0;
                 s_runner = new GameObject("AdNetwork").AddComponent<Runner>();
             }
         }
