@@ -1,7 +1,9 @@
 using MelriLor.Core;
+using UnityEngine;
 
 /// <summary>
-/// The platform's achievements. No achievements service is reachable here, so it reports that and shows nothing.
+/// The platform's achievements, through Unity's Social API: Initialise signs the local user in, and the achievements
+/// UI shows once signed in. A failed sign-in is tried again on the next Initialise.
 /// </summary>
 public class AchievementsManager : MelriLor.Core.Singleton<AchievementsManager>
 {
@@ -12,8 +14,14 @@ public class AchievementsManager : MelriLor.Core.Singleton<AchievementsManager>
         if (!m_initialised)
         {
             m_initialised = true;
-            Log.Debug("AchievementsManager | no achievements service on this platform");
+            Social.localUser.Authenticate(OnAuthenticated);
         }
+    }
+
+    private void OnAuthenticated(bool success)
+    {
+        m_initialised = success;
+        Log.Debug("AchievementsManager | signed in: {0}", success);
     }
 
     public void ShowAchievementsUI()
@@ -22,6 +30,13 @@ public class AchievementsManager : MelriLor.Core.Singleton<AchievementsManager>
         {
             Initialise();
         }
-        Log.Warning("AchievementsManager | achievements UI unavailable");
+        if (Social.localUser.authenticated)
+        {
+            Social.ShowAchievementsUI();
+        }
+        else
+        {
+            Log.Warning("AchievementsManager | not signed in: achievements UI unavailable");
+        }
     }
 }

@@ -8,6 +8,11 @@ public class FRPCubedManager : Singleton<FRPCubedManager>
         get { return GameServer.PushToken != null; }
     }
 
+    public void RegisterForPushNotifications()
+    {
+        GameServer.PushToken = DeviceNotifications.PushToken;
+    }
+
     public void SignInWithFacebook()
     {
         if (!GameServer.FacebookAvailable)

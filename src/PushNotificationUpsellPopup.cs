@@ -12,6 +12,12 @@ public class PushNotificationUpsellPopup : UIPopup
         PlayerProfile.GameSettings.Save();
     }
 
+    public void _OnButtonClick_Accept()
+    {
+        FRPCubedManager.Instance.RegisterForPushNotifications();
+        _OnButtonClick_Close();
+    }
+
     public void _OnButtonClick_Close()
     {
         PopupManager.Instance.ClosePopup<PushNotificationUpsellPopup>(UIController.GarageScreen);

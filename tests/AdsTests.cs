@@ -358,4 +358,25 @@ public class AdsTests : TestScene
         Frames(1);
         Assert.Equal("Race the new ships today", text.text);
     }
+
+    [Fact]
+    public void PushUpsellAcceptRegisters()
+    {
+        GameScene.Build();
+        PopupManager.Instance.OpenPopup<PushNotificationUpsellPopup>(false);
+        PopupManager.Instance.GetPopup<PushNotificationUpsellPopup>()._OnButtonClick_Accept();
+        PlayerProfile.GameStatistics.TotalPlayTime = 2e9f;
+        Assert.False(m_ads.ShouldShowPushUpsell());
+    }
+
+    [Fact]
+    public void RateOpensTheStorePage()
+    {
+        GameScene.Build();
+        PopupManager.Instance.OpenPopup<RateGamePopup>(false);
+        var log = new List<string>();
+        EngineHost.LogMessage += log.Add;
+        PopupManager.Instance.GetPopup<RateGamePopup>()._OnButtonClick_Rate();
+        Assert.Contains("Application.OpenURL: https://apps.apple.com/app/id000000000", log);
+    }
 }

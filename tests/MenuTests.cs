@@ -514,5 +514,23 @@ namespace Tests
             RunCamera camera = Game.Instance.RunCamera;
             Assert.Equal((1f, 0.5f), (Get<float>(camera, "m_shakeTime"), Get<float>(camera, "m_shakeIntensity")));
         }
+
+        [Fact]
+        public void AchievementsNeedSignIn()
+        {
+            Scene();
+            UIController.Instance.GarageScreen._TransitionToAchievements();
+            Social.Available = true;
+            UIController.Instance.GarageScreen._TransitionToAchievements();
+            Assert.Equal(1, Social.AchievementsUIShown);
+        }
+
+        [Fact]
+        public void DayResetSchedulesOneReminder()
+        {
+            Scene();
+            Open(UIController.Instance.GarageScreen._TransitionToNext).OnTransitionInFinished();   // a second reset
+            Assert.Equal(DateTime.UtcNow.Date.AddDays(1), Assert.Single(DeviceNotifications.Scheduled).FireDate);
+        }
     }
 }

@@ -92,6 +92,7 @@ public static class EngineHost
         Camera.s_current = null;
         Graphics.LastBlit = null;
         Graphics.BlitCount = 0;
+        Social.Reset();
         QuitRequested = false;
     }
 
