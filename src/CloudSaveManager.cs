@@ -79,10 +79,8 @@ public class CloudSaveManager : Singleton<CloudSaveManager>
     {
         SetCurrency(PlayerProfile.SoftCurrency, save.SoftCurrency);
         SetCurrency(PlayerProfile.HardCurrency, save.HardCurrency);
-        if (save.Level > PlayerProfile.Experience.CurrentLevel)
-        {
-            PlayerProfile.Experience.IncreaseLevel(save.Level - PlayerProfile.Experience.CurrentLevel);
-        }
+        PlayerProfile.Experience.CurrentLevel = save.Level;
+        PlayerProfile.GameStatistics.GameCount = save.GameCount;
     }
 
     private static void SetCurrency(ProfileCurrency currency, int amount)

@@ -181,8 +181,13 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
         }
     }
 
+    /// <summary>Progress goes to today's missions, set up first when the day has none yet.</summary>
     private void AddProgress(string type, int amount, bool best)
     {
+        if (IsResetQueued)
+        {
+            RolloverToNextDay();
+        }
         for (int i = 0; i < Missions.Count; i++)
         {
             DailyMission mission = Missions[i];

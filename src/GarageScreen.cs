@@ -63,6 +63,7 @@ public class GarageScreen : UIScreen
 		UserAlias.UserAliasChangedEvent += OnAliasChanged;
 		LeaderboardManager.LeaderboardUpdatedEvent += OnLeaderboardUpdated;
 		LeaderboardManager.LeaderboardExpiredEvent += OnLeaderboardExpired;
+		RewardTierManager.RewardTiersUpdatedEvent += OnLeaderboardUpdated;
 
 		NativeAdManager.CampaignReady += this.UpdateNativeAds;           
 		NativeAdManager.CampaignExpired += this.UpdateNativeAds;           
@@ -73,6 +74,7 @@ public class GarageScreen : UIScreen
 		UserAlias.UserAliasChangedEvent -= OnAliasChanged;
 		LeaderboardManager.LeaderboardUpdatedEvent -= OnLeaderboardUpdated;
 		LeaderboardManager.LeaderboardExpiredEvent -= OnLeaderboardExpired;
+		RewardTierManager.RewardTiersUpdatedEvent -= OnLeaderboardUpdated;
 
 		NativeAdManager.CampaignReady -= this.UpdateNativeAds;           
 		NativeAdManager.CampaignExpired -= this.UpdateNativeAds;           

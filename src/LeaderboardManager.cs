@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using MelriLor.Core;
 
@@ -75,6 +76,14 @@ public class LeaderboardManager : Singleton<LeaderboardManager>
     public int PlayersScore
     {
         get { return IsPlayerOnCurrentLeaderboard ? m_board.Scores[Alias] : 0; }
+    }
+
+    /// <summary>The board's aliases and scores, best first, at most count of them.</summary>
+    public List<KeyValuePair<string, int>> GetTopEntries(int count)
+    {
+        List<KeyValuePair<string, int>> entries = new List<KeyValuePair<string, int>>(HasValidLeaderboard ? m_board.Scores : new Dictionary<string, int>());
+        entries.Sort((a, b) => b.Value.CompareTo(a.Value));
+        return entries.GetRange(0, Math.Min(count, entries.Count));
     }
 
     private static string Alias

@@ -19,12 +19,13 @@ public class NUFManager : Singleton<NUFManager>
         }
     }
 
-    private void Start()
+    /// <summary>Listens from enable, so the scene's first hangar state finds it listening.</summary>
+    private void OnEnable()
     {
         GameEventManager.Instance.StateChanged += OnGameStateChanged;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         GameEventManager.Instance.StateChanged -= OnGameStateChanged;
     }
@@ -39,20 +40,31 @@ public class NUFManager : Singleton<NUFManager>
         State = NUFState.NameEntry;
     }
 
+    /// <summary>The steps that a new-user popup shows and its confirm moves on.</summary>
+    private bool IsPopupStep
+    {
+        get { return State != NUFState.Completed && State != NUFState.FirstRun; }
+    }
+
     /// <summary>A new-user popup was confirmed: the flow moves on one step.</summary>
     public void ButtonClicked()
     {
-        if (State != NUFState.Completed && State != NUFState.FirstRun)
+        if (IsPopupStep)
         {
             State = State + 1;
         }
     }
 
+    /// <summary>The first crash ends the first run; back in the hangar, each popup step opens the new-user popup.</summary>
     private void OnGameStateChanged(Game.GameState state)
     {
         if (state == Game.GameState.Crash && State == NUFState.FirstRun)
         {
             State = NUFState.MissingWeaponEntry;
+        }
+        else if (state == Game.GameState.Hangar && IsPopupStep)
+        {
+            PopupManager.Instance.OpenPopup<NUFPopupsScreen>(false);
         }
     }
 

@@ -1,9 +1,15 @@
+using System;
 using System.Collections.Generic;
 using MelriLor.Core;
 
-/// <summary>The current tournament's prize tiers, fetched from the server at start.</summary>
+/// <summary>
+/// The current tournament's prize tiers, fetched from the server at start and each time the game comes back to the
+/// hangar, so a new tournament brings its own. Announces each answer.
+/// </summary>
 public class RewardTierManager : Singleton<RewardTierManager>
 {
+    public static event Action RewardTiersUpdatedEvent;
+
     private List<RewardTier> m_tiers;
 
     public bool RewardTiersReady
@@ -13,7 +19,13 @@ public class RewardTierManager : Singleton<RewardTierManager>
 
     private void Start()
     {
-        GameServer.Request(this, () => GameServer.Leaderboard, OnBoardReceived);
+        GameEventManager.Instance.StateChanged += OnGameStateChanged;
+        Refresh();
+    }
+
+    private void OnDestroy()
+    {
+        GameEventManager.Instance.StateChanged -= OnGameStateChanged;
     }
 
     public RewardTier GetRewardTier(int tier)
@@ -32,11 +44,28 @@ public class RewardTierManager : Singleton<RewardTierManager>
         return found ?? m_tiers[m_tiers.Count - 1];
     }
 
+    private void OnGameStateChanged(Game.GameState state)
+    {
+        if (state == Game.GameState.Hangar)
+        {
+            Refresh();
+        }
+    }
+
+    private void Refresh()
+    {
+        GameServer.Request(this, () => GameServer.Leaderboard, OnBoardReceived);
+    }
+
     private void OnBoardReceived(GameServer.Board board)
     {
         if (board != null)
         {
             m_tiers = board.Tiers;
+        }
+        if (RewardTiersUpdatedEvent != null)
+        {
+            RewardTiersUpdatedEvent();
         }
     }
 }

@@ -11,6 +11,16 @@ public class UIDailyMissionGroup : MonoBehaviour
     [SerializeField]
     private Button[] m_collectButtons;
 
+    /// <summary>Each collect button collects its row, beside the listeners others add (the screen's click sound).</summary>
+    private void Awake()
+    {
+        for (int i = 0; i < m_collectButtons.Length; i++)
+        {
+            int index = i;
+            m_collectButtons[i].onClick.AddListener(() => Collect(index));
+        }
+    }
+
     /// <summary>Builds the rows from the manager's missions; animate replays the group's show animation.</summary>
     public void Initialise(bool animate)
     {
@@ -27,9 +37,6 @@ public class UIDailyMissionGroup : MonoBehaviour
 
             m_descriptions[i].text = UILocalise.GetLocalizedString("ID_MISSION_" + missions[i].Type.ToUpper(), missions[i].Target);
             m_progress[i].text = missions[i].Progress + " / " + missions[i].Target;
-            int index = i;
-            m_collectButtons[i].onClick.RemoveAllListeners();
-            m_collectButtons[i].onClick.AddListener(() => Collect(index));
         }
 
         Animator animator = GetComponent<Animator>();

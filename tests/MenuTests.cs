@@ -133,7 +133,9 @@ namespace Tests
             Make<IntroScreen>()._OnButtonClick_TransitionToGarage();
             Assert.IsType<UICloudConflictPopup>(PopupManager.Instance.TopPopUp);
             PopupManager.Instance.ClosePopup(null);
-            Make<UISplashScreen>()._OnButtonClick_TransitionToGarage();
+            UISplashScreen splash = UIController.Instance.GetComponentInChildren<UISplashScreen>(true);
+            splash.gameObject.SetActive(true);
+            splash._OnButtonClick_TransitionToGarage();
             Assert.IsType<UICloudConflictPopup>(PopupManager.Instance.TopPopUp);
             NufState(NUFManager.NUFState.MissingWeaponEntry);
             UIController.Instance.Animator.SetBool("SkipSplash", false);
@@ -166,12 +168,13 @@ namespace Tests
             Frames(2);
             Assert.False(entry.NameLabel.gameObject.activeSelf);
             Assert.True(garage.TierInfo.gameObject.activeSelf);
+            Assert.Equal("Next tier: 1", garage.NextTierInfo.GetComponentInChildren<Text>().text);
             GameServer.Leaderboard.Scores["me"] = 5;
             Game.Instance.SetState(Game.GameState.Hangar);
             Frames(2);
             Assert.True(entry.NameLabel.gameObject.activeSelf);
             Assert.Equal("me", entry.NameLabel.text);
-            Assert.Equal(2, LeaderboardManager.Instance.PlayersRank);
+            Assert.Equal("2", Get<Text>(entry, "m_rankLabel").text);
             GameServer.Latency = 30f;
             Game.Instance.SetState(Game.GameState.Hangar);
             Assert.True(garage.LoadingWheel.activeSelf);
@@ -208,9 +211,8 @@ namespace Tests
             Scene();
             GarageScreen garage = UIController.Instance.GarageScreen;
             ScreenRecorder.Instance.Supported = true;
-            Toggle toggle = Make<Toggle>();
+            Toggle toggle = garage.ReplayKitButton.GetComponent<FRToggle>();
             toggle.isOn = true;
-            garage.ReplayKitButton = toggle.gameObject;
             garage._OnToggle_ToggleReplayRecordingEnabled(true);
             Assert.IsType<ReplayKitUpsellPopup>(PopupManager.Instance.TopPopUp);
             Assert.False(toggle.isOn);
@@ -258,7 +260,8 @@ namespace Tests
         public void MissionsGrantLoyaltyRewardOnceWhenAllCollected()
         {
             Scene();
-            Assert.NotNull(UnityEngine.Object.FindObjectOfType(typeof(DailyMissionManager)));
+            GameEventManager.Instance.CoinPickedUp(1);
+            Assert.False(DailyMissionManager.Instance.IsResetQueued);
             GarageScreen garage = UIController.Instance.GarageScreen;
             MissionScreen screen = UIController.Instance.MissionScreen;
             Assert.Same(screen, Open(garage._TransitionToNext));
@@ -267,10 +270,11 @@ namespace Tests
             Assert.Equal(3, manager.Missions.Count);
             CompleteAll();
             Set(manager, "m_missions", null);
-            for (int i = 0; i < 3; i++)
+            foreach (Button collect in Get<Button[]>(screen.MissionGroup, "m_collectButtons"))
             {
-                manager.CollectMission(i);
+                collect.onClick.Invoke();
             }
+            Assert.True(Played(UIScreen.ButtonSFX));
             int coins = Profile.PlayerProfile.SoftCurrency.Current;
             Assert.Same(garage, Open(screen.TransitionBack));
             Assert.Same(screen, Open(garage._TransitionToNext));
@@ -328,31 +332,30 @@ namespace Tests
         }
 
         [Fact]
-        public void NewUserPopupPausesShowsInputVariantAndConfirmCloses()
+        public void NewUserPopupOpensInHangarAtEachStepShowsInputVariantAndConfirmMovesOn()
         {
-            Scene();
             NufState(NUFManager.NUFState.MissingWeaponEntry);
             IOSControllerManager.Instance.RemoteEnabled = true;
-            NUFPopupsScreen popup = Inactive<NUFPopupsScreen>();
-            Set(popup, "m_defaultSelected", new List<GameObject>());
-            popup.PauseGame = true;
-            popup.ClosePopUp = true;
-            popup.PhoneNUF = new GameObject("Phone");
-            popup.ControllerNUF = new GameObject("Controller");
-            popup.RemoteNUF = new GameObject("Remote");
-            popup.gameObject.SetActive(true);
-            Assert.True(PauseManager.IsPaused);
-            Assert.True(popup.RemoteNUF.activeSelf);
-            Assert.False(popup.PhoneNUF.activeSelf || popup.ControllerNUF.activeSelf);
-            popup.OnButtonClicked();
-            Assert.False(PauseManager.IsPaused);
-            Assert.Equal(NUFManager.NUFState.NameEntry, NUFManager.Instance.State);
+            GameScene.Build();
+            for (NUFManager.NUFState step = NUFManager.NUFState.NameEntry; step <= NUFManager.NUFState.Completed; step++)
+            {
+                Frames(12);
+                NUFPopupsScreen popup = Assert.IsType<NUFPopupsScreen>(PopupManager.Instance.TopPopUp);
+                Assert.True(popup.RemoteNUF.activeSelf);
+                Assert.False(popup.PhoneNUF.activeSelf || popup.ControllerNUF.activeSelf);
+                popup.OnButtonClicked();
+                Assert.Null(PopupManager.Instance.TopPopUp);
+                Assert.Equal(step, NUFManager.Instance.State);
+                Game.Instance.SetState(Game.GameState.Hangar);
+            }
+            Assert.Null(PopupManager.Instance.TopPopUp);
         }
 
         [Fact]
         public void ConflictPopupShowsSavesAndResolvesWithChosenSource()
         {
-            GameServer.ServerSave = new ConflictedCloudSave { Level = 1, SoftCurrency = 777 };
+            GameServer.ServerSave = new ConflictedCloudSave { Level = 2, SoftCurrency = 777 };
+            Profile.PlayerProfile.Experience.CurrentLevel = 5;
             Scene();
             CloudSaveManager.Instance.ShowConflictPopup();
             UICloudConflictPopup popup = PopupManager.Instance.GetPopup<UICloudConflictPopup>();
@@ -363,43 +366,40 @@ namespace Tests
             Assert.True(CloudSaveManager.Instance.HasConflict);
             popup._OnButtonClick_ConfirmedChoice();
             Assert.False(CloudSaveManager.Instance.HasConflict);
-            Assert.Equal(777, Profile.PlayerProfile.SoftCurrency.Current);
-            Assert.Equal(777, GameServer.CloudSave.SoftCurrency);
+            Assert.Equal((777, 2), (Profile.PlayerProfile.SoftCurrency.Current, Profile.PlayerProfile.Experience.CurrentLevel));
+            Assert.Equal((777, 2), (GameServer.CloudSave.SoftCurrency, GameServer.CloudSave.Level));
         }
 
         [Fact]
-        public void TopRowShowsTopTierSkinElseShipsFirstAndTimerCountsDown()
+        public void LeaderboardScreenShowsTopEntriesPlayerHighlightedAndTimerThenReleasesRows()
         {
-            GameServer.Leaderboard = Board(51);
-            List<GameReward> prizes = GameServer.Leaderboard.Tiers[0].GameRewards;
-            prizes.Add(new GameReward(RewardType.ShipSkins, "FalconGold"));
+            GameServer.Leaderboard = Board(51, "top", 30, "me", 20, "low", 10);
+            GameServer.Leaderboard.Tiers[0].GameRewards.Add(new GameReward(RewardType.ShipSkins, "FalconGold"));
+            Profile.PlayerProfile.FenbeLio.Alias = "me";
             Scene();
-            UITopLeaderBoardEntry row = Make<UITopLeaderBoardEntry>();
-            row.NameLabel = row.DistanceLabel = Label(row);
-            row.Perks = Label(row).gameObject;
-            row.Ship = Label(row).gameObject;
-            row.RowBackground = Make<Image>();
-            row.ShipImage = Make<RawImage>();
-            row.AdditionalObjToShowHide = new GameObject[0];
-            row.Show(true);
-            Assert.Equal(0.2f, row.ShipImage.uvRect.y);
-            Assert.False(row.Perks.activeSelf);
-            prizes.Clear();
-            row.Show(true);
-            Assert.Equal(0f, row.ShipImage.uvRect.y);
-            row.TextHighlightColor = Color.red;
-            row.HighlightRow(true);
-            Assert.Equal(Color.red, row.NameLabel.color);
-            UITournamentTimer timer = Inactive<UITournamentTimer>();
-            timer.m_timeLabel = Label(timer);
-            timer.m_endsInLabel = new GameObject("EndsIn");
-            timer.gameObject.SetActive(true);
-            Frames(3);
+            Assert.Equal("Next tier: 1", UIController.Instance.GarageScreen.NextTierInfo.GetComponentInChildren<Text>().text);
+            LeaderBoardScreen screen = UIController.Instance.LeaderBoardScreen;
+            Assert.Same(screen, Open(UIController.Instance.GarageScreen._TransitionToLeaderboard));
+            UITopLeaderBoardEntry[] rows = Get<UITopLeaderBoardEntry[]>(screen, "m_rows");
+            Assert.Equal(("top", "low"), (rows[0].NameLabel.text, rows[2].NameLabel.text));
+            Assert.Equal(0.2f, rows[0].ShipImage.uvRect.y);
+            Assert.Equal((rows[1].TextHighlightColor, rows[0].TextNormalColor), (rows[1].NameLabel.color, rows[0].NameLabel.color));
+            Assert.False(rows[3].NameLabel.gameObject.activeSelf);
+            UITournamentTimer timer = screen.GetComponentInChildren<UITournamentTimer>();
             Assert.StartsWith("2d 0", timer.m_timeLabel.text);
             Assert.True(timer.m_endsInLabel.activeSelf);
             GameServer.Online = false;
             Frames(1);
             Assert.False(timer.m_endsInLabel.activeSelf);
+            Open(screen._OnButtonClick_TransitionBack);
+            Assert.Equal(0f, rows[0].ShipImage.uvRect.height);
+            GameServer.Online = true;
+            GameServer.Leaderboard = Board(3, "new", 1);
+            Game.Instance.SetState(Game.GameState.Hangar);
+            Frames(2);
+            Open(UIController.Instance.GarageScreen._TransitionToLeaderboard);
+            Assert.Equal(("new", 0f), (rows[0].NameLabel.text, rows[0].ShipImage.uvRect.y));
+            Assert.StartsWith("02:", timer.m_timeLabel.text);
         }
 
         [Fact]
@@ -430,87 +430,51 @@ namespace Tests
         }
 
         [Fact]
-        public void NavigationButtonsLockForQuarterSecondAndTakeTargets()
+        public void MissionNavigationButtonsLockForQuarterSecondTakeTargetsAndNavigateToEachOther()
         {
-            NavigationButtons nav = Inactive<NavigationButtons>();
-            Animator forwardOn = Make<Animator>();
-            Button forward = Make<Button>(null, forwardOn.transform);
-            Button backward = Make<Button>(null, Make<Animator>().transform);
-            Set(nav, "m_forward", forward);
-            Set(nav, "m_backward", backward);
-            nav.gameObject.SetActive(true);
+            Scene();
+            Open(UIController.Instance.GarageScreen._TransitionToNext);
+            NavigationButtons nav = UIController.Instance.MissionScreen.GetComponentInChildren<NavigationButtons>();
+            FRButton forward = (FRButton)nav.ForwardButton;
+            Animator forwardOn = forward.transform.parent.GetComponent<Animator>();
             int clicks = 0;
             nav.SetNextButtonTarget(() => clicks++);
             Assert.True(forwardOn.GetBool("On"));
             Frames(7);
-            Assert.False(forward.interactable || backward.interactable);
+            Assert.False(forward.interactable || nav.BackwardButton.interactable);
+            Assert.Null(forward.FindSelectableOnLeft());
             Frames(1);
-            Assert.True(forward.interactable && backward.interactable);
+            Assert.Same(nav.BackwardButton, forward.FindSelectableOnLeft());
+            Assert.Null(forward.FindSelectableOnUp());
             forward.onClick.Invoke();
             Assert.Equal(1, clicks);
             nav.SetNextButtonTarget(null);
             forward.onClick.Invoke();
             Assert.Equal(1, clicks);
             Assert.False(forwardOn.GetBool("On"));
-        }
-
-        static FRUI.NavigationDirection Direction(Navigation.Mode mode, params Selectable[] targets)
-        {
-            return new FRUI.NavigationDirection { Mode = mode, Selectables = targets };
-        }
-
-        [Fact]
-        public void ExplicitNavigationTakesFirstUsableTargetAndSelectEventNeedsController()
-        {
-            Button hidden = Make<Button>();
-            hidden.gameObject.SetActive(false);
-            Button locked = Make<Button>();
-            locked.interactable = false;
-            Button usable = Make<Button>();
-            FRUI.Directions directions = new FRUI.Directions
-            {
-                Down = Direction(Navigation.Mode.Explicit, null, hidden, locked, usable),
-                Up = Direction(Navigation.Mode.None),
-                Left = Direction(Navigation.Mode.Explicit, hidden),
-                Right = Direction(Navigation.Mode.Vertical),
-            };
-            FRButton button = Make<FRButton>();
-            button.NavigationDirections = directions;
-            FRToggle toggle = Make<FRToggle>();
-            toggle.NavigationDirections = directions;
-            Assert.Same(usable, button.FindSelectableOnDown());
-            Assert.Same(usable, toggle.FindSelectableOnDown());
-            Assert.Null(button.FindSelectableOnUp());
-            Assert.Null(toggle.FindSelectableOnLeft());
-            Assert.Null(button.FindSelectableOnRight());
             int selected = 0;
-            button.onSelected.AddListener(() => selected++);
-            button.OnSelect(null);
+            forward.onSelected.AddListener(() => selected++);
+            forward.OnSelect(null);
             Assert.Equal(0, selected);
             IOSControllerManager.Instance.ControllersEnabled = true;
-            button.OnSelect(null);
+            forward.OnSelect(null);
             Assert.Equal(1, selected);
         }
 
         [Fact]
-        public void ForceTouchToggleAndTriggers()
+        public void SettingsForceTouchToggleAndHangarTriggers()
         {
             Scene();
-            ForceTouchToggle toggle = Inactive<ForceTouchToggle>();
-            toggle.ButtonOnToggle = Label(toggle).gameObject;
-            toggle.ButtonOffToggle = Label(toggle).gameObject;
-            toggle.OnText = new[] { Label(toggle) };
-            toggle.OffText = new Text[0];
-            toggle.ForceTouchKey = toggle.OnKey = "On";
-            toggle.gameObject.SetActive(true);
-            Assert.Equal("On: On", toggle.OnText[0].text);
+            Open(UIController.Instance.GarageScreen._TransitionToSettings);
+            ForceTouchToggle toggle = UIController.Instance.SettingsScreen.GetComponentInChildren<ForceTouchToggle>();
+            Assert.Equal("3D Touch: ON", toggle.OnText[0].text);
             toggle.Toggle();
             Assert.True(Profile.PlayerProfile.GameSettings.ForceTouchDisabled);
             Assert.False(toggle.ButtonOnToggle.activeSelf);
             Assert.False(Get<GameObject>(UIController.Instance.RunScreen, "m_forceTouchBar").activeSelf);
-            Make<UIControllerTrigger>().SetBoolTrue("SkipSplash");
+            HangarController.Instance.GetComponent<UIControllerTrigger>().SetBoolTrue("SkipSplash");
             Assert.True(UIController.Instance.Animator.GetBool("SkipSplash"));
-            Make<GameEventTrigger>()._Camera_Shake(0.5f);
+            HangarController.Instance.GetComponent<GameEventTrigger>()._Camera_Shake(0.5f);
             RunCamera camera = Game.Instance.RunCamera;
             Assert.Equal((1f, 0.5f), (Get<float>(camera, "m_shakeTime"), Get<float>(camera, "m_shakeIntensity")));
         }
