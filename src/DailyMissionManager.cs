@@ -181,10 +181,13 @@ public class DailyMissionManager : Singleton<DailyMissionManager>
         }
     }
 
-    /// <summary>Progress goes to today's missions, set up first when the day has none yet.</summary>
+    /// <summary>
+    /// Progress goes to today's missions, set up first when the day has none yet. A stale day whose loyalty reward
+    /// waits is left for the mission screen to grant and roll over.
+    /// </summary>
     private void AddProgress(string type, int amount, bool best)
     {
-        if (IsResetQueued)
+        if (IsResetQueued && !(HasCompletedDailyMissions && !HasCollectedDailyReward))
         {
             RolloverToNextDay();
         }

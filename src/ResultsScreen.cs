@@ -26,9 +26,12 @@ public class ResultsScreen : UIScreen
         int earned = stats.ExperienceEarned;
         LevelUpManager.Instance.AddExperience(earned);
         PlayerProfile.Save();
-        ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;
-        bar.InitialiseAnimation(startLevel, startExperience, earned, PlayerProfile.Experience.CurrentLevel - startLevel, m_experienceDuration);
-        bar.Play();
+        if (earned > 0)
+        {
+            ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;
+            bar.InitialiseAnimation(startLevel, startExperience, earned, PlayerProfile.Experience.CurrentLevel - startLevel, m_experienceDuration);
+            bar.Play();
+        }
         m_nextLevelRewards.Initialise(LevelUpManager.Instance.GetRewardsFromLevel(PlayerProfile.Experience.CurrentLevel + 1));
 
         if (GameEventManager.Instance.EnteredResultsScreen != null)

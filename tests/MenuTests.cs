@@ -292,7 +292,11 @@ namespace Tests
             Scene();
             PlayerPrefs.SetInt("DailyMissions.Day", (int)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalDays - 1);
             CompleteAll();
+            GameEventManager.Instance.CoinPickedUp(1);
+            int coins = Profile.PlayerProfile.SoftCurrency.Current;
             Open(UIController.Instance.GarageScreen._TransitionToNext);
+            Assert.IsType<UIDailyMissionRewardPopUp>(PopupManager.Instance.TopPopUp);
+            Assert.Equal(coins + 250, Profile.PlayerProfile.SoftCurrency.Current);
             DailyMissionManager manager = DailyMissionManager.Instance;
             Assert.False(manager.IsResetQueued);
             Assert.False(manager.HasCompletedDailyMissions);

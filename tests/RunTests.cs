@@ -130,6 +130,20 @@ namespace Tests
         }
 
         [Fact]
+        public void ARunThatEarnsNoExperienceLeavesTheBarSettledAndSilent()
+        {
+            HangarController.Instance.StartRun();
+            FramesUntil(() => m_game.State == Game.GameState.Run);
+            Crash(0);
+            Assert.Equal(0, m_game.RunStatTracker.ExperienceEarned);
+            BackToGarage();
+            Frames(300);
+            ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;
+            Assert.False(Get<bool>(bar, "m_update") || Get<bool>(bar, "m_waitingForAnim"));
+            Assert.DoesNotContain(FRAudioLibrary.Instance.ExperienceCounting, Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>());
+        }
+
+        [Fact]
         public void TheCrashMovesOnAfterItsDelayOrAtOnceOnAPress()
         {
             StartRun();
