@@ -30,11 +30,11 @@ public class AssetLoader : MonoBehaviour
 
 	public void LoadAsync(params string[] assetPaths)
 	{
+		// Each call replaces the paths, but requests pile up, so this only supports one call per
+		// loader.
+		m_assetPaths = assetPaths;
 		for(int i = 0; i < assetPaths.Length; i++)
 		{
-			// Each call replaces the paths, but requests pile up, so this only supports one call
-			// per loader.
-			m_assetPaths = assetPaths;
 			ResourceRequest request = Resources.LoadAsync(m_assetPaths[i]);
 			m_loadRequests.Add(request);
 		}
@@ -43,7 +43,7 @@ public class AssetLoader : MonoBehaviour
 
 	IEnumerator CheckProgress()
 	{
-		bool isAllLoaded = false;
+		bool isAllLoaded = m_loadRequests.Count == 0;
 		while(!isAllLoaded)
 		{
 			foreach(ResourceRequest request in m_loadRequests)

@@ -129,7 +129,7 @@ public class ExperienceBar : MonoBehaviour
         if (totalLevelEarned > 0)
         {
             // Builds one segment per level. Full levels run from the start fraction to 1, and the
-            // last level runs from 0 to its leftover fraction.
+            // last level runs from its start (0 after a level-up) to its leftover fraction.
             while (!IsMaxLevel(curLevel))
             {
                 var maxLevelExperience = Mathf.Max(GetExperienceRequiredForLevel(curLevel), 1);
@@ -154,8 +154,8 @@ public class ExperienceBar : MonoBehaviour
                 {
                     m_experienceEarned.Add(new ExperienceEarnedSegment
                     {
-                        Start = 0,
-                        End = remainingExperience / maxLevelExperience,
+                        Start = startExperience / maxLevelExperience,
+                        End = (startExperience + remainingExperience) / maxLevelExperience,
                         Level = curLevel
                     });
                     SetDurationBasedOnLength(m_experienceEarned[m_experienceEarned.Count - 1]);
@@ -186,12 +186,12 @@ public class ExperienceBar : MonoBehaviour
             totalLength += m_experienceEarned[i].Duration;
         }
 
-        // Guards the division, since totalLength is 0 when there are no segments.
+        // A single segment of zero length (nothing earned) keeps the whole duration, so it still ends.
         if (m_experienceEarned.Count > 0f)
         {
             for (int i = 0; i < m_experienceEarned.Count; ++i)
             {
-                float percentageToFill = m_experienceEarned[i].Duration / totalLength;
+                float percentageToFill = totalLength > 0 ? m_experienceEarned[i].Duration / totalLength : 1;
                 m_experienceEarned[i].Duration = duration * percentageToFill;
             }
         }

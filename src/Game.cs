@@ -117,6 +117,8 @@ public class Game : MonoBehaviour
 	void Start()
 	{
 		Singleton<AudioManager>.Instance.MusicGroup.SetDefaultTrack();
+		// Set before the starting state, whose run setup replaces it with the run lighting.
+		m_lightingSelector.SetHangarLighting();
 		
 		if (m_interfaceController != null)
 		{
@@ -143,8 +145,6 @@ public class Game : MonoBehaviour
 			}
 				
 		}
-		
-		m_lightingSelector.SetHangarLighting();
 
 		// Event may be null, so it is only sent when one comes back. "GameStart" here is a
 		// separate event from "Game Start" sent at each run setup.

@@ -165,11 +165,12 @@ public class LevelUpManager : Singleton<LevelUpManager> {
         LevelUpLevel previousLevel = null;
         foreach (LevelUpLevel currLevel in m_levels) {
             if (previousLevel == null) {
+                passed = currLevel.Number == 1;
                 previousLevel = currLevel;
                 continue;
             }
 
-            if ((currLevel.Number - previousLevel.Number) > 1) {
+            if ((currLevel.Number - previousLevel.Number) != 1) {
                 passed = false;
                 break;
             }

@@ -157,8 +157,9 @@ public class LightingSelector : MonoBehaviour
     }
 
     /// <summary>
-    /// Each preset has a seen flag in PlayerPrefs keyed by its name. When all are seen, the flags
-    /// are cleared and the first preset is chosen. Otherwise an unseen one is picked at random.
+    /// Each preset has a seen flag in PlayerPrefs keyed by its name. A player who has seen none gets
+    /// the first preset. When all are seen, the flags are cleared and any is picked at random;
+    /// otherwise an unseen one is.
     /// </summary>
     private LightingPreset SelectNewDailyLighting()
     {

@@ -49,7 +49,7 @@ public class MailReselector : ButtonGroupReselector
 
 	protected override void SelectNextButton()
 	{
-		if(m_lastSelectedChild != -1 && Inbox != null && Inbox.Entries != null && m_lastSelectedChild < Inbox.Entries.Count) {
+		if(m_lastSelectedChild >= 0 && Inbox != null && Inbox.Entries != null && m_lastSelectedChild < Inbox.Entries.Count) {
 			EventSystem eventSystem = EventSystem.current;
 			if(eventSystem != null) {
 				// Clearing first makes the select events fire even when the target is already the

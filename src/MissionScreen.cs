@@ -35,6 +35,10 @@ public class MissionScreen : UIScreen
 			Initialise(false);
 		}
 	}
+
+	private void OnDestroy() {
+		GameEventManager.Instance.DayResetEvent -= OnDayReset;
+	}
 	
 	public override void OnTransitionInFinished()
 	{

@@ -54,7 +54,7 @@ public class StencilShadows : MonoBehaviour
         }
     }
 
-    public void Destroy()
+    public void OnDestroy()
     {
         GameEventManager.Instance.ActivatePending -= OnActivatePending;
         
@@ -175,6 +175,7 @@ public class StencilShadows : MonoBehaviour
             return;
         }
         
+        shadowVolume.GenerateShadowVolumes2(m_directionalLight);
         m_shadowVolumes.Add(shadowVolume);
     }
 }

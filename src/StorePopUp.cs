@@ -119,8 +119,9 @@ public class StorePopup : UIPopup
 	private void Initialise() {
 		HookUpWatchVideoEvent();
 
-		// Added on every Initialise but removed only once per OnDisable, so each extra call while
-		// enabled leaves one more RefreshUI per video-ready event.
+		// Initialise runs again on each enable and transition-in, so the handler is removed before it
+		// is added and OnDisable's single removal takes it off.
+		AdvertisingManager.VideoAdvertReadyEvent -= RefreshUI;
 		AdvertisingManager.VideoAdvertReadyEvent += RefreshUI;
 		RefreshUI();
 
@@ -137,8 +138,7 @@ public class StorePopup : UIPopup
 		if (!m_eventsHooked)
 		{
 
-			// These handlers are never removed in the code shown; OnDestroy removes OnStoreUpdated
-			// from StoreManager.StoreUpdated, not from Store.StoreUpdatedEvent.
+			// Removed again in OnDestroy.
 			Store.StoreUpdatedEvent += OnStoreUpdated;
 			Store.PurchaseSucceededEvent += OnPurchaseSucceeded;
 			Store.PurchaseFailedEvent += OnPurchaseFailed;
@@ -198,7 +198,14 @@ public class StorePopup : UIPopup
 
     void OnDestroy()
 	{
-		StoreManager.StoreUpdated -= OnStoreUpdated;
+		Store.StoreUpdatedEvent -= OnStoreUpdated;
+		Store.PurchaseSucceededEvent -= OnPurchaseSucceeded;
+		Store.PurchaseFailedEvent -= OnPurchaseFailed;
+		Store.PurchaseCancelledEvent -= OnPurchaseCancelled;
+		Store.PurchaseFinishedEvent -= OnPurchaseFinished;
+		Store.RestorePurchasesFinishedEvent -= OnRestorePurchases;
+		Store.RestorePurchasesFailedEvent -= OnRestorePurchasesFailed;
+		SaleManager.SaleEnded -= OnSaleEnded;
 
 		//kill the coroutine if the store is destroyed...
 		if (m_watchVideoCoroutine != null)

@@ -276,7 +276,10 @@ public class TileManager
             yield return new WaitForEndOfFrame();
 
             loadedGameObject = GameObject.Find("/" + levelName);
-            m_tileCache.Add(levelName, loadedGameObject);
+            if (loadedGameObject != null)
+            {
+                m_tileCache.Add(levelName, loadedGameObject);
+            }
         }
 
         if (loadedGameObject != null)

@@ -11,8 +11,8 @@ using UnityEngine;
 public class TileSet
 {
     /// <summary>
-    /// Both the row count and the width are fixed here. GetTile checks y against DEFAULT_SIZE, not
-    /// a custom size.
+    /// The width is fixed here; the row count defaults to DEFAULT_SIZE and GetTile checks y against
+    /// the set's own size.
     /// </summary>
     private const int DEFAULT_SIZE = 32;
     private const int DEFAULT_WIDTH = 4;
@@ -132,7 +132,7 @@ public class TileSet
     {
         if (x < 0 || x >= DEFAULT_WIDTH)
             return null;
-        if (y < 0 || y >= DEFAULT_SIZE)
+        if (y < 0 || y >= m_size)
             return null;
 
         // Storage is row-major, so index = x + 4 * y. Example: (2, 3) is index 14.

@@ -23,9 +23,10 @@ public class UIResultsRewardGroup : MonoBehaviour
 
 		IsCurrencyOnly = true;
 
-        // This early return skips DeleteUnusedIcons, so icons from a previous call stay in place.
+        // With no next reward, icons from a previous call are cleared before returning.
         if(nextRewards == null || nextRewards.Count == 0)
         {
+            DeleteUnusedIcons(currentIndex);
             return;
         }
 

@@ -178,9 +178,9 @@ public class UIScreen : MonoBehaviour
         if (m_timeElapsed < SelectAfterTime)
         {
             m_timeElapsed += Time.deltaTime;
-            // Strictly greater, so this runs on the first frame that pushes the total past 0.25 s,
-            // e.g. 0.24 + 0.016 = 0.256.
-            if(m_timeElapsed > SelectAfterTime)
+            // Runs on the first frame that brings the total to 0.25 s or past it, e.g. 0.24 + 0.016
+            // = 0.256.
+            if(m_timeElapsed >= SelectAfterTime)
             {
                 EventSystem.current.SetSelectedGameObject(m_itemToSelect);
 

@@ -10,8 +10,8 @@ public class UISkinReward : MonoBehaviour
     private Skin m_skin;
 
     /// <summary>
-    /// Loads the prize sprite and keeps the skin so UnloadResources can release it. A null skin is
-    /// logged and leaves the previous skin in place.
+    /// Releases the previous skin, loads the prize sprite and keeps the skin so UnloadResources can
+    /// release it. A null skin is logged and leaves the previous skin in place.
     /// </summary>
     public void Populate(Skin skin)
     {
@@ -21,6 +21,7 @@ public class UISkinReward : MonoBehaviour
             return;
         }
 
+        UnloadResources();
         m_skin = skin;
         Icon.sprite = skin.PrizeIcon.LoadAs<Sprite>(true);
         Utilities.SetText(Description, skin.LocalisedName);

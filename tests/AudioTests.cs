@@ -133,7 +133,7 @@ namespace Tests
         }
 
         [Fact]
-        public void BeatSynchronizerSchedulesAfterTheDelayAndPlaysAgainWhenReEnabled()
+        public void BeatSynchronizerPlaysItsClipAtStartSchedulesAfterTheDelayAndPlaysAgainWhenReEnabled()
         {
             BeatSynchronizer sync = Make<AudioSource>("Music").gameObject.AddComponent<BeatSynchronizer>();
             sync.GetComponent<AudioSource>().clip = AudioClip.Create("Music", 44100, 1, 44100, false);
@@ -143,13 +143,13 @@ namespace Tests
             try
             {
                 Frames(2);
-                Assert.Empty(starts);
+                Assert.Single(starts);
                 sync.Play(0.5f);
-                Assert.Equal(AudioSettings.dspTime + 0.5, starts[0], 5);
+                Assert.Equal(AudioSettings.dspTime + 0.5, starts[1], 5);
 
                 sync.gameObject.SetActive(false);
                 sync.gameObject.SetActive(true);
-                Assert.Equal(AudioSettings.dspTime, starts[1], 5);
+                Assert.Equal(AudioSettings.dspTime, starts[2], 5);
                 Assert.True(sync.GetComponent<AudioSource>().isPlaying);
             }
             finally

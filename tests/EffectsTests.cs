@@ -148,10 +148,12 @@ namespace Tests
             Tile loaded = set.GetTile(1, 3);
             loaded.m_loaded = true;
             loaded.m_root = Make<ShadowVolume>("Tile").gameObject;
+            loaded.m_root.GetComponent<ShadowVolume>().AddStaticMesh(new Mesh { vertices = new[] { Vector3.zero, Vector3.up, Vector3.right }, triangles = new[] { 0, 1, 2 } }, loaded.m_root.transform);
             set.GetTile(2, 3).m_root = Make<ShadowVolume>("Unloaded Tile").gameObject;
             GameEventManager.Instance.ActivatePending(set);
 
             Assert.Equal(new[] { loaded.m_root.GetComponent<ShadowVolume>() }, Get<List<ShadowVolume>>(shadows, "m_shadowVolumes"));
+            Assert.Single(loaded.m_root.GetComponent<ShadowVolume>().StaticShadowMeshes);   // built against the light
         }
 
         [Fact]

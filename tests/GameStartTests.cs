@@ -11,5 +11,15 @@ namespace Tests
             Frames(5);
             Assert.Equal(Game.GameState.Hangar, game.State);
         }
+
+        [Fact]
+        public void AGameStartedInTheRunEnterStateSetsUpTheRunUnderRunLighting()
+        {
+            Game game = GameScene.Build();
+            UIController.Instance.Animator.Play("RunEnter");
+            Frames(1);
+            Assert.Equal(Game.GameState.InitialisingRun, game.State);
+            Assert.False(Get<bool>(game.LightingSelector, "m_isInHangar"));
+        }
     }
 }

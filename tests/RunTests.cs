@@ -119,6 +119,9 @@ namespace Tests
             Assert.IsType<ResultsScreen>(Current);
             Assert.True(PlayerProfile.Experience.Experience == Mathf.CeilToInt(m_game.RunStatTracker.DistanceTravelled / 100 * 1.25f) && Get<bool>(UIController.Instance.HUD.ExperienceBar, "m_update"));
             Assert.NotNull(UIController.Instance.ResultsScreen.GetComponentInChildren<UIRewardIcon>());
+            Get<UIResultsRewardGroup>(UIController.Instance.ResultsScreen, "m_nextLevelRewards").Initialise(LevelUpManager.Instance.GetRewardsFromLevel(11));   // at the top level
+            Frames(1);
+            Assert.Null(UIController.Instance.ResultsScreen.GetComponentInChildren<UIRewardIcon>());
 
             BackToGarage();
             Assert.Equal(garage, Garage());
@@ -130,7 +133,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ARunThatEarnsNoExperienceLeavesTheBarSettledAndSilent()
+        public void ARunThatEarnsNoExperienceLeavesTheBarSettledAndSilentAndTheBarEndsAnEmptyAnimationAndFillsToAnExactLevelUp()
         {
             HangarController.Instance.StartRun();
             FramesUntil(() => m_game.State == Game.GameState.Run);
@@ -141,6 +144,15 @@ namespace Tests
             ExperienceBar bar = UIController.Instance.HUD.ExperienceBar;
             Assert.False(Get<bool>(bar, "m_update") || Get<bool>(bar, "m_waitingForAnim"));
             Assert.DoesNotContain(FRAudioLibrary.Instance.ExperienceCounting, Get<IDictionary>(AudioManager.Instance, "m_managed").Keys.Cast<string>());
+
+            bar.InitialiseAnimation(1, 0, 0, 0, 1f);
+            bar.Play(false);
+            Frames(60);
+            Assert.False(Get<bool>(bar, "m_update"));
+            int needed = LevelUpManager.Instance.GetExperienceRequiredForLevel(2);
+            bar.InitialiseAnimation(1, needed - 10, 10, 1, 1f);
+            ExperienceBar.ExperienceEarnedSegment segment = Get<List<ExperienceBar.ExperienceEarnedSegment>>(bar, "m_experienceEarned")[0];
+            Assert.Equal((1f - 10f / needed, 1f), (segment.Start, segment.End));
         }
 
         [Fact]

@@ -37,6 +37,12 @@ public class StoreTests : TestScene
         return PopupManager.Instance.GetPopup<StorePopup>();
     }
 
+    private static int Handlers(System.Type type, string name, object target)
+    {
+        System.Delegate handlers = (System.Delegate)type.GetField(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        return handlers == null ? 0 : System.Array.FindAll(handlers.GetInvocationList(), d => d.Target == target).Length;
+    }
+
     private static bool Active(object popup, string field)
     {
         object value = Get<object>(popup, field);
@@ -52,6 +58,7 @@ public class StoreTests : TestScene
         Assert.True(Active(store, "m_firstTimeOffer"));
         Assert.False(Active(store, "m_bestDeal"));
         Assert.True(Get<Button>(Get<UIStoreProduct>(store, "m_doubler"), "m_purchaseButton").interactable);
+        Assert.Equal(1, Handlers(typeof(AdvertisingManager), "VideoAdvertReadyEvent", store));
 
         Button watch = Get<Button[]>(store, "m_watchVideoButtons")[0];
         Assert.True(watch.interactable);   // the video cached on opening
@@ -91,6 +98,10 @@ public class StoreTests : TestScene
 
         Assert.Equal("kit_falcon_gold", store.GetSkinProduct(Skin(SkinType.FalconGold)).Product.Identifier);
         Assert.Null(store.GetSkinProduct(Skin(SkinType.RavenNeon)));
+
+        Object.Destroy(store.gameObject);
+        Frames(1);
+        Assert.Equal((0, 0), (Handlers(typeof(Store), "PurchaseFailedEvent", store), Handlers(typeof(SaleManager), "SaleEnded", store)));
     }
 
     [Fact]

@@ -15,6 +15,11 @@ public class BeatSynchronizer : MonoBehaviour
         if (!m_started)
         {
             m_started = true;
+            // A clip already playing, such as music started on a new channel, is not restarted.
+            if (GetComponent<AudioSource>().clip != null && !GetComponent<AudioSource>().isPlaying)
+            {
+                Play(0);
+            }
         }
     }
 
@@ -22,7 +27,7 @@ public class BeatSynchronizer : MonoBehaviour
     {
         if (m_started && GetComponent<AudioSource>().clip != null)
         {
-            // OnEnable runs before Start, so the first enable never plays; later re-enables
+            // OnEnable runs before Start, so Start plays the first enable; later re-enables
             // restart the clip from now.
             Play(0);
         }
