@@ -17,7 +17,7 @@ public class CoinManager : MonoBehaviour {
             // retried.
             if (null == s_instance && !unavailable) {
                 CoinManager instance = FindObjectOfType(typeof(CoinManager)) as CoinManager;
-                if ((bool)instance) {
+                if (instance) {
                     s_instance = instance;
                 } else {
                     unavailable = true;
