@@ -115,7 +115,7 @@ public class AudioManager : Singleton<AudioManager>
     /// The first free channel of the kind; failing that, FreeOrOldest takes over the longest-playing channel whose
     /// event is not fixed. Null when none can be had.
     /// </summary>
-    public AudioManager.AudioChannel FindFreeChannel(bool isMusic, AudioChannelSelection channelSelection)
+    public AudioChannel FindFreeChannel(bool isMusic, AudioChannelSelection channelSelection)
     {
         CreateChannels();
         AudioChannel chosen = null;

@@ -6,7 +6,7 @@ using MelriLor.PCubed;
 /// </summary>
 public static class ErrorTypes
 {
-    public static Dictionary<PCubedErrorType, ErrorTypes.FRError> FRErrors = new Dictionary<PCubedErrorType, FRError>
+    public static Dictionary<PCubedErrorType, FRError> FRErrors = new Dictionary<PCubedErrorType, FRError>
     {
         { PCubedErrorType.InvalidRewardData, new FRError("FR-101", "Your reward could not be claimed. Please try again later.") },
         { PCubedErrorType.StoreOffline, new FRError("FR-201", "The store is unavailable. Please try again later.") },
