@@ -78,8 +78,8 @@ public class UICloudConflictPopup : UIPopup
             else
             {
                 CloudInfo.SetActive(true);
-                UIConflictedCloudSave localDisplay = CloudInfo.GetComponent<UIConflictedCloudSave>();
-                localDisplay.UpdateText(m_cloudData);
+                UIConflictedCloudSave cloudDisplay = CloudInfo.GetComponent<UIConflictedCloudSave>();
+                cloudDisplay.UpdateText(m_cloudData);
             }
 
         }
