@@ -82,11 +82,11 @@ public class UISlantScrambler : MonoBehaviour
 
         // If a PPUIImage is present its material is used. Otherwise this falls back to the plain
         // Image.
-        PPUIImage enumImage = GetComponent<PPUIImage>();
+        PPUIImage ppuiImage = GetComponent<PPUIImage>();
 
-        if(enumImage != null)
+        if(ppuiImage != null)
         {
-            enumImage.material.SetMatrix("_ShearWS", matrix);
+            ppuiImage.material.SetMatrix("_ShearWS", matrix);
 
         }
         else
