@@ -33,9 +33,9 @@ public class UIScreen : MonoBehaviour
     {
         if (m_nextQueuedItem != null)
         {
-            GameObject gameObject = m_nextQueuedItem;
+            GameObject queuedItem = m_nextQueuedItem;
             m_nextQueuedItem = null;
-            return gameObject;
+            return queuedItem;
         }
 
         if(PreviousSelection != null && PreviousSelection.activeInHierarchy)
