@@ -11,10 +11,10 @@ public class UIControllerTrigger : MonoBehaviour
 	private void Awake()
 	{
 		// Looked up once; a root created later is not found and every call does nothing.
-		GameObject obj = GameObject.FindGameObjectWithTag("UIRoot");
-		if (obj != null)
+		GameObject uiRoot = GameObject.FindGameObjectWithTag("UIRoot");
+		if (uiRoot != null)
 		{
-			UIFlowAnimator = obj.GetComponent<Animator>();
+			UIFlowAnimator = uiRoot.GetComponent<Animator>();
 		}
 	}
 
