@@ -164,11 +164,11 @@ public class NativeAdManager : Singleton<NativeAdManager>
 		return adCampaignVersion;
 	}
 
-	private void OnPayloadDownloaded(object obj, WWW payload)
+	private void OnPayloadDownloaded(object userData, WWW payload)
 	{
 		// Cleared before any early return so a bad callback cannot leave the queue stuck waiting.
 		m_downloadInProgress = false;
-		GameMessage downloadedMsg = obj as GameMessage;
+		GameMessage downloadedMsg = userData as GameMessage;
 		CampaignBundle downloadedBundle = null;
 		
 		if (downloadedMsg == null)
