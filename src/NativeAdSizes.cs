@@ -15,10 +15,10 @@ public class NativeAdSizes
 		{
 			// Enum.Parse accepts numeric strings even when no member has that value, hence the
 			// IsDefined check.
-			object e = Enum.Parse(typeof(NativeAdSize), typeString, true);
-			if (Enum.IsDefined(typeof(NativeAdSize), e))
+			object parsed = Enum.Parse(typeof(NativeAdSize), typeString, true);
+			if (Enum.IsDefined(typeof(NativeAdSize), parsed))
 			{
-				convertedSize = (NativeAdSize)e;
+				convertedSize = (NativeAdSize)parsed;
 			}
 			else
 			{
