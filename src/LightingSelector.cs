@@ -193,8 +193,8 @@ public class LightingSelector : MonoBehaviour
                     m_lightingShuffleBag.Add(lighting);
                 }
             }
-            int sets = UnityEngine.Random.Range(0, m_lightingShuffleBag.Count);
-            newLighting = m_lightingShuffleBag[sets];
+            int randomIndex = UnityEngine.Random.Range(0, m_lightingShuffleBag.Count);
+            newLighting = m_lightingShuffleBag[randomIndex];
         }
 
         PlayerPrefs.SetInt(newLighting.name, 1);
