@@ -40,7 +40,7 @@ public class TileWrapper : MonoBehaviour
     public void AdjustColumnOffset(int value)
     {
         ColumnOffset += value;
-        transform.position = Vector3.right * ColumnOffset * 2000;
+        transform.position = Vector3.right * ColumnOffset * Tile.SIZE;
     }
 
     /// <summary>
@@ -53,7 +53,7 @@ public class TileWrapper : MonoBehaviour
         {
             //We need to track offsets of the column but because we reset traversal we could have different sized moves
             int column = Normalise((ColumnOffset + NUMBER_COLUMNS - 1));
-            transform.Translate(Vector3.left*2000);
+            transform.Translate(Vector3.left*Tile.SIZE);
 
             m_levelGenerator.ShiftColumn(column, -1);
             ColumnOffset--;
@@ -61,7 +61,7 @@ public class TileWrapper : MonoBehaviour
         else
         {
             int column = Normalise(ColumnOffset);
-            transform.Translate(Vector3.right*2000);
+            transform.Translate(Vector3.right*Tile.SIZE);
             m_levelGenerator.ShiftColumn(column, 1);
             ColumnOffset++;
         }
@@ -71,6 +71,6 @@ public class TileWrapper : MonoBehaviour
     {
         // Adding 256 keeps negative offsets positive before %. This holds only while ColumnOffset
         // stays above -256.
-        return (column + 256) % 4;
+        return (column + 256) % NUMBER_COLUMNS;
     }
 }
