@@ -318,7 +318,7 @@ public class TileManager
                     seminaryPrefab.transform.SetParent(loadedGameObject.transform, false);
                     seminaryPrefab.transform.Translate(localPrefabOffset);
                     seminaryPrefab.tag = "Temporary";
-                    localPrefabOffset.z += 2000f;
+                    localPrefabOffset.z += Tile.SIZE;
                 }
             }
             
@@ -369,7 +369,7 @@ public class TileManager
         if (tile)
         {
             Vector3 localOffset = tile.transform.localPosition;
-            localOffset += Vector3.right * 2000f * 2f;
+            localOffset += Vector3.right * Tile.SIZE * 2f;
             GameObject clonedScene = GameObject.Instantiate(tile, localOffset, Quaternion.identity);
             return clonedScene;
         }
@@ -440,7 +440,7 @@ public class TileManager
     {
         // Move Pending Tile set
         Vector3 nextTileSetPos = m_pendingSet.Root.transform.position;
-        nextTileSetPos.z = 2000 * m_activeSet.FreeRow;
+        nextTileSetPos.z = Tile.SIZE * m_activeSet.FreeRow;
         
         m_pendingSet.Root.transform.position = nextTileSetPos;
     }
@@ -523,8 +523,8 @@ public class TileManager
         // The ship position maps to a tile using a 2000-unit tile size and offsets of 3000 on x
         // and 1000 on z. Example: x = 1000 gives floor(2) = column 2. The column is then wrapped
         // into 0 to 3, because C# % keeps the sign.
-        float f = (shipPosition.x + 3000) / 2000f;
-        float g = (shipPosition.z + 1000f) / 2000f;
+        float f = (shipPosition.x + 3000) / Tile.SIZE;
+        float g = (shipPosition.z + 1000f) / Tile.SIZE;
 
         int x;
         x = Mathf.FloorToInt(f);
