@@ -114,11 +114,11 @@ public class TileManager
             GeneratePremiumPickups();
             Singleton<LevelLoadController>.Instance.FinishLoad();
 
-            for (int z = 0; z < m_activeSet.Width; z++)
+            for (int x = 0; x < m_activeSet.Width; x++)
             {
                 for (int r = 0; r < m_activeSet.Length; r++)
                 {
-                    Tile tile = m_activeSet.GetTile(z, r);
+                    Tile tile = m_activeSet.GetTile(x, r);
 
                     if (!tile.m_loaded)
                     {
@@ -287,11 +287,11 @@ public class TileManager
             // Delete any leftover temporary objects
             for (int i = 0; i < loadedGameObject.transform.childCount; ++i)
             {
-                GameObject v = loadedGameObject.transform.GetChild(i).gameObject;
-                if (v.CompareTag("Temporary"))
+                GameObject child = loadedGameObject.transform.GetChild(i).gameObject;
+                if (child.CompareTag("Temporary"))
                 {
-                    v.transform.SetParent(null);
-                    GameObject.Destroy(v);
+                    child.transform.SetParent(null);
+                    GameObject.Destroy(child);
                     --i;
                 }
             }
@@ -314,10 +314,10 @@ public class TileManager
                 
                 foreach(var prefab in item.m_groundPrefabs)
                 {
-                    var seminaryPrefab = GameResourcesObject.Instantiate(prefab);
-                    seminaryPrefab.transform.SetParent(loadedGameObject.transform, false);
-                    seminaryPrefab.transform.Translate(localPrefabOffset);
-                    seminaryPrefab.tag = "Temporary";
+                    var ground = GameResourcesObject.Instantiate(prefab);
+                    ground.transform.SetParent(loadedGameObject.transform, false);
+                    ground.transform.Translate(localPrefabOffset);
+                    ground.tag = "Temporary";
                     localPrefabOffset.z += Tile.SIZE;
                 }
             }
@@ -523,12 +523,11 @@ public class TileManager
         // The ship position maps to a tile using a 2000-unit tile size and offsets of 3000 on x
         // and 1000 on z. Example: x = 1000 gives floor(2) = column 2. The column is then wrapped
         // into 0 to 3, because C# % keeps the sign.
-        float f = (shipPosition.x + 3000) / Tile.SIZE;
-        float g = (shipPosition.z + 1000f) / Tile.SIZE;
+        float tileX = (shipPosition.x + 3000) / Tile.SIZE;
+        float tileZ = (shipPosition.z + 1000f) / Tile.SIZE;
 
-        int x;
-        x = Mathf.FloorToInt(f);
-        int z = Mathf.FloorToInt(g);
+        int x = Mathf.FloorToInt(tileX);
+        int z = Mathf.FloorToInt(tileZ);
 
         //number of tiles per row
         x  %= 4;
@@ -633,13 +632,13 @@ public class TileManager
 				leftBag.Add(tile);
 			}
 			
-			CoinPickUp[] searchRows = tile.GetRoot().GetComponentsInChildren<CoinPickUp>(true);
-			if(searchRows.Length == 0)
+			CoinPickUp[] coinPickUps = tile.GetRoot().GetComponentsInChildren<CoinPickUp>(true);
+			if(coinPickUps.Length == 0)
 				continue;
 
 			// The random index is drawn before the enable and index checks. This keeps the seeded
 			// sequence the same whether or not a shard is actually placed.
-			int randomCoinIndex = m_levelGenerator.LevelRandom.Range(0, searchRows.Length);
+			int randomCoinIndex = m_levelGenerator.LevelRandom.Range(0, coinPickUps.Length);
 			
 			//Check the shard collection flag
 			if(!Singleton<PremiumManager>.Instance.ShardCollectionEnabled)
@@ -648,7 +647,7 @@ public class TileManager
 			if(!Singleton<PremiumManager>.Instance.IndexValid(shardIndex))
 				continue;
 
-			GameObject coin = searchRows[randomCoinIndex].gameObject;
+			GameObject coin = coinPickUps[randomCoinIndex].gameObject;
 			GameObject premiumPickupPrefab = Singleton<PremiumManager>.Instance.PremiumPickupPrefab;
 			
 			GameObject premiumPickupObj = GameObject.Instantiate(premiumPickupPrefab, coin.transform.position, coin.transform.rotation);
@@ -662,14 +661,14 @@ public class TileManager
 			GameObject.Destroy(coin);
 			
 			Tile cloneTile = ActiveSet.GetTile(tile.m_X + 2, tile.m_Y);
-			searchRows = cloneTile.GetRoot().GetComponentsInChildren<CoinPickUp>(true);
+			coinPickUps = cloneTile.GetRoot().GetComponentsInChildren<CoinPickUp>(true);
 			
-			if(searchRows.Length == 0)
+			if(coinPickUps.Length == 0)
 				continue;
 			
             // The clone reuses the same coin index, so the mirrored copy gets its shard at the
             // matching coin.
-            coin = searchRows[randomCoinIndex].gameObject;
+            coin = coinPickUps[randomCoinIndex].gameObject;
 			premiumPickupObj = GameObject.Instantiate(premiumPickupPrefab, coin.transform.position, coin.transform.rotation);
 			premiumPickup = premiumPickupObj.GetComponent<PremiumPickUp>();
 			premiumPickup.PickupIndex = shardIndex;
