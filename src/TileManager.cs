@@ -370,8 +370,7 @@ public class TileManager
         {
             Vector3 localOffset = tile.transform.localPosition;
             localOffset += Vector3.right * Tile.SIZE * 2f;
-            GameObject clonedScene = GameObject.Instantiate(tile, localOffset, Quaternion.identity);
-            return clonedScene;
+            return GameObject.Instantiate(tile, localOffset, Quaternion.identity);
         }
         return null;
     }
