@@ -163,10 +163,10 @@ public class TileSet
     public float SetActive()
     {
         m_tileRoot.name = "Active";
-        Vector3 localPosition = m_tileRoot.transform.position;
-        float z = localPosition.z;
-        localPosition.z = 0f;
-        m_tileRoot.transform.position = localPosition;
+        Vector3 position = m_tileRoot.transform.position;
+        float z = position.z;
+        position.z = 0f;
+        m_tileRoot.transform.position = position;
 
         return z;
     }
