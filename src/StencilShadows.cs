@@ -34,9 +34,9 @@ public class StencilShadows : MonoBehaviour
         if (testShadowVolumes)
         {
             ShadowVolume script = gameObject.AddComponent<ShadowVolume>();
-            foreach (var mesh in GetComponentsInChildren<MeshFilter>())
+            foreach (var meshFilter in GetComponentsInChildren<MeshFilter>())
             {
-                script.AddStaticMesh(mesh.mesh, mesh.gameObject.transform);
+                script.AddStaticMesh(meshFilter.mesh, meshFilter.gameObject.transform);
             }
 
             script.GenerateShadowVolumes2(m_directionalLight);
@@ -143,18 +143,18 @@ public class StencilShadows : MonoBehaviour
         // A newly active tile set replaces all current volumes, including any found at Start.
         m_shadowVolumes.Clear();
         
-        for (int z = 0; z < set.Width; z++)
+        for (int x = 0; x < set.Width; x++)
         {
-            for (int x = 0; x < set.Length; x++)
+            for (int z = 0; z < set.Length; z++)
             {
-                Tile tile = set.GetTile(z, x);
+                Tile tile = set.GetTile(x, z);
 
                 // Unloaded tiles are skipped, and tiles without a root or ShadowVolume add
                 // nothing.
                 if (!tile.m_loaded)
                     continue;
                 
-                GenerateShadowVolumeFromTile(tile, z, x);
+                GenerateShadowVolumeFromTile(tile, x, z);
             }
         }
     }
