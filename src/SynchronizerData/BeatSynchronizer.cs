@@ -37,9 +37,7 @@ public class BeatSynchronizer : MonoBehaviour
     {
         // Scheduling on the DSP clock gives listeners an exact start, e.g. dspTime 10.0 with delay
         // 0.5 starts at 10.5.
-        double dspTime = AudioSettings.dspTime;
-
-        double audioStart = dspTime;
+        double audioStart = AudioSettings.dspTime;
         audioStart += delay;
         this.GetComponent<AudioSource>().PlayScheduled(audioStart);
         if (OnAudioStart != null)
