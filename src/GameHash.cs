@@ -5,7 +5,7 @@ public  class GameHash
 {	
     private XXHash m_hash;
     private GameRandom m_gameRandom;
-    private int m_sectionIndex = new int();
+    private int m_sectionIndex = 0;
     
     public GameHash()
     {
