@@ -114,7 +114,7 @@ public class RewardHandler : Singleton<RewardHandler>
 	
 	private void RecordDataFromMsg( IDictionary<string, object> data, string key, out int value )
 	{
-		value = default(int);
+		value = 0;
 		if(!Helpers.TryGetNumericValue( data, key, value, out value ) )
 			Log.Warning("Could not record data from Reward Message! key:"+key);
 	}
